@@ -1,0 +1,35 @@
+using System;
+
+namespace SistemaFenlerexNamespace
+{
+    /// <summary>
+    /// Placeholder achievement: TestComprobacion checks nothing, so it can never be earned, and
+    /// only its description is set.
+    /// </summary>
+    public class cLogro1 : cLogroGenerico
+    {
+        cBaseExtendida dBaseExtendida;
+        public cLogro1(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+            this.dBaseExtendida = dBaseExtendida;
+            // A language outside these three cases keeps the base description.
+            switch (cPrefijo.GetTipoIdioma())
+            {
+                case cPrefijo.cTipoIdioma.english: this.Descripcion = " Challenges Locked until Version 1.3"; break;
+                case cPrefijo.cTipoIdioma.portugues: this.Descripcion = " Challenges Locked until Version 1.3";  break;
+                case cPrefijo.cTipoIdioma.español: this.Descripcion = " Logros bloqueados hasta la version 1.3"; break;
+            }
+        }
+
+        protected override void TestComprobacion()
+        {
+        }
+        public override void DrawObtencionExtended()
+        {
+        }
+        public override void DrawDescripcionExtended()
+        {
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Net;
+using Farseer.Xna.Dynamics;
+using Farseer.Xna.Framework;
+using Farseer.Xna.Dynamics.Joints;
+using Farseer.Xna.Common;
+using Farseer.Xna.Dynamics.Contacts;
+using System.Linq;
+
+namespace SistemaFenlerexNamespace
+{
+    /// <summary>
+    /// Achievement text only, for world 3; the French case repeats the Spanish string.
+    /// </summary>
+    public class cLogro20 : cLogroGenerico
+    {
+        cBaseExtendida dBaseExtendida;
+
+        public cLogro20(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+            this.dBaseExtendida = dBaseExtendida;
+
+            switch (cPrefijo.GetTipoIdioma())
+            {
+                case cPrefijo.cTipoIdioma.Indefinido:
+                    break;
+                case cPrefijo.cTipoIdioma.Ingles:
+                            Descripcion = "Complete 6 levels from world 3 with min movements";
+                    break;
+                case cPrefijo.cTipoIdioma.Español:
+                            Descripcion = "Completa 6 fases del mundo 3 en min movimientos";
+                    break;
+                case cPrefijo.cTipoIdioma.Frances:
+                            Descripcion = "Completa 6 fases del mundo 3 en min movimientos";
+                    break;
+            }
+        }
+        /// <summary>
+        /// Empty, so this achievement is never activated from here.
+        /// </summary>
+        protected override void TestComprobacion()
+        {
+        }
+
+        public override void DrawObtencionExtended()
+        {
+        }
+        public override void DrawDescripcionExtended()
+        {
+        }
+    }
+
+}

@@ -1,0 +1,60 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Net;
+using Farseer.Xna.Dynamics;
+using Farseer.Xna.Framework;
+using Farseer.Xna.Dynamics.Joints;
+using Farseer.Xna.Common;
+using Farseer.Xna.Dynamics.Contacts;
+
+namespace SistemaFenlerexNamespace
+{
+    /// <summary>
+    /// Achievement worth 100000 points; all three languages share the Spanish text.
+    /// </summary>
+    public class cLogro31 : cLogroGenerico
+    {
+        cBaseExtendida dBaseExtendida;
+
+        public cLogro31(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+            this.dBaseExtendida = dBaseExtendida;
+            Puntos = 100000;
+
+            switch (cPrefijo.GetTipoIdioma())
+            {
+                case cPrefijo.cTipoIdioma.Indefinido:
+                    break;
+                case cPrefijo.cTipoIdioma.Ingles:
+                    Descripcion = "Gloton: Come una estrella con el azul";
+                    break;
+                case cPrefijo.cTipoIdioma.Español:
+                    Descripcion = "Gloton: Come una estrella con el azul";
+                    break;
+                case cPrefijo.cTipoIdioma.Frances:
+                    Descripcion = "Gloton: Come una estrella con el azul";
+                    break;
+            }
+        }
+        /// <summary>
+        /// Empty, so this achievement is never activated from here.
+        /// </summary>
+        protected override void TestComprobacion()
+        {
+        }
+
+        public override void DrawObtencionExtended()
+        {
+        }
+        public override void DrawDescripcionExtended()
+        {
+        }
+    }
+}

@@ -1,0 +1,956 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using SistemaFenlerexNamespace;
+using Microsoft.Xna.Framework.Audio;
+
+namespace SistemaFenlerexNamespace
+{
+    public partial class cNivelPlugemonGenerico
+    {
+        #region METODOS DE DIBUJO AUXILIARES
+        /// <summary>
+        /// Permite la separacion de dibujo en los diferentes metodos Draw para permitir el Draws de scrolls y nubes de viento aljadas demasiado.
+        /// También el fondo de color batiendo la oscuridad par4a que salgan mejor los rayos de luz y los alpha del fondo no oscuricen la ilumunicazio
+        /// </summary>
+        public void DrawBeforeMotionBlur()
+        {
+            #region DIBUJO PREVIO
+
+            #region DIBUJAR SCROLLS Y FONDOS
+            // In a cave the whole sky and scroll stack is skipped and the screen is cleared to
+            // black instead.
+            if (dBaseExtendida.NivelActualEsUnaCaverna == false)
+            {
+                // The order of these loops sets the depth: the S1 scrolls are drawn behind the sun
+                // and the generic front scrolls after it. Reordering them changes which planes
+                // cover the sun.
+                for (int i = 0; i < this.listaScrollsS1DetrasDeSol.Count; i++)
+                {
+                    this.listaScrollsS1DetrasDeSol[i].Draw();
+                }
+                this.FondoSol.Draw();
+
+                for (int i = 0; i < this.listaScrollsS2DetrasDeSol.Count; i++)
+                {
+                    this.listaScrollsS2DetrasDeSol[i].Draw();
+                }
+
+                for (int i = 0; i < this.listaScrollsS3DetrasDeSol.Count; i++)
+                {
+                    this.listaScrollsS3DetrasDeSol[i].Draw();
+                }
+
+                for (int i = 0; i < this.listaScrollsGenericosDetrasDeSol.Count; i++)
+                {
+                    this.listaScrollsGenericosDetrasDeSol[i].Draw();
+                }
+
+                for (int i = 0; i < this.listaScrollsGenericosDelanteDeSol.Count; i++)
+                {
+                    this.listaScrollsGenericosDelanteDeSol[i].Draw();
+                }
+                for (int i = 0; i < this.dinamic_listaOscurecedores.Count; i++)
+                {
+                    this.dinamic_listaOscurecedores[i].Draw();
+                }
+            }
+            else
+            {
+                dBase.Game.GraphicsDevice.Clear(Color.Black);
+            }
+
+            // The back colour is drawn after the scrolls, so it also covers the black clear in
+            // caves.
+            dBaseExtendida.ManejadorIluminacion2D.DrawfondoColorDetrasDeTodo();
+            #endregion
+
+            #region DIBUJAR PARTES OCULTAS
+            dBaseExtendida.ManejadorViento.DrawPorDetras();
+            // Sector draw layers run in the order 2, 3, 1, 4, 5, 6. The numbers are layer IDs, not
+            // the drawing order.
+            for (int i = 0; i < this.listaSectoresNivelUpdateablesyDibujables.Count; i++)
+            {
+                this.listaSectoresNivelUpdateablesyDibujables[i].Draw(2); 
+            }
+            for (int i = 0; i < this.dinamic_listaAguasPorDetras.Count; i++)
+            {
+                this.dinamic_listaAguasPorDetras[i].Draw();  //para que siempre esté detras del personaje
+            }
+            
+            #endregion
+
+            #region DIBUJAR OBJETOS
+            this.portalMaestroEntradaAFase.Draw();
+
+            for (int i = 0; i < this.dinamic_listaEnemigos1.Count; i++)  //enemigos 1
+            {
+                this.dinamic_listaEnemigos1[i].DrawParticulasGigante(); //draw particulas de los enemigos que se van
+            }
+            for (int i = 0; i < this.dinamic_listaPersonajes.Count; i++)
+            {
+                this.dinamic_listaPersonajes[i].DrawParticulaSalto(); //draw particulas de los personajes que se van
+            }
+            // Jump particles are drawn before the characters, so the characters cover them.
+            for (int i = 0; i < this.dinamic_listaPersonajes.Count; i++)
+            {
+                this.dinamic_listaPersonajes[i].Draw();
+            }
+            for (int i = 0; i < this.dinamic_listaEnemigos1.Count; i++)  //enemigos 1
+            {
+                this.dinamic_listaEnemigos1[i].DrawPequeno(); //los del fondo
+            }
+            for (int i = 0; i < this.dinamic_listaEnemigos1.Count; i++)  //enemigos 1
+            {
+                this.dinamic_listaEnemigos1[i].DrawGigante(); //los de primer plano
+            }
+
+            for (int i = 0; i < this.listaSectoresNivelUpdateablesyDibujables.Count; i++)
+            {
+                this.listaSectoresNivelUpdateablesyDibujables[i].Draw(3);
+            }
+            for (int i = 0; i < this.listaSectoresNivelUpdateablesyDibujables.Count; i++)
+            {
+                this.listaSectoresNivelUpdateablesyDibujables[i].Draw(1); 
+            }
+            for (int i = 0; i < this.dinamic_listaPersonajes.Count; i++)
+            {
+                this.dinamic_listaPersonajes[i].DrawIndicadorPersonajeSeleccionado();
+            }
+            #endregion
+
+            // This lighting pass comes after the characters and objects but before sector layer 4,
+            // so that layer is drawn over it.
+            dBaseExtendida.ManejadorIluminacion2D.DrawfondoColorDelanteDeTodo();
+
+            #region DIBUJAR ENEMIGOS EN PRIMER PLANO
+            for (int i = 0; i < this.listaSectoresNivelUpdateablesyDibujables.Count; i++)
+            {
+                this.listaSectoresNivelUpdateablesyDibujables[i].Draw(4);
+            }
+
+            #endregion
+
+            #region DIBUJAR PARTES OCULTAS TAMBIEN
+            for (int i = 0; i < this.dinamic_listaPersonajes.Count; i++)
+            {
+                this.dinamic_listaPersonajes[i].DrawCachosYAngelODemonio();
+            }
+            dBaseExtendida.ManejadorViento.DrawPorDelante();
+            #endregion
+
+            #region DIBUJAR OCULTORES
+            for (int i = 0; i < this.listaSectoresNivelUpdateablesyDibujables.Count; i++)
+            {
+                this.listaSectoresNivelUpdateablesyDibujables[i].Draw(5); 
+            }
+            // The 2D lighting is drawn after the covering layer 5, so light reaches the covering
+            // parts, while the help and layer 6 stay above it.
+            dBaseExtendida.ManejadorIluminacion2D.Draw();
+            #endregion
+
+            #region DIBUJAR AYUDA
+            for (int i = 0; i < this.dinamic_listaPersonajesFant.Count; i++)  //fondos de ayuda de la historia po detras
+            {
+                this.dinamic_listaPersonajesFant[i].DrawFondoHistoria();
+            }
+            for (int i = 0; i < this.dinamic_listaCajasAyuda.Count; i++)
+            {
+                this.dinamic_listaCajasAyuda[i].DrawFondoAyuda();
+            }
+            #endregion
+
+            #region DIBUJAR MAS DELANTE
+            for (int i = 0; i < this.listaSectoresNivelUpdateablesyDibujables.Count; i++)
+            {
+                this.listaSectoresNivelUpdateablesyDibujables[i].Draw(6); 
+            }
+            #endregion
+
+            #region DIBUJAR PUNTOS E ITEMS
+            // Points are drawn before the collectable items, so the items stay on top.
+            for (int i = 0; i < dBaseExtendida.ListaPuntosGanados.Count; i++) //PUNTOS ANTES DE ITEMSNORMALES
+            {
+                dBaseExtendida.ListaPuntosGanados[i].Draw();
+            }
+
+            for (int i = 0; i < dBaseExtendida.ListaItemsParaRecogerActivadosCaverna.Count; i++) //llaves y plugemons
+            {
+                dBaseExtendida.ListaItemsParaRecogerActivadosCaverna[i].Draw();
+            }
+            #endregion
+            #endregion
+
+        }
+
+        public void DrawWithMotionBlur()
+        {
+            #region DIBUJO CON MOTION BLUR
+
+            #endregion
+        }
+        public void DrawAfterMotionBlur()
+        {
+            #region DIBUJO POSTERIOR
+
+            #endregion
+        }
+
+        public void DrawGame_3DAfterDistorter()
+        {
+            // The black arrival overlay is drawn before DrawExtended, so subclass drawing appears
+            // above it.
+            this.fondoNegroLlegadaANivel.Draw();
+
+            this.DrawExtended();
+        }
+        #endregion
+
+        #region dinamicos auxiliares
+        public virtual void UpdateExtended()
+        {
+        }
+
+
+        public virtual void DrawExtended()
+        {
+        }
+
+
+        #endregion
+
+        #region getters
+        public float GetPorcentajePlugemonsObtenido()
+        {
+            // The guard returns 0 when the total is zero or negative, instead of dividing. For
+            // example, 3 of 4 gives 75.
+            if (this.numPlugemonsTotal <= 0) return 0;
+            return 100 * ((float)this.plugemonsRecord / (float)this.numPlugemonsTotal);
+        }    
+
+        public cNivelPlugemonGenerico.cTipoEstado GetEstado()
+        {
+            // This ratio is never used. With numPlugemonsTotal at 0 the float division gives NaN
+            // or infinity rather than throwing.
+            float porcentajePlugemonsObtenido = (float)this.plugemonsRecord / (float)this.numPlugemonsTotal;
+            // Lock state is checked before completion, so a locked level reports bloqueado even
+            // when its records would make it terminado.
+            if (this.bloqueado == 1) return cTipoEstado.bloqueado;
+            // A level counts as finished only if it has been completed at least once and every
+            // plugemon has been recovered. With a total of 0, one completion is enough.
+            if (this.plugemonsRecord >= this.numPlugemonsTotal && this.seHaAcabadoAlgunaVez == true) return cTipoEstado.terminado;
+            return cTipoEstado.porTerminar; 
+        }
+
+        public bool Terminado
+        {
+            get
+            {
+                return this.GetEstado() == cTipoEstado.terminado;
+            }
+        }
+
+        /// <summary>
+        /// Resets to a locked state with the default time record. The setters only keep
+        /// improvements, so this method writes the fields directly to lower the records.
+        /// </summary>
+        public void DeleteAllRecords()
+        {
+            this.Bloqueado = 1;
+            this.seHaAcabadoAlgunaVez = false;
+            this.timeRecord = cNivelPlugemonGenerico.DEFAULT_TIME_RECORD;
+            this.plugemonsRecord = 0;
+            this.scoreRecord = 0;
+        }
+
+        public int Bloqueado
+        {
+            get
+            {
+                return this.bloqueado;
+            }
+            set
+            {
+                this.bloqueado = value;
+            }
+        }
+
+        /// <summary>
+        /// Any value other than 1 counts as unlocked.
+        /// </summary>
+        public bool GetBloqueado()
+        {
+            return (this.Bloqueado == 1);
+        }
+
+        public void Desbloquear()
+        {
+            this.Bloqueado = 0;
+        }
+
+        public int TimeRecord
+        {
+            get
+            {
+                return this.timeRecord;
+            }
+            set
+            {
+                // A lower time is the better result, so a larger or equal value is silently
+                // ignored. After DeleteAllRecords, any time below DEFAULT_TIME_RECORD is accepted.
+                if (value < this.timeRecord) this.timeRecord = value;
+            }
+        }
+
+        public int PlugemonsRecord
+        {
+            get
+            {
+                return this.plugemonsRecord;
+            }
+            set
+            {
+                // Only increases are stored; assigning a lower count leaves the record unchanged.
+                if (value > this.plugemonsRecord) this.plugemonsRecord = value;
+            }
+        }
+
+        public int ScoreRecord
+        {
+            get
+            {
+                return this.scoreRecord;
+            }
+            set
+            {
+                // Only increases are stored; assigning a lower score leaves the record unchanged.
+                if (value > this.scoreRecord) this.scoreRecord = value;
+            }
+        }
+    
+
+        public int NumPlugemonsTotal
+        {
+            get
+            {
+                return this.numPlugemonsTotal;
+            }
+        }
+
+        public int NumPlugemonsQueQuedanPorRescatar
+        {
+            get
+            {
+                // The result can go negative if the record ever exceeds the total read from the
+                // level file.
+                return this.NumPlugemonsTotal - this.PlugemonsRecord;
+            }
+        }
+        #endregion
+
+        #region metodos de cNivelPlugemonMundo1Nivel1 propios
+        /// <summary>
+        /// este metodo se usa por los niveles genericos de mundos inventados
+        /// </summary>
+        private void LoadFileDataIfNot()
+        {
+            // The level file is parsed only once per instance; later reloads reuse fileData, so
+            // edits to the file are not seen until a new instance exists.
+            if (this.fileData == null)
+            {
+
+                // The world folder is always "1", whatever IndiceMundo holds; only the level
+                // number varies. IndiceNivel 0 gives ".../DefNiveles/1/level1.xml".
+                String path = "Content/" + dBase.GamePrefix + "DefNiveles/" + (1).ToString() + @"/";
+
+                //cogemos los datos de nivel segunda opcion
+                path += "level";
+                path += (this.IndiceNivel + 1).ToString();
+                path += ".xml";
+            
+
+                this.fileData = new cNivel(dBase, path, false);
+            }
+        }
+        
+        private void LoadAndReactivateAll(bool resetCheckpoints)
+        {
+            // The index checks must run first, since the file path is built from IndiceNivel.
+            if (this.IndiceNivel == -1) cFunctions.LanzarExcepcion("NIVEL NO DEFINIDO EN NIVEL: -1");
+            if (this.IndiceMundo == -1) cFunctions.LanzarExcepcion("MUNDO NO DEFINIDO EN NIVEL: -1");
+
+            dBaseExtendida.LoadTexturasNivel();
+            this.LoadFileDataIfNot();
+            // The horizontal X limit is calculated before LoadFromFile, because every Add method
+            // shifts positions by horizontalLimit.X. The Y and vertical limits depend on the
+            // loaded walls, so they are calculated afterwards.
+            this.CalculateHorizontalLimitX();
+
+            this.DesactivarTodosLosEstaticos();
+            // Statics are deactivated and dynamic lists emptied before loading, so that the pooled
+            // indices start again from 0.
+            this.VaciarTodasLasListasDeDinamicos(resetCheckpoints);
+
+
+            this.LoadFromFile();
+
+
+            this.CalculateHorizontalLimitYAndVerticalLimit();
+            this.CalcularSumaDeComponentes();
+            // The scrolls must exist before the back-light and colour step, which writes
+            // DefaultDiffuse to dinamic_listaScrolls.
+            this.PonerPlanosDeScrollNecesariosDeManeraAutomaticaParaNivelEnBaseASusLimites();
+            this.ProcesarBackLightGlobalYColorRGBDeLosScrolls();
+            this.MeterTodosLosSectoresEnListaDeSectores();
+            this.MeterTodosLosObjetosDelNivelEnListaObjetos3D();
+            this.MeterTodosLosElementosEnListaDeDibujado();
+         
+            dBase.VaciarGC();
+        }
+
+        public void LimpiarMemoria()
+        {
+            this.DesactivarTodosLosEstaticos();
+            this.VaciarTodasLasListasDeDinamicos(true);
+            dBase.VaciarGC();
+        }
+
+        private void ProcesarBackLightGlobalYColorRGBDeLosScrolls()
+        {
+            //global backLight scrolls
+            if (dBaseExtendida.GlobalIlumination2D < 0) dBaseExtendida.GlobalIlumination2D = 0;
+            if (dBaseExtendida.GlobalIlumination2D > 1) dBaseExtendida.GlobalIlumination2D = 1;
+            //este not sirve para que las nubes de los scrolls en caso de que esté a 1 sean negras
+            if (dBaseExtendida.GlobalBackLight2D < 0) dBaseExtendida.GlobalBackLight2D = 0;
+            if (dBaseExtendida.GlobalBackLight2D > 1) dBaseExtendida.GlobalBackLight2D = 1;
+            for (int i = 0; i < this.listaObjetosBackLight.Count; i++)
+            {
+                // For example, a back light of 0.25 gives a diffuse of (0.75, 0.75, 0.75).
+                this.listaObjetosBackLight[i].DefaultDiffuse = (1 - dBaseExtendida.GlobalBackLight2D) * Vector3.One;
+            }
+
+
+            // The scroll colour channels are clamped to 0..255 and then scaled to 0..1; for
+            // example, R = 128 gives about 0.502.
+            if (dBaseExtendida.ScrollR < 0) dBaseExtendida.ScrollR = 0;
+            if (dBaseExtendida.ScrollR > 255) dBaseExtendida.ScrollR = 255;
+            if (dBaseExtendida.ScrollG < 0) dBaseExtendida.ScrollG = 0;
+            if (dBaseExtendida.ScrollG > 255) dBaseExtendida.ScrollG = 255;
+            if (dBaseExtendida.ScrollB < 0) dBaseExtendida.ScrollB = 0;
+            if (dBaseExtendida.ScrollB > 255) dBaseExtendida.ScrollB = 255;
+            for (int i = 0; i < this.dinamic_listaScrolls.Count; i++)
+            {
+                this.dinamic_listaScrolls[i].DefaultDiffuse = new Vector3(dBaseExtendida.ScrollR / 255f, dBaseExtendida.ScrollG / 255f, dBaseExtendida.ScrollB / 255f); ;
+            }
+        }
+
+        private void PonerPlanosDeScrollNecesariosDeManeraAutomaticaParaNivelEnBaseASusLimites()
+        {
+            //esto se hace automaticamente se ponen tantos scrolls como se necesiten en base a los limites del nivel estatico
+            float limiteExtendido = Math.Abs(horizontalLimit.X - horizontalLimit.Y);
+
+
+            const int ANCHO_SUCURSAL = 2000;
+
+            // The method always adds at least 5 columns, plus one for each full 2000 units of
+            // width. For example, a width of 9000 gives 5 + 4 = 9 columns.
+            int numScrolls = 5 + (int)(limiteExtendido / ANCHO_SUCURSAL);
+            for (int i = 0; i < numScrolls; i++)
+            {
+                Vector2 posInicialScroll = Vector2.Zero;
+                // The first column starts 2000 units to the left of the limit's offset position,
+                // so the scrolls also cover the area before the left edge: i = 0 gives X =
+                // horizontalLimit.X - 1000.
+                posInicialScroll.X = 1000 + horizontalLimit.X + ANCHO_SUCURSAL * (i - 1);
+                posInicialScroll.Y = -1250 + 2500;     //no es lo correcto pero como es el nivel 1 pues no importa tanto como sea mas alla, atend: diferente a nivel3D
+                this.AddScroll(cFondoScrollVertical.cTipo.s1, posInicialScroll, new Vector2(2000, 4000), true);
+                this.AddScroll(cFondoScrollVertical.cTipo.s2, posInicialScroll, new Vector2(2000, 500), true);
+                this.AddScroll(cFondoScrollVertical.cTipo.s3, posInicialScroll, new Vector2(2000, 500), true);
+                this.AddScroll(cFondoScrollVertical.cTipo.s4, posInicialScroll, new Vector2(2000, 500), true);
+            }
+
+            // The wind uses both limits, so it runs after verticalLimit has been calculated in
+            // LoadAndReactivateAll.
+            dBaseExtendida.ActivarViento(horizontalLimit, verticalLimit);//esto de afecta a los bordes, que arranque el viento en los bordes para que haya mas sensacion de aire
+
+
+        }
+
+
+
+        //metodos de cNivelPlugemonGenerico propios
+
+        private void VaciarTodasLasListasDeDinamicos(bool resetCheckpoints)
+        {
+            dBase.VaciarListasDeListaSectoresNivelTotales();
+
+
+            this.listaMurosTotalParaCalcularLimitesEscenario.Clear();
+            this.listaVegetacionPorDetrasDeMuros.Clear();
+            this.listaVegetacionPorDelanteDeMuros.Clear();
+            this.listaVegetacionMuyPorDelanteDeMuros.Clear();
+            dBaseExtendida.ListaMurosFisicosDelNivel.Clear();
+
+            this.listaObjetosBackLight.Clear();
+            this.listaScrollsS1DetrasDeSol.Clear();
+            this.listaScrollsS2DetrasDeSol.Clear();
+            this.listaScrollsS3DetrasDeSol.Clear();
+            this.listaScrollsGenericosDetrasDeSol.Clear();
+            this.listaScrollsGenericosDelanteDeSol.Clear();
+
+
+
+            // Checkpoints survive a reload unless resetCheckpoints is set, so restarting from a
+            // checkpoint keeps the ones already registered.
+            if (resetCheckpoints)
+            {
+                dBaseExtendida.ListaCheckpointsRegistrados.Clear();
+            }
+
+            // The shared character and wall lists in dBaseExtendida are cleared here too, because
+            // the Add methods append to them.
+            dBaseExtendida.ListaPersonajes.Clear();
+
+            this.dinamic_listaPersonajes.Clear();
+            this.dinamic_listaPosicionesPersonajes.Clear();
+            this.dinamic_listaSuelos.Clear();
+            this.dinamic_listaTechos.Clear();
+            this.dinamic_listaParedes.Clear();
+            this.dinamic_listaPlataformasAdaptadas_250_125.Clear();
+            this.dinamic_listaPlataformasAdaptadas_500_125.Clear();
+            this.dinamic_listaPlataformasAdaptadas_500_250.Clear();
+            this.dinamic_listaPlataformasAdaptadas_500_500.Clear();
+            this.dinamic_listaPlataformasAdaptadas_500_1000.Clear();
+            this.dinamic_listaPlataformasAdaptadas_1000_500.Clear();
+            this.dinamic_listaPlataformasAdaptadas_1000_1000.Clear();
+            this.dinamic_listaPlataformasAdaptadas_1000_2000.Clear();
+            this.dinamic_listaPlataformasAdaptadas_2000_500.Clear();
+            this.dinamic_listaPlataformasAdaptadas_2000_1000.Clear();
+            this.dinamic_listaPlataformasTotales_500_500.Clear();
+            this.dinamic_listaPlataformasMoviles.Clear();
+            this.dinamic_listaBloquesMovilesCuadrados.Clear();
+            this.dinamic_listaYunques.Clear();
+            this.dinamic_listaGodRays.Clear();
+            this.dinamic_listaPortales.Clear();
+            this.dinamic_listaMuelles.Clear();
+            this.dinamic_listaLanzallamas.Clear();
+            this.dinamic_listaBolasSaltarinas.Clear();
+            this.dinamic_listaBombasParacaidas.Clear();
+            this.dinamic_listaEnemigos1.Clear();
+            this.dinamic_listaImanes.Clear();
+            this.dinamic_listaEnchufes.Clear();
+            this.dinamic_listaEnchufesSobrecargadores.Clear();
+            this.dinamic_listaEnchufesEsclavizadores.Clear();
+            this.dinamic_listaCanones.Clear();
+            this.dinamic_listaBarrerasHorizontales.Clear();
+            this.dinamic_listaBarrerasVerticales.Clear();
+            this.dinamic_listaBurbujas.Clear(); ;
+            this.dinamic_listaBarrerasRayos.Clear();
+            this.dinamic_listaSierras.Clear();
+            this.dinamic_listaPinchos.Clear();
+            this.dinamic_listaAguasPorDetras.Clear();
+            this.dinamic_listaScrolls.Clear();
+            this.dinamic_listaDecos.Clear();
+            this.dinamic_listaAntorchas.Clear();
+            this.dinamic_listaOscurecedores.Clear();
+            this.dinamic_listaItemsParaRecoger.Clear();
+            this.dinamic_listaCajasAyuda.Clear();
+            this.dinamic_listaPersonajesFant.Clear();
+            this.dinamic_listaCheckpoints.Clear();
+            this.dinamic_listaScrollsEnPrimerPlano.Clear();
+          
+
+            dBase.VaciarGC();
+        }
+
+        protected cPersonajeConCola AddPersonaje(bool rey, Vector2 pos, float sca, bool itemWithIlumination)
+        {
+            int numPersonajesValidos = this.dinamic_listaPersonajes.Count;
+
+            // The limit check uses "+ 1 >= 40", so only 38 characters fit before the exception:
+            // with 38 already added, 39 >= 40 throws. The same off-by-one limit applies to every
+            // Add method that checks against 40.
+            if (numPersonajesValidos + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_PERSONAJES es " + 40.ToString() + " > " + numPersonajesValidos + " en nivel global " + this.index);
+            }
+
+
+            // Reuses a pooled static instance when one exists and only creates a new one when the
+            // pool is shorter than the level needs, so object N of a level always maps to static
+            // slot N. The dynamic list must be cleared before loading, or the index would run past
+            // the pool.
+            if (numPersonajesValidos + 1 > cNivelPlugemonGenerico.static_listaPersonajes.Count)
+            {
+                this.CrearNuevoPersonajeEstatico();
+            }
+
+            this.dinamic_listaPersonajes.Add(cNivelPlugemonGenerico.static_listaPersonajes[numPersonajesValidos]);
+
+            dBaseExtendida.ListaPersonajes.Add(cNivelPlugemonGenerico.static_listaPersonajes[numPersonajesValidos]);
+
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            dinamic_listaPersonajes[numPersonajesValidos].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+            dinamic_listaPersonajes[numPersonajesValidos].Rey = rey;
+            this.dinamic_listaPersonajes[numPersonajesValidos].Fading = 1;
+
+
+            // Keeps the shifted starting position separately from the live Position2D, so the
+            // character's start point survives after it moves.
+            this.dinamic_listaPosicionesPersonajes.Add(pos + new Vector2(horizontalLimit.X, 0));
+
+            if (rey)
+            {
+                // Only the last character added with rey set stays as personajeRey; an earlier
+                // king is overwritten without notice.
+                this.personajeRey = this.dinamic_listaPersonajes[numPersonajesValidos];
+                if (itemWithIlumination == true)
+                {
+                    // The flicker value lies in the range 11 to 22, because 22 * (0.5 + 0.5 * r)
+                    // with r in [0, 1).
+                    dBaseExtendida.ActivarLuz(this.dinamic_listaPersonajes[numPersonajesValidos], 620 * Vector2.One, 420 * Vector2.One, Vector2.Zero, Color.Yellow, "2", 0.7f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+                }
+            }
+
+
+
+            // Every drawable part of the character goes into the back-light list, so
+            // ProcesarBackLightGlobalYColorRGBDeLosScrolls can set its diffuse. That step only
+            // sees objects added before it runs in LoadAndReactivateAll.
+            this.listaObjetosBackLight.Add(this.dinamic_listaPersonajes[numPersonajesValidos]);
+            this.listaObjetosBackLight.Add(this.dinamic_listaPersonajes[numPersonajesValidos].Cola);
+            this.listaObjetosBackLight.Add(this.dinamic_listaPersonajes[numPersonajesValidos].FondoIndicadorPersonajeSeleccionado);
+            this.dinamic_listaPersonajes[numPersonajesValidos].ManejadorCachos.AddCachosAListaDeBackLight(this.listaObjetosBackLight);
+            
+
+
+
+            // This second light is always activated, whether or not itemWithIlumination is set;
+            // only the king's large light depends on that flag.
+            dBaseExtendida.ActivarLuz(this.dinamic_listaPersonajes[numPersonajesValidos], 1.3f * new Vector2(130, 200), 2 * new Vector2(130, 200), -20 * Vector2.UnitY, Color.Yellow, "4", 0.7f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+
+
+            return this.dinamic_listaPersonajes[numPersonajesValidos];
+        }
+
+        protected void AddPortal(Vector2 pos, bool maestro, bool itemWithIlumination)
+        {
+            int numPortalesValidos = this.dinamic_listaPortales.Count;
+
+            if (numPortalesValidos + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_PORTALES es " + 40.ToString() + " > " + numPortalesValidos + " en nivel global " + this.index);
+            }
+
+
+            if (numPortalesValidos + 1 > cNivelPlugemonGenerico.static_listaPortales.Count)
+            {
+                this.CrearNuevoPortalEstatico();
+            }
+
+            this.dinamic_listaPortales.Add(cNivelPlugemonGenerico.static_listaPortales[numPortalesValidos]);
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaPortales[numPortalesValidos].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+            this.dinamic_listaPortales[numPortalesValidos].Maestro = maestro;
+
+            if (itemWithIlumination == true)
+            {
+                dBaseExtendida.ActivarLuz(this.dinamic_listaPortales[numPortalesValidos], 200 * Vector2.One, 310 * Vector2.One, Vector2.Zero, Color.LightYellow, "2", 0.8f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+            }
+
+            this.listaObjetosBackLight.Add(this.dinamic_listaPortales[numPortalesValidos]);
+            this.dinamic_listaPortales[numPortalesValidos].MetermeEnListaParaUpdatear();
+        }
+
+        protected void AddMuelle(Vector2 pos, int grados)
+        {
+            int numMuellesValidos = this.dinamic_listaMuelles.Count;
+
+            // Muelles use MAX_MUELLES instead of the literal 40, but with the same "+ 1 >=" rule,
+            // so the usable count is MAX_MUELLES - 2.
+            if (numMuellesValidos + 1 >= cNivelPlugemonGenerico.MAX_MUELLES)
+            {
+                cFunctions.LanzarExcepcion("MAX_MUELLES es " + cNivelPlugemonGenerico.MAX_MUELLES.ToString() + " > " + numMuellesValidos + " en nivel global " + this.index);
+            }
+
+
+            if (numMuellesValidos + 1 > cNivelPlugemonGenerico.static_listaMuelles.Count)
+            {
+                this.CrearNuevoMuelleEstatico();
+            }
+
+            this.dinamic_listaMuelles.Add(cNivelPlugemonGenerico.static_listaMuelles[numMuellesValidos]);
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaMuelles[numMuellesValidos].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+            this.dinamic_listaMuelles[numMuellesValidos].Grados = grados;
+
+            this.listaObjetosBackLight.Add(this.dinamic_listaMuelles[numMuellesValidos]);
+            this.dinamic_listaMuelles[numMuellesValidos].MetermeEnListaParaUpdatear();
+        }
+
+        protected void AddLanzallamas(Vector2 pos, int grados, string parameters, bool itemWithIlumination)
+        {
+            int numLanzallamasValidos = this.dinamic_listaLanzallamas.Count;
+
+            if (numLanzallamasValidos + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_LANZALLAMAS es " + 40.ToString() + " > " + numLanzallamasValidos + " en nivel global " + this.index);
+            }
+
+
+            if (numLanzallamasValidos + 1 > cNivelPlugemonGenerico.static_listaLanzallamas.Count)
+            {
+                this.CrearNuevoLanzallamasEstatico();
+            }
+
+            this.dinamic_listaLanzallamas.Add(cNivelPlugemonGenerico.static_listaLanzallamas[numLanzallamasValidos]);
+
+
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaLanzallamas[numLanzallamasValidos].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+            this.dinamic_listaLanzallamas[numLanzallamasValidos].Grados = grados;
+            // SetParameters runs after Position2D and Grados are set, so any parameter that
+            // depends on position or angle sees the final values.
+            this.dinamic_listaLanzallamas[numLanzallamasValidos].SetParameters(parameters);
+
+            if (itemWithIlumination == true)
+            {
+                // The light follows the Fuego object rather than the flamethrower body, so it
+                // moves with the flame.
+                dBaseExtendida.ActivarLuz(this.dinamic_listaLanzallamas[numLanzallamasValidos].Fuego, 1.3f * new Vector2(100, 270), 2 * new Vector2(100, 270), Vector2.Zero, Color.Yellow, "4", 0.7f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+            }
+
+            this.listaObjetosBackLight.Add(this.dinamic_listaLanzallamas[numLanzallamasValidos]);
+            this.listaObjetosBackLight.Add(this.dinamic_listaLanzallamas[numLanzallamasValidos].Fuego);
+            this.dinamic_listaLanzallamas[numLanzallamasValidos].MetermeEnListaParaUpdatear();
+        }
+
+        protected void AddBolaSaltarina(Vector2 pos, string parameters, cBolaSaltarina.cTipo tipo, bool itemWithIlumination)
+        {
+            int numBolasSaltarinasValidas = this.dinamic_listaBolasSaltarinas.Count;
+
+            if (numBolasSaltarinasValidas + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_BOLAS_SALTARINAS es " + 40.ToString() + " > " + numBolasSaltarinasValidas + " en nivel global " + this.index);
+            }
+
+
+            if (numBolasSaltarinasValidas + 1 > cNivelPlugemonGenerico.static_listaBolasSaltarinas.Count)
+            {
+                this.CrearNuevoBolaSaltarinaEstatica();
+            }
+
+            this.dinamic_listaBolasSaltarinas.Add(cNivelPlugemonGenerico.static_listaBolasSaltarinas[numBolasSaltarinasValidas]);
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].SetParameters(parameters);
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].Tipo = tipo;
+
+            // Only the fuego type gets a light; pirana balls are added with no lighting even when
+            // itemWithIlumination is true.
+            switch (tipo)
+            {
+                case cBolaSaltarina.cTipo.fuego:
+                    {
+                        if (itemWithIlumination == true)
+                        {
+                            dBaseExtendida.ActivarLuz(this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas], 220 * Vector2.One, 220 * Vector2.One, Vector2.Zero, Color.Yellow, "2", 0.7f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+                        }
+                        break;
+                    }
+                case cBolaSaltarina.cTipo.pirana:
+                    break;
+            }
+
+            this.listaObjetosBackLight.Add(this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas]);
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].MetermeEnListaParaUpdatear();
+        }
+
+        protected void AddBolaSaltarinaPredefinida(Vector2 pos, float off, cBolaSaltarina.cTipo tipo, bool itemWithIlumination)
+        {
+            int numBolasSaltarinasValidas = this.dinamic_listaBolasSaltarinas.Count;
+
+            if (numBolasSaltarinasValidas + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_BOLAS_SALTARINAS es " + 40.ToString() + " > " + numBolasSaltarinasValidas + " en nivel global " + this.index);
+            }
+
+
+            if (numBolasSaltarinasValidas + 1 > cNivelPlugemonGenerico.static_listaBolasSaltarinas.Count)
+            {
+                this.CrearNuevoBolaSaltarinaEstatica();
+            }
+
+            this.dinamic_listaBolasSaltarinas.Add(cNivelPlugemonGenerico.static_listaBolasSaltarinas[numBolasSaltarinasValidas]);
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+
+            // SetManual receives the unshifted pos, not the horizontalLimit-shifted value assigned
+            // to Position2D just above.
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].SetManual(pos, off);
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].Tipo = tipo;
+
+            switch (tipo)
+            {
+                case cBolaSaltarina.cTipo.fuego:
+                    {
+                        if (itemWithIlumination == true)
+                        {
+                            dBaseExtendida.ActivarLuz(this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas], 220 * Vector2.One, 220 * Vector2.One, Vector2.Zero, Color.Yellow, "2", 0.7f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+                        }
+                        break;
+                    }
+                case cBolaSaltarina.cTipo.pirana:
+                    break;
+            }
+            this.listaObjetosBackLight.Add(this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas]);
+            this.dinamic_listaBolasSaltarinas[numBolasSaltarinasValidas].MetermeEnListaParaUpdatear();
+        }
+
+        protected void AddBombaParacaidas(Vector2 pos, int grados, float tiempoReaparicion, bool itemWithIlumination)
+        {
+            int numBombasParacaidasValidas = this.dinamic_listaBombasParacaidas.Count;
+
+            if (numBombasParacaidasValidas + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_BOMBAS_PARACAIDAS es " + 40.ToString() + " > " + numBombasParacaidasValidas + " en nivel global " + this.index);
+            }
+
+
+            if (numBombasParacaidasValidas + 1 > cNivelPlugemonGenerico.static_listaBombasParacaidas.Count)
+            {
+                this.CrearNuevoBombaParacaidasEstatico();
+            }
+
+            this.dinamic_listaBombasParacaidas.Add(cNivelPlugemonGenerico.static_listaBombasParacaidas[numBombasParacaidasValidas]);
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaBombasParacaidas[numBombasParacaidasValidas].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+
+            // posicionComienzo uses the same shift as Position2D, so a bomb that reappears after
+            // tiempoReaparicion returns to where it was placed.
+            this.dinamic_listaBombasParacaidas[numBombasParacaidasValidas].posicionComienzo = pos + new Vector2(horizontalLimit.X, 0);
+            this.dinamic_listaBombasParacaidas[numBombasParacaidasValidas].tiempoReaparicion = tiempoReaparicion;
+
+            if (itemWithIlumination == true)
+            {
+                // This is the only light here whose last argument is false, and it is much larger
+                // than the others: 1800 to 2700 units.
+                dBaseExtendida.ActivarLuz(this.dinamic_listaBombasParacaidas[numBombasParacaidasValidas], 1800 * Vector2.One, 2700 * Vector2.One, Vector2.Zero, Color.Yellow, "2", 0.7f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), false);
+            }
+
+
+            this.listaObjetosBackLight.Add(this.dinamic_listaBombasParacaidas[numBombasParacaidasValidas]);
+            this.dinamic_listaBombasParacaidas[numBombasParacaidasValidas].MetermeEnListaParaUpdatear();
+        }
+
+        protected void AddEnemigo1(Vector2 pos, string parameters, string tipo, bool itemWithIlumination)
+        {
+            int numEnemigos1Validos = this.dinamic_listaEnemigos1.Count;
+
+            if (numEnemigos1Validos + 1 >= 40)
+            {
+                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + 40.ToString() + " > " + numEnemigos1Validos + " en nivel global " + this.index);
+            }
+
+
+            if (numEnemigos1Validos + 1 > cNivelPlugemonGenerico.static_listaEnemigos1.Count)
+            {
+                this.CrearNuevoEnemigo1Estatico();
+            }
+
+            this.dinamic_listaEnemigos1.Add(cNivelPlugemonGenerico.static_listaEnemigos1[numEnemigos1Validos]);
+            /*
+             * Se duplica por el parallax, hay en este nivel scrolls que van mas lento que el movimiento de camara pero que aun asi el personaje
+             * llegaria a la zona oculta si fuera solo un factor multiplicador de los planos normales.
+             * Esto hay que hacerlo así, duplicar, porque no basta con una funcion de interpolacion de este estilo por ejemplo
+             *      return escenario.Parallax * (horizontalLimit + cam.Pos.X * ordenParallax);
+             * Sino que las partes derechas que pasan a ser negativas tb se ven afectadas por la multiplicacion y se les añaden
+             * -limit en vez de +limit, multipolicándoser por el parallax.
+             * Así lo que ve al personaje es que siempre está en su posicion sin cambiar a la derecha.
+             * Se que es rebuscado y complicado pero no veo otra manera de hacerlo.
+             */
+            this.dinamic_listaEnemigos1[numEnemigos1Validos].Position2D = pos + new Vector2(horizontalLimit.X, 0);
+            this.dinamic_listaEnemigos1[numEnemigos1Validos].SetParameters(parameters);
+            // The enemy name is built by prefixing "enemigo1" to tipo; an empty tipo gives just
+            // "enemigo1".
+            this.dinamic_listaEnemigos1[numEnemigos1Validos].nombreEnemigo = "enemigo1" + tipo;
+
+            if (itemWithIlumination == true)
+            {
+                dBaseExtendida.ActivarLuz(this.dinamic_listaEnemigos1[numEnemigos1Validos], 200 * Vector2.One, 310 * Vector2.One, Vector2.Zero, Color.LightYellow, "2", 0.8f, 1, 999999, 22f * (0.5f + 0.5f * (float)dBase.Random.NextDouble()), true);
+            }
+
+            this.listaObjetosBackLight.Add(this.dinamic_listaEnemigos1[numEnemigos1Validos]);
+
+            // Unlike the other Add methods, enemies are not put in an update list here; they go
+            // into ListaEnemigosActivados instead.
+            dBaseExtendida.ListaEnemigosActivados.Add(this.dinamic_listaEnemigos1[numEnemigos1Validos]);
+        }
+        #endregion
+    }
+}

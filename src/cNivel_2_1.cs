@@ -1,0 +1,45 @@
+//
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Net;
+//
+using Farseer.Xna.Dynamics;
+using Farseer.Xna.Framework;
+using Farseer.Xna.Dynamics.Joints;
+using Farseer.Xna.Common;
+using Farseer.Xna.Dynamics.Contacts;
+using Farseer.Xna.Collisions;
+
+
+namespace SistemaFenlerexNamespace
+{
+    /// <summary>
+    /// Level 2-1 adds nothing to the generic level; every hook below is empty.
+    /// </summary>
+    public class cNivel_2_1 : cNivelPlugemonGenerico // por si méteis sonidos especiales ese día.
+    {
+        public cNivel_2_1(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+        }
+        /// <summary>
+        /// No extra assets are loaded for this level.
+        /// </summary>
+        protected override void LoadContents()
+        {
+        }
+        public override void UpdateExtended()
+        {
+            //este nivel no tiene estrellas quitadas ni obstáculos
+        }
+        public override void DrawExtended()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace SistemaFenlerexNamespace
+{
+    /// <summary>
+    /// Level with no behaviour of its own; the update and draw hooks are left empty so only the
+    /// base level logic runs.
+    /// </summary>
+    public class cNivel_3_3 : cNivelPlugemonGenerico
+    {
+        public cNivel_3_3(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+        }
+
+        public override void UpdateExtended()
+        {
+        }
+
+        public override void DrawExtended()
+        {
+        }
+    }
+}

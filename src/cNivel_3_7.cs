@@ -1,0 +1,23 @@
+namespace SistemaFenlerexNamespace
+{
+    using Microsoft.Xna.Framework;
+    using Microsoft.Xna.Framework.Audio;
+
+    /// <summary>
+    /// Level with no behaviour of its own; everything comes from the generic level.
+    /// </summary>
+    public class cNivel_3_7 : cNivelPlugemonGenerico
+    {
+        public cNivel_3_7(cBaseExtendida dBaseExtendida) : base(dBaseExtendida)
+        {
+        }
+
+        public override void DrawExtended()
+        {
+        }
+
+        public override void UpdateExtended()
+        {
+        }
+    }
+}

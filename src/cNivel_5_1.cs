@@ -1,0 +1,21 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace SistemaFenlerexNamespace
+{
+    public class cNivel_5_1 : cNivelPlugemonGenerico
+    {
+        public cNivel_5_1(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+        }
+
+        public override void UpdateExtended()
+        {
+        }
+
+        public override void DrawExtended()
+        {
+        }
+    }
+}

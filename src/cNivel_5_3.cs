@@ -1,0 +1,26 @@
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Phone.Info;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+
+namespace SistemaFenlerexNamespace
+{
+    public class cNivel_5_3 : cNivelPlugemonGenerico
+    {
+        public cNivel_5_3(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+        }
+        public override void UpdateExtended()
+        {
+        }
+        public override void DrawExtended()
+        {
+        }
+    }
+}

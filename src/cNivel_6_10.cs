@@ -1,0 +1,38 @@
+//
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Net;
+//
+using Farseer.Xna.Dynamics;
+using Farseer.Xna.Framework;
+using Farseer.Xna.Dynamics.Joints;
+using Farseer.Xna.Common;
+using Farseer.Xna.Dynamics.Contacts;
+
+
+
+namespace SistemaFenlerexNamespace
+{
+    /// <summary>
+    /// Level 6-10 uses only the generic level behaviour; its update and draw hooks do nothing.
+    /// </summary>
+    public class cNivel_6_10 : cNivelPlugemonGenerico // por si méteis sonidos especiales ese día.
+    {
+        public cNivel_6_10(cBaseExtendida dBaseExtendida)
+            : base(dBaseExtendida)
+        {
+        }
+        public override void UpdateExtended()
+        {
+        }
+        public override void DrawExtended()
+        {
+        }
+    }
+}
