@@ -192,14 +192,11 @@ namespace SistemaFenlerexNamespace
             // Languages not listed leave Descripcion as set by the base class.
             switch(cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.english:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Complete 6 levels from world 2 with min movements";
                     return;
                 case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Completa 6 fases del mundo 2 en min movimientos";
-                    return;
-                case cPrefijo.cTipoIdioma.valenciano:
-                    Descripcion = "Completa 6 fases del mundo 2 con los min movimientos";
                     return;
                 default:
                     return;
@@ -346,7 +343,7 @@ namespace SistemaFenlerexNamespace
         private cSpline splineCrecimiento;
 
         public cAreaTextoAyuda(cBaseExtendida dBaseExtendida)
-            : base(dBaseExtendida, "areaTextoAyuda_1", new Vector2(512f, -384f), new Vector2(512f, 256f), cPrefijo.cTipoPrefijo.ninguno)
+            : base(dBaseExtendida, "areaTextoAyuda_1", new Vector2(512f, -384f), new Vector2(512f, 256f), cPrefijo.cTipoPrefijo.SinPrefijos)
         {
             this.dBaseExtendida = dBaseExtendida;
             splineCrecimiento = new cSpline(base.dBase);
@@ -437,13 +434,10 @@ namespace SistemaFenlerexNamespace
             oculto = true;
             switch(cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.english:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Placeholder";
                     return;
                 case cPrefijo.cTipoIdioma.espanol:
-                    Descripcion = "Placeholder";
-                    return;
-                case cPrefijo.cTipoIdioma.valenciano:
                     Descripcion = "Placeholder";
                     return;
                 default:
@@ -474,14 +468,11 @@ namespace SistemaFenlerexNamespace
             this.dBaseExtendida = dBaseExtendida;
             switch(cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.english:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Complete 9 levels from world 1 with min movements";
                     return;
                 case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Completa 9 fases del mundo 1 en min movimientos";
-                    return;
-                case cPrefijo.cTipoIdioma.valenciano:
-                    Descripcion = "Completa 9 fases de mundo 1 en min movimientos";
                     return;
                 default:
                     return;
@@ -658,7 +649,7 @@ namespace SistemaFenlerexNamespace
                     // Launching fires only on the first frame the button goes down (pressed now,
                     // not pressed last frame), so holding the button does not retrigger the
                     // launch.
-                    if (dBase.Input.GetButtonPressedAS(cPad.number1) && !dBase.Input.GetButtonPressedLS(cPad.number1))
+                    if (dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) && !dBase.Input.GetButtonPressedLS(cPad.botonEstandarOK))
                     {
                         // The stick X is negated while Y is taken as is, so the launch direction
                         // handed to Lanzar depends on this sign convention; changing either sign

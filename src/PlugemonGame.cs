@@ -452,6 +452,7 @@ namespace SistemaFenlerexNamespace
             {
                 listaMundos[i].DeleteAllRecords();
             }
+            listaMundos[0].ListaNiveles[0].Desbloquear();
             dBaseExtendida.NumPlugemonCapturadosDesdeElPrincipio = 0;
         }
 
@@ -465,6 +466,7 @@ namespace SistemaFenlerexNamespace
                     // TimeRecord, PlugemonsRecord, ScoreRecord, all Int32; then one Int32 capture
                     // total. Must mirror WriteSaveGameData field by field, or every later value is
                     // read shifted.
+                    listaMundos[i].ListaNiveles[j].DeleteAllRecords(); // the record setters keep only improvements
                     listaMundos[i].ListaNiveles[j].Bloqueado = reader.ReadInt32();
 
                     if (reader.ReadInt32() == 1)
@@ -579,7 +581,7 @@ namespace SistemaFenlerexNamespace
             GetNivelActual().Activate(!reiniciando);            
 
             ForzarRestauracionDeZoom();
-            numIntentosActual = 0;
+            numIntentosActual = (reiniciando && ponerFondoIniciando) ? numIntentosActual + 1 : 0; // a death or pause restart is one more attempt
             tiempoActual = 0;
             dBaseExtendida.FriccionActualEnSuelo = GetMundoActual().FriccionSuelo;
             dBaseExtendida.FriccionActualEnAire = GetMundoActual().FriccionAire;
@@ -888,18 +890,18 @@ namespace SistemaFenlerexNamespace
                 case cPrefijo.cTipoIdioma.ingles:
                 case cPrefijo.cTipoIdioma.frances:
                     textoResumen = "World " + (indiceMundoAnterior + 1) + "-" + (indiceNivelAnterior + 1);
-                    // Time shown as seconds and hundredths. Example: 12.345 s gives "12,34 s".
-                    // Hundredths below 10 show one digit: 12.05 gives "12,5".
-                    textoResumen += "\nTime: " + (int)tiempoActual + "," + (int)((tiempoActual - (int)tiempoActual) * 100f) + " s";
+                    // Time shown as seconds and hundredths. Example: 12.345 s gives "12,34 s",
+                    // 12.05 s gives "12,05 s".
+                    textoResumen += "\nTime: " + (int)tiempoActual + "," + ((int)((tiempoActual - (int)tiempoActual) * 100f)).ToString("00") + " s";
                     textoResumen += "\nCaptured Items: " + GetNivelConcretoMundoConcreto(indiceMundoAnterior, indiceNivelAnterior).NumItemsRecogidos + " / " + GetNivelConcretoMundoConcreto(indiceMundoAnterior, indiceNivelAnterior).NumItemsParaRecoger;
                     textoResumen += "\nLevel Points: " + dBaseExtendida.PuntosObtenidosEstaFase;
                     textoResumen += "\nSCORE: " + GetHighscoreActual();
                     break;
                 case cPrefijo.cTipoIdioma.espanol:
                     textoResumen = "Mundo " + (indiceMundoAnterior + 1) + "-" + (indiceNivelAnterior + 1);
-                    textoResumen += "\nTiempo: " + (int)tiempoActual + "," + (int)((tiempoActual - (int)tiempoActual) * 100f) + " s";
-                    textoResumen += "\nCaptured Items: " + GetNivelConcretoMundoConcreto(indiceMundoAnterior, indiceNivelAnterior).NumItemsRecogidos + " / " + GetNivelConcretoMundoConcreto(indiceMundoAnterior, indiceNivelAnterior).NumItemsParaRecoger;
-                    textoResumen += "\nLevel Points: " + dBaseExtendida.PuntosObtenidosEstaFase;
+                    textoResumen += "\nTiempo: " + (int)tiempoActual + "," + ((int)((tiempoActual - (int)tiempoActual) * 100f)).ToString("00") + " s";
+                    textoResumen += "\nObjetos Capturados: " + GetNivelConcretoMundoConcreto(indiceMundoAnterior, indiceNivelAnterior).NumItemsRecogidos + " / " + GetNivelConcretoMundoConcreto(indiceMundoAnterior, indiceNivelAnterior).NumItemsParaRecoger;
+                    textoResumen += "\nPuntos del Nivel: " + dBaseExtendida.PuntosObtenidosEstaFase;
                     textoResumen += "\nPuntuacion: " + GetHighscoreActual();
                     break;
             }
@@ -986,6 +988,37 @@ namespace SistemaFenlerexNamespace
 
         public override void DefineLogrosInManager()
         {
+            LogroManager.ListaLogros.Add(new cLogro1(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro2(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro3(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro4(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro5(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro6(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro7(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro8(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro9(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro10(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro11(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro12(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro13(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro14(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro15(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro16(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro17(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro18(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro19(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro20(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro21(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro22(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro23(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro24(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro25(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro26(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro27(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro28(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro29(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro30(dBaseExtendida));
+            LogroManager.ListaLogros.Add(new cLogro31(dBaseExtendida));
         }        
 
         private void DesbloquearAlInicio()
@@ -1100,7 +1133,7 @@ namespace SistemaFenlerexNamespace
             temporizadorEnPartidaOcultarPortalDimensional = new cTimer(dBase);
 
             textoPausa = new cTexto2D(dBase); textoPausa.Position2D = new Vector2(20, -720); textoPausa.Size = 60; textoPausa.relativeTo = cRelative.BottomLeft; textoPausa.Fading = 0f;
-            fondoPausa = new cFondo(dBase, "fondoPausa", new Vector2(512, -384), new Vector2(1024, 768), cPrefijo.cTipoPrefijo.ninguno); fondoPausa.Fading = 0;
+            fondoPausa = new cFondo(dBase, "fondoPausa", new Vector2(512, -384), new Vector2(1024, 768), cPrefijo.cTipoPrefijo.SinPrefijos); fondoPausa.Fading = 0;
             fondoIniciando = new cFondo(dBase, "fondoIniciando", new Vector2(512, -384), new Vector2(1024, 768), cPrefijo.cTipoPrefijo.normal);
 
             offsetResumen = 1024;
@@ -1108,21 +1141,21 @@ namespace SistemaFenlerexNamespace
             fondoResumenNube2 = new cFondo(dBase, "fondoResumenNube2", new Vector2(512, -384 - offsetResumen), new Vector2(1024, 768), cPrefijo.cTipoPrefijo.soloIdiomaAuto);
 
             contenedorTextoResumen = new cTexto2D(dBase); contenedorTextoResumen.Size = 40; contenedorTextoResumen.relativeTo = cRelative.BottomLeft; contenedorTextoResumen.Position2D=new Vector2(400, -410+offsetResumen);
-            botonSiguienteResumen = new cBoton(dBase, "botonSiguienteNivel", new Vector2(512-230f, -384-306+ offsetResumen), 2* new Vector2(65*2, 65), cPrefijo.cTipoPrefijo.ninguno, cPad.LeftShoulder, cPad.botonEstandarOK);
+            botonSiguienteResumen = new cBoton(dBase, "botonSiguienteNivel", new Vector2(512-230f, -384-306+ offsetResumen), 2* new Vector2(65*2, 65), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.LeftShoulder, cPad.botonEstandarOK);
            
-            botonBackResumen = new cBoton(dBase, "botonBack", new Vector2(512, -384 - 306 + offsetResumen), 2*new Vector2(65 * 2, 65), cPrefijo.cTipoPrefijo.ninguno, cPad.Select, cPad.Select);
-            botonReiniciarResumen = new cBoton(dBase, "botonRestart", new Vector2(512+230, -384-306+ offsetResumen), 2* new Vector2(65*2, 65), cPrefijo.cTipoPrefijo.ninguno, cPad.LeftTrigger, cPad.LeftTrigger);
+            botonBackResumen = new cBoton(dBase, "botonBack", new Vector2(512, -384 - 306 + offsetResumen), 2*new Vector2(65 * 2, 65), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.Select, cPad.Select);
+            botonReiniciarResumen = new cBoton(dBase, "botonRestart", new Vector2(512+230, -384-306+ offsetResumen), 2* new Vector2(65*2, 65), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.LeftTrigger, cPad.LeftTrigger);
             
 
-            botonBackPausa = new cBoton(dBase, "botonBack", new Vector2(512, -384 - 36), new Vector2(256, 128), cPrefijo.cTipoPrefijo.ninguno, cPad.Select, cPad.Back); botonBackPausa.Fading = 0f;
-            botonRestartPausa = new cBoton(dBase, "botonRestart", new Vector2(512, -384 - 186), new Vector2(256, 128), cPrefijo.cTipoPrefijo.ninguno, cPad.LeftTrigger, cPad.LeftTrigger); botonRestartPausa.Fading = 0f;
-            botonContinuarPausa = new cBoton(dBase, "botonContinuar", new Vector2(512, -384 + 114), new Vector2(256, 128), cPrefijo.cTipoPrefijo.ninguno, cPad.botonEstandarOK, cPad.botonEstandarOK); botonContinuarPausa.Fading = 0f;
+            botonBackPausa = new cBoton(dBase, "botonBack", new Vector2(512, -384 - 36), new Vector2(256, 128), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.Select, cPad.Select); botonBackPausa.Fading = 0f;
+            botonRestartPausa = new cBoton(dBase, "botonRestart", new Vector2(512, -384 - 186), new Vector2(256, 128), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.LeftTrigger, cPad.LeftTrigger); botonRestartPausa.Fading = 0f;
+            botonContinuarPausa = new cBoton(dBase, "botonContinuar", new Vector2(512, -384 + 114), new Vector2(256, 128), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.botonEstandarOK, cPad.botonEstandarOK); botonContinuarPausa.Fading = 0f;
             // The force-victory button is placed off screen.
-            botonForzarVictoriaPausa = new cBoton(dBase, "botonForzarVictoria", new Vector2(999999 + 900, -384+344), new Vector2(32, 32), cPrefijo.cTipoPrefijo.ninguno, cPad.BackSpace, cPad.BackSpace); botonForzarVictoriaPausa.Fading = 0f;
+            botonForzarVictoriaPausa = new cBoton(dBase, "botonForzarVictoria", new Vector2(999999 + 900, -384+344), new Vector2(32, 32), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.BackSpace, cPad.BackSpace); botonForzarVictoriaPausa.Fading = 0f;
 
-            botonBackSeleccionNiveles = new cBoton(dBase, "botonBack", new Vector2(920, -720), 1.5f*new Vector2(65 * 2, 65), cPrefijo.cTipoPrefijo.ninguno, cPad.Select, cPad.Back); botonBackSeleccionNiveles.Fading = 0f;
+            botonBackSeleccionNiveles = new cBoton(dBase, "botonBack", new Vector2(920, -720), 1.5f*new Vector2(65 * 2, 65), cPrefijo.cTipoPrefijo.SinPrefijos, cPad.Select, cPad.Select); botonBackSeleccionNiveles.Fading = 0f;
             // The pause button sits far off screen, so only its pad bindings can trigger it.
-            botonPausa = new cBoton(dBase, "botonPausa", new Vector2(110,-90000), new Vector2(100,50), cPrefijo.cTipoPrefijo.soloIdiomaAuto, cPad.Start, cPad.Back);
+            botonPausa = new cBoton(dBase, "botonPausa", new Vector2(110,-90000), new Vector2(100,50), cPrefijo.cTipoPrefijo.soloIdiomaAuto, cPad.Start, cPad.Select);
             
 
             manejadorIluminacion = new cManejadorIluminacion2D(dBaseExtendida);
@@ -1701,6 +1734,7 @@ namespace SistemaFenlerexNamespace
             if (iniciarVideoHistoria)
             {
                 iniciarVideoHistoria = false;
+                tiempoMinimoEnVideoHistoria.ActualTime = 6f + 3f;
                 musicaMenu.Stop();
                 videoHistoria.Play();
                 
@@ -2010,14 +2044,14 @@ namespace SistemaFenlerexNamespace
                 GuardarRecordsActualesYDesbloquearMundos("DesbloquearSiguienteFaseYGuardar");
                 dBaseExtendida.indiceNivelActual++;
                 // After the last level of a world, play goes to level 0 of the next world; after
-                // the last world it stays on the last world.
+                // the last world holding levels it stays on that world.
                 if (dBaseExtendida.indiceNivelActual >= GetMundoActual().ListaNiveles.Count)
                 {
                     dBaseExtendida.indiceNivelActual = 0;
                     dBaseExtendida.indiceMundoActual++;
-                    if (dBaseExtendida.indiceMundoActual >= listaMundos.Count)
+                    if (dBaseExtendida.indiceMundoActual >= 6 || GetMundoActual().ListaNiveles.Count == 0)
                     {
-                        dBaseExtendida.indiceMundoActual = listaMundos.Count - 1;
+                        dBaseExtendida.indiceMundoActual--;
                     }
                 }
                 else
@@ -2327,9 +2361,9 @@ namespace SistemaFenlerexNamespace
                         }
                         if (indiceOpcionEspecialSeleccionada < 0)
                         {
-                            indiceOpcionEspecialSeleccionada = 1;
+                            indiceOpcionEspecialSeleccionada = 3;
                         }
-                        if (indiceOpcionEspecialSeleccionada > 1)
+                        if (indiceOpcionEspecialSeleccionada > 3)
                         {
                             indiceOpcionEspecialSeleccionada = 0;
                         }
@@ -2345,13 +2379,13 @@ namespace SistemaFenlerexNamespace
                             {
                                 estadoJuegoActual = cEstadoJuego.opciones;
                             }
+                            else estadoJuegoActual = indiceOpcionEspecialSeleccionada == 2 ? cEstadoJuego.logros : cEstadoJuego.score;
                         }
                     }
                 }
-                // Special-menu entries 8 and 9 are hidden; 10 and 11 show at 0.4 and the selected
-                // one at full opacity.
-                listaMundos[8].MaxFading = 0;
-                listaMundos[9].MaxFading = 0;
+                // Special-menu entries 8 to 11 show at 0.4 and the selected one at full opacity.
+                listaMundos[8].MaxFading = 0.4f;
+                listaMundos[9].MaxFading = 0.4f;
                 listaMundos[10].MaxFading = 0.4f;
                 listaMundos[11].MaxFading = 0.4f;
 
@@ -2363,6 +2397,7 @@ namespace SistemaFenlerexNamespace
                 {
                     listaMundos[11].MaxFading = 1;
                 }
+                else listaMundos[6 + indiceOpcionEspecialSeleccionada].MaxFading = 1;
             }
             else
             {
@@ -2383,8 +2418,8 @@ namespace SistemaFenlerexNamespace
             }
 
             fondoMenuEspecial.Position2DX = offsetMenuOpcionesEspeciales.X;
-            listaMundos[8].PosicionBoton = cFondo.POSICIONATOMARPORCULO2D;
-            listaMundos[9].PosicionBoton = cFondo.POSICIONATOMARPORCULO2D;
+            listaMundos[8].PosicionBoton = offsetMenuOpcionesEspeciales + new Vector2(-250, -480);
+            listaMundos[9].PosicionBoton = offsetMenuOpcionesEspeciales + new Vector2(-250, -630);
             listaMundos[10].PosicionBoton = offsetMenuOpcionesEspeciales + new Vector2(-250, -180);
             listaMundos[11].PosicionBoton = offsetMenuOpcionesEspeciales + new Vector2(-250, -330);
 
@@ -2424,12 +2459,12 @@ namespace SistemaFenlerexNamespace
                                     estadoJuegoActual = cEstadoJuego.jugando;
                                 }
                             }
-                            else if (dBase.Input.GetButtonPressedAS(cPad.LeftThumbstickRight) || dBase.Input.GetButtonPressedAS(cPad.rightTrigger))
+                            else if (dBase.Input.GetButtonPressedAS(cPad.LeftThumbstickRight) || dBase.Input.GetButtonPressedAS(cPad.RightTrigger))
                             {
                                 temporizadorEntreCambioDeNivel.ActualTime = tiempoEntreCambioDeNivel;
                                 dBaseExtendida.indiceNivelActual++;
                             }
-                            else if (dBase.Input.GetButtonPressedAS(cPad.LeftThumbstickLeft) || dBase.Input.GetButtonPressedAS(cPad.leftTrigger))
+                            else if (dBase.Input.GetButtonPressedAS(cPad.LeftThumbstickLeft) || dBase.Input.GetButtonPressedAS(cPad.LeftTrigger))
                             {
                                 temporizadorEntreCambioDeNivel.ActualTime = tiempoEntreCambioDeNivel;
                                 dBaseExtendida.indiceNivelActual--;

@@ -75,13 +75,13 @@ namespace SistemaFenlerexNamespace
             // collide.
             limiteIzquierda = cFondo.POSICIONATOMARPORCULO2D;
 
-            this.bloqueIzquierda = new cPlano3DPhy(dBaseExtendida, "invisible", limiteCentralIzquierda, escalaBloques, cPhyBodyType.staticBody, cShapeType.boxShape);
+            this.bloqueIzquierda = new cPlano3DPhy(dBaseExtendida, "invisible", limiteCentralIzquierda, escalaBloques, cPhyBodyType.Static, cShapeType.BoxCollider);
 
             //Derecha
             this.limiteCentralDerecha = this.Position2D + new Vector2(0.5f*escalaBloques.X, 0);
             limiteDerecha = cFondo.POSICIONATOMARPORCULO2D;
 
-            this.bloqueDerecha = new cPlano3DPhy(dBaseExtendida, "invisible", limiteCentralDerecha, escalaBloques, cPhyBodyType.staticBody, cShapeType.boxShape);
+            this.bloqueDerecha = new cPlano3DPhy(dBaseExtendida, "invisible", limiteCentralDerecha, escalaBloques, cPhyBodyType.Static, cShapeType.BoxCollider);
 
 
             this.TriggerAsociado = new cTrigger(dBaseExtendida, cFondo.POSICIONATOMARPORCULO2D, 0,0);

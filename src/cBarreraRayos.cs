@@ -155,7 +155,7 @@ namespace SistemaFenlerexNamespace
 
                         if (this.estado == cEstado.abierta)
                         {
-                            this.estado = cEstado.cerrada;
+                            this.Cerrar();
                         }
                         else
                         {

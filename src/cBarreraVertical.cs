@@ -45,10 +45,10 @@ namespace SistemaFenlerexNamespace
             // The open-state positions are a far-away parking point, not a slide, so opening
             // removes the collision at once.
             this.limiteAbajo = cFondo.POSICIONATOMARPORCULO2D;
-            this.bloqueAbajo = new cPlano3DPhy(dBaseExtendida, "invisible", this.limiteCentralAbajo, this.escalaBloques, cPhyBodyType.staticBody, cShapeType.box);
+            this.bloqueAbajo = new cPlano3DPhy(dBaseExtendida, "invisible", this.limiteCentralAbajo, this.escalaBloques, cPhyBodyType.Static, cShapeType.BoxCollider);
             this.limiteCentralArriba = base.Position2D + new Vector2(0f, 0.5f * this.escalaBloques.Y);
             this.limiteArriba = cFondo.POSICIONATOMARPORCULO2D;
-            this.bloqueArriba = new cPlano3DPhy(dBaseExtendida, "invisible", this.limiteCentralArriba, this.escalaBloques, cPhyBodyType.staticBody, cShapeType.box);
+            this.bloqueArriba = new cPlano3DPhy(dBaseExtendida, "invisible", this.limiteCentralArriba, this.escalaBloques, cPhyBodyType.Static, cShapeType.BoxCollider);
             this.TriggerAsociado = new cTrigger(dBaseExtendida, cFondo.POSICIONATOMARPORCULO2D, 0f, 0f);
             this.temporizadorAsociado = new cTimer(base.dBase);
             this.ResetElemento();

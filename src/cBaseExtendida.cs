@@ -458,6 +458,7 @@ namespace SistemaFenlerexNamespace
                 LoadTexturaDeNivel(indiceMundoActualPlus, "plataforma_1000_2000");
                 LoadTexturaDeNivel(indiceMundoActualPlus, "plataforma_2000_500");
                 LoadTexturaDeNivel(indiceMundoActualPlus, "plataforma_2000_1000");
+                LoadTexturaDeNivel(indiceMundoActualPlus, "plataformaTierra_500_500");
 
                 LoadTexturaDeNivel(indiceMundoActualPlus, "suelo_1");
                 LoadTexturaDeNivel(indiceMundoActualPlus, "suelo_2");
@@ -997,10 +998,21 @@ namespace SistemaFenlerexNamespace
             LoadTexturaGenericaDeNivel("plataformaHielo_500_250");
             LoadTexturaGenericaDeNivel("plataformaHielo_500_500");
             LoadTexturaGenericaDeNivel("plataformaHielo_500_1000");
+            LoadTexturaGenericaDeNivel("plataformaHielo_1000_500");
+            LoadTexturaGenericaDeNivel("plataformaHielo_1000_1000");
+            LoadTexturaGenericaDeNivel("plataformaHielo_1000_2000");
+            LoadTexturaGenericaDeNivel("plataformaHielo_2000_500");
+            LoadTexturaGenericaDeNivel("plataformaHielo_2000_1000");
 
             LoadTexturaGenericaDeNivel("plataformaTierra_250_125");
+            LoadTexturaGenericaDeNivel("plataformaTierra_500_125");
+            LoadTexturaGenericaDeNivel("plataformaTierra_500_250");
             LoadTexturaGenericaDeNivel("plataformaTierra_500_500");
+            LoadTexturaGenericaDeNivel("plataformaTierra_500_1000");
+            LoadTexturaGenericaDeNivel("plataformaTierraHielo_500_500");
             LoadTexturaGenericaDeNivel("plataformaTierra_1000_500");
+            LoadTexturaGenericaDeNivel("plataformaTierra_1000_1000");
+            LoadTexturaGenericaDeNivel("plataformaTierra_1000_2000");
             LoadTexturaGenericaDeNivel("plataformaTierra_2000_500");
             LoadTexturaGenericaDeNivel("plataformaTierra_2000_1000");
 
@@ -1068,6 +1080,8 @@ namespace SistemaFenlerexNamespace
             LoadTextureInDictionaryFromSpritesheet(spritesheet, "pinchos");
             LoadTextureInDictionaryFromSpritesheet(spritesheet, "sierra");
             LoadTextureInDictionaryFromSpritesheet(spritesheet, "bloqueMovilCuadrado1");
+            LoadTextureInDictionaryFromSpritesheet(spritesheet, "bloqueMovilRedondo1");
+            LoadTextureInDictionaryFromSpritesheet(spritesheet, "yunque1");
 
             LoadTextureInDictionaryFromSpritesheet(spritesheet, "estalactita1");
             LoadTextureInDictionaryFromSpritesheet(spritesheet, "estalactita2");
@@ -1126,6 +1140,11 @@ namespace SistemaFenlerexNamespace
             for (int i = 1; i <= 1; i++)
             {
                 LoadTextureInDictionaryFromSpritesheet(spritesheet, "pirana_" + i.ToString());
+            }
+
+            for (int i = 1; i <= 7; i++)
+            {
+                LoadTextureInDictionaryFromSpritesheet(spritesheet, "nubeToxica_" + i.ToString());
             }
 
             for (int i = 1; i <= 9; i++)
@@ -1386,6 +1405,11 @@ namespace SistemaFenlerexNamespace
             for (int i = 1; i <= 5; i++)
             {
                 LoadTextureInDictionaryFromSpritesheet(spritesheet, "enemigoGigante1b_" + i.ToString());
+            }
+            for (int i = 1; i <= 20; i++)
+            {
+                LoadTextureInDictionaryFromSpritesheet(spritesheet, "enemigoGigante1c_" + i.ToString());
+                LoadTextureInDictionaryFromSpritesheet(spritesheet, "enemigoGigante1d_" + i.ToString());
             }
 
             spritesheet.Texture.Dispose();

@@ -28,7 +28,7 @@ namespace SistemaFenlerexNamespace
         private bool matarPersonajes = false;
 
         public cBloqueMovilCuadrado(cBaseExtendida dBaseExtendida, Vector2 pos) :
-            base(dBaseExtendida, "bloqueMovilCuadrado1", pos, new Vector2(128, 128),cPhyBodyType.Dynamic, cShapeType.Box)
+            base(dBaseExtendida, "bloqueMovilCuadrado1", pos, new Vector2(128, 128),cPhyBodyType.Dynamic, cShapeType.BoxCollider)
         {
             this.NombreEspecial = "BloqueMovilCuadrado";
             this.index = cBloqueMovilCuadrado.INDICE_CLASE;

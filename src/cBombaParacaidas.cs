@@ -7,14 +7,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
 //
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
 using System.Collections.Generic;
 
 

@@ -57,13 +57,13 @@ namespace SistemaFenlerexNamespace
             textoResumenNivel = new cTexto2D(dBase);
             textoResumenNivel.Position2D = new Vector2(20, -720);
             textoResumenNivel.Size = 40;
-            textoResumenNivel.relativeTo = cRelative.bottomLeft;
+            textoResumenNivel.relativeTo = cRelative.BottomLeft;
             textoResumenNivel.Fading = 0;
 
             textoItemsCapturados = new cTexto2D(dBase);
             textoItemsCapturados.Position2D = new Vector2(20, -720);
             textoItemsCapturados.Size = 27;
-            textoItemsCapturados.relativeTo = cRelative.bottomLeft;
+            textoItemsCapturados.relativeTo = cRelative.BottomLeft;
             textoItemsCapturados.Fading = 0;
 
             Mirror = dBaseExtendida.Random.Next(0, 100) < 50;

@@ -93,6 +93,8 @@ namespace SistemaFenlerexNamespace
                         this.splineCrecimiento.Restart();
                         this.fondoAyuda.Scale2D = this.splineCrecimiento.GetActualPoint2D();
                         this.estado = cEstado.activada;
+                        this.dBaseExtendida.AlgunaAyudaActivada = true; // Opens the help text panel until OK
+                        this.dBaseExtendida.UltimoIndiceAyudaActivada = this.indiceAyudaAActivar;
                     }
                     break;
 

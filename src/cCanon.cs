@@ -198,16 +198,16 @@ namespace SistemaFenlerexNamespace
                 case cEstado.personajeEnganchado:
                     // This is true only on the frame when A goes down, so holding A fires just
                     // once.
-                    seEstaPulsandoEsteFrame = dBase.Input.GetButtonPressedAS(cPad.A) &&
-                                              !dBase.Input.GetButtonPressedLS(cPad.A);
-                    moviendoFlechaHaciaIzquierda = dBase.Input.GetButtonPressedAS(cPad.MoveLeft) ||
-                                                   dBase.Input.GetButtonPressedAS(cPad.RightIn);
-                    moviendoFlechaHaciaDerecha = dBase.Input.GetButtonPressedAS(cPad.MoveRight) ||
-                                                 dBase.Input.GetButtonPressedAS(cPad.RightOut);
-                    moviendoFlechaHaciaAbajo = dBase.Input.GetButtonPressedAS(cPad.MoveDown) ||
-                                               dBase.Input.GetButtonPressedAS(cPad.RightDown);
-                    moviendoFlechaHaciaArriba = dBase.Input.GetButtonPressedAS(cPad.MoveUp) ||
-                                                dBase.Input.GetButtonPressedAS(cPad.RightUp);
+                    seEstaPulsandoEsteFrame = dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) &&
+                                              !dBase.Input.GetButtonPressedLS(cPad.botonEstandarOK);
+                    moviendoFlechaHaciaIzquierda = dBase.Input.GetButtonPressedAS(cPad.DPadLeft) ||
+                                                   dBase.Input.GetButtonPressedAS(cPad.RightThumbstickLeft);
+                    moviendoFlechaHaciaDerecha = dBase.Input.GetButtonPressedAS(cPad.DPadRight) ||
+                                                 dBase.Input.GetButtonPressedAS(cPad.RightThumbstickRight);
+                    moviendoFlechaHaciaAbajo = dBase.Input.GetButtonPressedAS(cPad.DPadDown) ||
+                                               dBase.Input.GetButtonPressedAS(cPad.RightThumbstickDown);
+                    moviendoFlechaHaciaArriba = dBase.Input.GetButtonPressedAS(cPad.DPadUp) ||
+                                                dBase.Input.GetButtonPressedAS(cPad.RightThumbstickUp);
 
                     switch (tipoBase)
                     {

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Dynamics;
-using FarseerPhysics.Factories;
 using FarseerPhysics.Dynamics.Contacts;
 
 namespace SistemaFenlerexNamespace
@@ -234,7 +233,7 @@ namespace SistemaFenlerexNamespace
                     union.Fading = 1;
                     Enchufe.Fading = 1;
                     //Si se pulsa A
-                    if (dBase.Input.GetButtonPressedAS(cPad.PlayerOne) && !dBase.Input.GetButtonPressedLS(cPad.PlayerOne))
+                    if (dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) && !dBase.Input.GetButtonPressedLS(cPad.botonEstandarOK))
                     {
                         Desengancharse(GetTDir());
                     }

@@ -5,12 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Framework.Collision;
-using Farseer.Xna.Framework.Dynamics;
-using Farseer.Xna.Framework.Dynamics.Contacts;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

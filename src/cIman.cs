@@ -131,8 +131,8 @@ namespace SistemaFenlerexNamespace
 
                 case cEstado.personajeEnganchado:
                     if (
-                        this.dBase.Input.GetButtonPressedAS(cPad.STICK)
-                        && !this.dBase.Input.GetButtonPressedLS(cPad.STICK)
+                        this.dBase.Input.GetButtonPressedAS(cPad.LeftStick)
+                        && !this.dBase.Input.GetButtonPressedLS(cPad.LeftStick)
                         && (this.personaje.index == this.dBaseExtendida.PersonajeSeleccionadoActualmente.index)
                         )
                     {

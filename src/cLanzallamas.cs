@@ -27,7 +27,7 @@ namespace SistemaFenlerexNamespace
         private Vector2 dirDisparo2D = Vector2.Zero;
 
         public cLanzallamas(cBaseExtendida dBaseExtendida, Vector2 pos, float grados) :
-            base(dBaseExtendida, "lanzallamas", pos, new Vector2(85, 85),cPhyBodyType.Static, cShapeType.Box)
+            base(dBaseExtendida, "lanzallamas", pos, new Vector2(85, 85),cPhyBodyType.Static, cShapeType.BoxCollider)
         {
             this.NombreEspecial = "Lanzallamas";
             this.index = cLanzallamas.INDICE_CLASE;

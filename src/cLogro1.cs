@@ -16,9 +16,8 @@ namespace SistemaFenlerexNamespace
             // A language outside these three cases keeps the base description.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.english: this.Descripcion = " Challenges Locked until Version 1.3"; break;
-                case cPrefijo.cTipoIdioma.portugues: this.Descripcion = " Challenges Locked until Version 1.3";  break;
-                case cPrefijo.cTipoIdioma.español: this.Descripcion = " Logros bloqueados hasta la version 1.3"; break;
+                case cPrefijo.cTipoIdioma.ingles: this.Descripcion = " Challenges Locked until Version 1.3"; break;
+                case cPrefijo.cTipoIdioma.espanol: this.Descripcion = " Logros bloqueados hasta la version 1.3"; break;
             }
         }
 

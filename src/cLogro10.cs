@@ -5,13 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
 
 namespace SistemaFenlerexNamespace
 {
@@ -33,13 +26,13 @@ namespace SistemaFenlerexNamespace
             {
                 case cPrefijo.cTipoIdioma.Indefinido:
                     break;
-                case cPrefijo.cTipoIdioma.Ingles:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Finish world 2 in one minute max";
                     break;
-                case cPrefijo.cTipoIdioma.Español:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Termina mundo 2 con 1 minuto por nivel maximo";
                     break;
-                case cPrefijo.cTipoIdioma.Frances:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Fini le monde 2 avec un max de 1 min par niveau";
                     break;
             }

@@ -17,13 +17,13 @@ namespace SistemaFenlerexNamespace
 
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.ESPANOL:
+                case cPrefijo.cTipoIdioma.ingles:
                     this.Descripcion = "Finish world 4 in one minute max";
                     break;
-                case cPrefijo.cTipoIdioma.CATALAN:
+                case cPrefijo.cTipoIdioma.espanol:
                     this.Descripcion = "Termina mundo 4 con 1 minuto por nivel maximo";
                     break;
-                case cPrefijo.cTipoIdioma.FRANCES:
+                case cPrefijo.cTipoIdioma.frances:
                     this.Descripcion = "Fini le monde 4 avec un max de 1 min par niveau";
                     break;
             }

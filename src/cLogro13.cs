@@ -30,7 +30,7 @@ namespace SistemaFenlerexNamespace
 
                     break;
 
-                case cPrefijo.cTipoIdioma.aleman:
+                case cPrefijo.cTipoIdioma.espanol:
                     base.Descripcion = "Supera un nivel sin mover el azul";
                     
                     break;

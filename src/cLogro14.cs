@@ -17,13 +17,13 @@ namespace SistemaFenlerexNamespace
             this.dBaseExtendida = dBaseExtendida; 
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.Castellano:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Finish world 1 with all medals";
                     break;
-                case cPrefijo.cTipoIdioma.Catalan:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Termina mundo 1 con todas las medallas";
                     break;
-                case cPrefijo.cTipoIdioma.Ingles:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Fini le monde 1 avec toutes les medailles";
                     break;
             } // switch

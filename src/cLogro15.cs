@@ -14,14 +14,14 @@ namespace SistemaFenlerexNamespace
             {
                 // Catalan receives the English text; other languages outside these three leave the
                 // description unset.
-                case cPrefijo.cTipoIdioma.CATALAN:
+                case cPrefijo.cTipoIdioma.ingles:
                     this.Descripcion = "Finish world 2 with all medals";
                     break;
-                case cPrefijo.cTipoIdioma.CASTELLANO:
+                case cPrefijo.cTipoIdioma.espanol:
                     this.Descripcion = "Termina mundo 2 con todas las medallas";
                     break;
 
-                case cPrefijo.cTipoIdioma.FRANCES:
+                case cPrefijo.cTipoIdioma.frances:
                     this.Descripcion = "Fini le monde 2 avec toutes les medailles";
                     break;
             }

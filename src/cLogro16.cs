@@ -16,7 +16,7 @@ namespace SistemaFenlerexNamespace
             // A language not listed leaves Descripcion as the base class set it.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.castellano:
+                case cPrefijo.cTipoIdioma.espanol:
                 {
                     base.Descripcion = "Termina mundo 3 con todas las medallas";
                     break;

@@ -18,9 +18,9 @@ namespace SistemaFenlerexNamespace
             // the base class set it.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.Euscle: Descripcion = "Unlock world 3"; break;
-                case cPrefijo.cTipoIdioma.Cas: Descripcion = "Desbloquea mundo 3"; break;
-                case cPrefijo.cTipoIdioma.Fr: Descripcion = "Debloque le monde 3"; break;
+                case cPrefijo.cTipoIdioma.ingles: Descripcion = "Unlock world 3"; break;
+                case cPrefijo.cTipoIdioma.espanol: Descripcion = "Desbloquea mundo 3"; break;
+                case cPrefijo.cTipoIdioma.frances: Descripcion = "Debloque le monde 3"; break;
             }
         }
         protected override void TestComprobacion()

@@ -6,13 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
 using System.Linq;
 
 namespace SistemaFenlerexNamespace
@@ -35,13 +28,10 @@ namespace SistemaFenlerexNamespace
             {
                 case cPrefijo.cTipoIdioma.Indefinido:
                     break;
-                case cPrefijo.cTipoIdioma.Ingles:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Complete 6 levels from world 4 with min movements";
                     break;
-                case cPrefijo.cTipoIdioma.Español:
-                    Descripcion = "Completa 6 fases del mundo 4 en min movimientos";
-                    break;
-                case cPrefijo.cTipoIdioma.Frances:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Completa 6 fases del mundo 4 en min movimientos";
                     break;
             }

@@ -18,13 +18,10 @@ namespace SistemaFenlerexNamespace
 
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.ESPANOL:
+                case cPrefijo.cTipoIdioma.ingles:
                     this.Descripcion = "Unlock all challenges until this one";
                     break;
-                case cPrefijo.cTipoIdioma.CATALAN:
-                    this.Descripcion = "Obtener todos los logros anteriores a este";
-                    break;
-                case cPrefijo.cTipoIdioma.FRANCES:
+                case cPrefijo.cTipoIdioma.espanol:
                     this.Descripcion = "Obtener todos los logros anteriores a este";
                     break;
             }

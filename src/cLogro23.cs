@@ -20,13 +20,10 @@ namespace SistemaFenlerexNamespace
             // Only three languages set a description; any other language keeps the base default.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.ESPANOL:
+                case cPrefijo.cTipoIdioma.espanol:
                     this.Descripcion = "Super patoso: completa un nivel con mas 3 reinicios";
                     break;
-                case cPrefijo.cTipoIdioma.CATALAN:
-                    this.Descripcion = "Super patoso: completa un nivel con mas 3 reinicios";
-                    break;
-                case cPrefijo.cTipoIdioma.FRANCES:
+                case cPrefijo.cTipoIdioma.frances:
                     this.Descripcion = "Super maladroit: Passe un niveau apres l'avoir recommencer 3 fois.";
                     break;
             }

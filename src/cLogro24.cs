@@ -27,11 +27,8 @@ namespace SistemaFenlerexNamespace
             switch (cPrefijo.GetTipoIdioma())
             {
 
-                case cPrefijo.cTipoIdioma.ingles:
-                    base.Descripcion = "Super patoso: completa un nivel con mas 10 reinicios";
-                    break;
 
-                case cPrefijo.cTipoIdioma.aleman:
+                case cPrefijo.cTipoIdioma.espanol:
                     base.Descripcion = "Super patoso: completa un nivel con mas 10 reinicios";
                     break;
 

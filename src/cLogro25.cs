@@ -17,13 +17,10 @@ namespace SistemaFenlerexNamespace
             // it stays as the base class leaves it.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.Castellano:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Bionico : crear un perfil con bionic en el nombre";
                     break;
-                case cPrefijo.cTipoIdioma.Catalan:
-                    Descripcion = "Bionico : crear un perfil con bionic en el nombre";
-                    break;
-                case cPrefijo.cTipoIdioma.Ingles:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Bionico : cree un profile bionic";
                     break;
             } // switch

@@ -15,14 +15,11 @@ namespace SistemaFenlerexNamespace
             // unset.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.CATALAN:
-                    this.Descripcion = "Apurando: Mundo con todos los niveles activos y sin acabar";
-                    break;
-                case cPrefijo.cTipoIdioma.CASTELLANO:
+                case cPrefijo.cTipoIdioma.espanol:
                     this.Descripcion = "Apurando: Mundo con todos los niveles activos y sin acabar";
                     break;
 
-                case cPrefijo.cTipoIdioma.FRANCES:
+                case cPrefijo.cTipoIdioma.frances:
                     this.Descripcion = "Presse : Debloque tout les niveau d'un monde sans finir aucun niveau.";
                     break;
             }

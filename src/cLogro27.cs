@@ -17,12 +17,7 @@ namespace SistemaFenlerexNamespace
             // A language not listed leaves Descripcion as the base class set it.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.castellano:
-                {
-                    base.Descripcion = "Estratega : Pasarse un nivel en mas de 20 min";
-                    break;
-                }
-                case cPrefijo.cTipoIdioma.ingles:
+                case cPrefijo.cTipoIdioma.espanol:
                 {
                     base.Descripcion = "Estratega : Pasarse un nivel en mas de 20 min";
                     break;

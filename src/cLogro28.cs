@@ -17,12 +17,7 @@ namespace SistemaFenlerexNamespace
             // A language not listed leaves Descripcion as the base class set it.
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.castellano:
-                {
-                    base.Descripcion = "PathFinder : Pasarse un nivel con mas de 160 movimientos";
-                    break;
-                }
-                case cPrefijo.cTipoIdioma.ingles:
+                case cPrefijo.cTipoIdioma.espanol:
                 {
                     base.Descripcion = "PathFinder : Pasarse un nivel con mas de 160 movimientos";
                     break;

@@ -18,13 +18,13 @@ namespace SistemaFenlerexNamespace
             this.dBaseExtendida = dBaseExtendida;
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.en:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Unlock world 4";
                     break;
-                case cPrefijo.cTipoIdioma.es:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Desbloquea mundo 4";
                     break;
-                case cPrefijo.cTipoIdioma.fr:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Debloque le monde 4";
                     break;
             }

@@ -5,13 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
 
 namespace SistemaFenlerexNamespace
 {
@@ -32,13 +25,7 @@ namespace SistemaFenlerexNamespace
             {
                 case cPrefijo.cTipoIdioma.Indefinido:
                     break;
-                case cPrefijo.cTipoIdioma.Ingles:
-                    Descripcion = "Gloton: Come una estrella con el azul";
-                    break;
-                case cPrefijo.cTipoIdioma.Español:
-                    Descripcion = "Gloton: Come una estrella con el azul";
-                    break;
-                case cPrefijo.cTipoIdioma.Frances:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Gloton: Come una estrella con el azul";
                     break;
             }

@@ -18,13 +18,13 @@ namespace SistemaFenlerexNamespace
             this.dBaseExtendida = dBaseExtendida;
             switch (cPrefijo.GetTipoIdioma())
             {
-                case cPrefijo.cTipoIdioma.en:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Pick more than 100 stars";
                     break;
-                case cPrefijo.cTipoIdioma.es:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Coge mas de 100 Plugemons";
                     break;
-                case cPrefijo.cTipoIdioma.fr:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Atrappe plus de 100 etoiles";
                     break;
             }

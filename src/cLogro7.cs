@@ -5,13 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
 
 namespace SistemaFenlerexNamespace
 {
@@ -33,13 +26,13 @@ namespace SistemaFenlerexNamespace
             {
                 case cPrefijo.cTipoIdioma.Indefinido:
                     break;
-                case cPrefijo.cTipoIdioma.Ingles:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Pick more than 900 stars";
                     break;
-                case cPrefijo.cTipoIdioma.Español:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Coge mas de 900 Plugemons";
                     break;
-                case cPrefijo.cTipoIdioma.Frances:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Atrappe plus de 900 etoiles";
                     break;
             }

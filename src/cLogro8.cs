@@ -5,13 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
 
 namespace SistemaFenlerexNamespace
 {
@@ -33,13 +26,13 @@ namespace SistemaFenlerexNamespace
             {
                 case cPrefijo.cTipoIdioma.Indefinido:
                     break;
-                case cPrefijo.cTipoIdioma.Ingles:
+                case cPrefijo.cTipoIdioma.ingles:
                     Descripcion = "Pick 3 stars in one movement";
                     break;
-                case cPrefijo.cTipoIdioma.Español:
+                case cPrefijo.cTipoIdioma.espanol:
                     Descripcion = "Coge 3 Plugemons en un solo movimiento";
                     break;
-                case cPrefijo.cTipoIdioma.Frances:
+                case cPrefijo.cTipoIdioma.frances:
                     Descripcion = "Atrappe 3 etoiles d'un seul mouvement";
                     break;
             }

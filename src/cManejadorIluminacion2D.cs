@@ -37,7 +37,7 @@ namespace SistemaFenlerexNamespace
         //-----------------------------------
         public cManejadorIluminacion2D(cBaseExtendida dBaseExtendida)
             : base(dBaseExtendida, "invisible", new Vector2(512, -384), 
-                      new Vector2(1024, 768), cPrefijo.cTipoPrefijo.pNoMovement)
+                      new Vector2(1024, 768), cPrefijo.cTipoPrefijo.SinPrefijos)
         {
             this.dBaseExtendida = dBaseExtendida;
             dBaseExtendida.ManejadorIluminacion2D = this;
@@ -58,7 +58,7 @@ namespace SistemaFenlerexNamespace
             for (int a = 0; a < MAX_LUCES; a++)
             {
                 static_listaLuces.Add(new cLight2D(dBaseExtendida, "luz_1", new Vector2(512, -384),
-                                                      330f * Vector2.One, cPrefijo.cTipoPrefijo.pNoMovement) );
+                                                      330f * Vector2.One, cPrefijo.cTipoPrefijo.SinPrefijos) );
                 static_listaLuces[a].DiffuseColor = Color.Blue.ToVector3();
             }
 

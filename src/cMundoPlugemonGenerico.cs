@@ -28,7 +28,7 @@ namespace SistemaFenlerexNamespace
         /// The order matters: levels must exist before button positions, indices and the total
         /// count are set, and Update runs last so the background already has a position and scale.
         /// </summary>
-        public cMundoPlugemonGenerico(cBaseExtendida dBaseExtendida, int indexMundo, int indexPosicion, int numFrames, bool fondoEscenarioConPrefijo)
+        public cMundoPlugemonGenerico(cBaseExtendida dBaseExtendida, int indexMundo, int indexPosicion, int numFrames, bool fondoEscenarioConPrefijo = false)
             : base((cBase)dBaseExtendida)
         {
             this.dBaseExtendida = dBaseExtendida;
@@ -38,8 +38,8 @@ namespace SistemaFenlerexNamespace
             // levels are loaded.
             dBaseExtendida.ListaMundosTotal.Add(this);
 
-            cPrefijo.cTipoPrefijo prefijo = cPrefijo.cTipoPrefijo.Ninguno;
-            if (fondoEscenarioConPrefijo) prefijo = cPrefijo.cTipoPrefijo.Prefijo3;
+            cPrefijo.cTipoPrefijo prefijo = cPrefijo.cTipoPrefijo.SinPrefijos;
+            if (fondoEscenarioConPrefijo) prefijo = cPrefijo.cTipoPrefijo.normal;
 
             // Odd world indices raise the background by 50 units, so with world 3 the Y is -470
             // and with world 4 it is -420.
@@ -198,12 +198,12 @@ namespace SistemaFenlerexNamespace
         } // DeleteAllRecords
 
         /// <summary>
-        /// A special world is never locked, and an empty normal world is not locked either.
+        /// A special world is never locked, and an empty normal world (a locked map entry) always is.
         /// </summary>
         public bool GetBloqueado()
         {
             if (Especial) return false;
-            return ListaNiveles.Count > 0 && ListaNiveles[0].GetBloqueado();
+            return ListaNiveles.Count == 0 || ListaNiveles[0].GetBloqueado();
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Dynamics;
-using SistemaFenlerexClass;
 using SistemaFenlerexNamespace;
 
 namespace SistemaFenlerexNamespace
@@ -189,8 +188,8 @@ namespace SistemaFenlerexNamespace
         private void Reset(bool resetCheckpoints)
         {
             // The sun backdrop fade is cleared before the elements are reset.
-            this.FondoSol.Fading = 0F;
-            this.portalMaestroEntradaAFase.ResetElemento();
+            FondoSol.Fading = 0F;
+            portalMaestroEntradaAFase.ResetElemento();
             for (int i = 0; i < static_listaSuelos.Count; i++)
             {
                 static_listaSuelos[i].ResetElemento();
@@ -432,8 +431,8 @@ namespace SistemaFenlerexNamespace
             this.dBase.LimpiarListaObjetos3D();
             // Collection is requested right after the list is cleared and before it is refilled.
             this.dBase.VaciarGC();
-            this.FondoSol.MeterEnListaobjetos3D();
-            this.portalMaestroEntradaAFase.MeterEnListaobjetos3D();
+            FondoSol.MeterEnListaobjetos3D();
+            portalMaestroEntradaAFase.MeterEnListaobjetos3D();
             // The wind manager is optional and is skipped when absent; the other single objects
             // above it are used without a null check.
             if (this.dBaseExtendida.ManejadorViento != null)

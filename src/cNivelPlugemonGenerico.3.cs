@@ -30,7 +30,7 @@ namespace SistemaFenlerexNamespace
                 {
                     this.listaScrollsS1DetrasDeSol[i].Draw();
                 }
-                this.FondoSol.Draw();
+                FondoSol.Draw();
 
                 for (int i = 0; i < this.listaScrollsS2DetrasDeSol.Count; i++)
                 {
@@ -82,7 +82,7 @@ namespace SistemaFenlerexNamespace
             #endregion
 
             #region DIBUJAR OBJETOS
-            this.portalMaestroEntradaAFase.Draw();
+            portalMaestroEntradaAFase.Draw();
 
             for (int i = 0; i < this.dinamic_listaEnemigos1.Count; i++)  //enemigos 1
             {
@@ -201,7 +201,7 @@ namespace SistemaFenlerexNamespace
         {
             // The black arrival overlay is drawn before DrawExtended, so subclass drawing appears
             // above it.
-            this.fondoNegroLlegadaANivel.Draw();
+            fondoNegroLlegadaANivel.Draw();
 
             this.DrawExtended();
         }
@@ -381,6 +381,7 @@ namespace SistemaFenlerexNamespace
             if (this.IndiceMundo == -1) cFunctions.LanzarExcepcion("MUNDO NO DEFINIDO EN NIVEL: -1");
 
             dBaseExtendida.LoadTexturasNivel();
+            this.LoadContents();
             this.LoadFileDataIfNot();
             // The horizontal X limit is calculated before LoadFromFile, because every Add method
             // shifts positions by horizontalLimit.X. The Y and vertical limits depend on the
@@ -407,6 +408,203 @@ namespace SistemaFenlerexNamespace
             this.MeterTodosLosElementosEnListaDeDibujado();
          
             dBase.VaciarGC();
+        }
+
+        private T Clase<T>(int i, string porDefecto) where T : struct
+        {
+            return (T)Enum.Parse(typeof(T), fileData.GetValor(i, "clase", porDefecto));
+        }
+
+        /// <summary>
+        /// Builds the level from fileData: first the level's own settings (root attributes),
+        /// then the triggers, so that barriers can find theirs by secName, then one Add call per
+        /// item, the item's tipo being the Add method's name without "Add" ("rey" adds the king),
+        /// and last the portal links by secName.
+        /// </summary>
+        private void LoadFromFile()
+        {
+            dBaseExtendida.NivelActualEsUnaCaverna = fileData.GetAjuste("caverna", 0f) != 0f;
+            dBaseExtendida.IndiceMusicaNivelActual = (int)fileData.GetAjuste("musica", 0f);
+            dBaseExtendida.GlobalIlumination2D = fileData.GetAjuste("iluminacion", 1f);
+            dBaseExtendida.GlobalBackLight2D = fileData.GetAjuste("backLight", 0f);
+            dBaseExtendida.ScrollR = fileData.GetAjuste("scrollR", 255f);
+            dBaseExtendida.ScrollG = fileData.GetAjuste("scrollG", 255f);
+            dBaseExtendida.ScrollB = fileData.GetAjuste("scrollB", 255f);
+            // The sun shows only when the level places it.
+            fondoSolBasePosition = new Vector2(horizontalLimit.X + fileData.GetAjuste("solX", 0f), fileData.GetAjuste("solY", 0f));
+            FondoSol.Fading = fileData.TieneAjuste("solX") ? 1f : 0f;
+            dBaseExtendida.PosicionPortalSalidaParaRey = fileData.TieneAjuste("salidaReyX")
+                ? new Vector2(horizontalLimit.X + fileData.GetAjuste("salidaReyX", 0f), fileData.GetAjuste("salidaReyY", 0f))
+                : dBaseExtendida.POSICION_POR_DEFECTO_PARA_SALIDA_DE_REY;
+
+            listaEnlaces.Clear();
+            listaSecNamesPortalesParaEnlazar.Clear();
+            listaSecNamesTriggersParaEnlazar.Clear();
+            listaPosTriggersParaEnlazar.Clear();
+            listaTiposTriggersParaEnlazar.Clear();
+            listaRotTriggersParaEnlazar.Clear();
+            listaSecNamesBarrerasHorizontalesParaEnlazar.Clear();
+            listaSecNamesBarrerasVerticalesParaEnlazar.Clear();
+            listaSecNamesBarrerasRayosParaEnlazar.Clear();
+
+            for (int i = 0; i < fileData.NumItems; i++)
+            {
+                if (fileData.EsEsteItem(i, "trigger"))
+                {
+                    listaSecNamesTriggersParaEnlazar.Add(fileData.GetSecName(i));
+                    listaPosTriggersParaEnlazar.Add(fileData.GetPosition(i) + new Vector2(horizontalLimit.X, 0));
+                    listaTiposTriggersParaEnlazar.Add(Clase<cTrigger.cTipo>(i, "presionable"));
+                    listaRotTriggersParaEnlazar.Add(fileData.GetRotation(i));
+                }
+            }
+
+            cPersonajeConCola ultimoPersonaje = null;
+            for (int i = 0; i < fileData.NumItems; i++)
+            {
+                string tipo = fileData.GetTipo(i);
+                Vector2 pos = fileData.GetPosition(i);
+                Vector2 sca = fileData.GetScale(i);
+                float rot = fileData.GetRotation(i);
+                string par = fileData.GetParameters(i);
+                string sec = fileData.GetSecName(i);
+                string tex = fileData.GetValor(i, "textura", "");
+                bool luz = fileData.GetFlag(i, "luz");
+                bool horizontal = fileData.GetFlag(i, "horizontal");
+                float tiempo = fileData.GetFloat(i, "tiempo", 2f);
+                float vel = fileData.GetFloat(i, "velocidad", 10f);
+                float desp = fileData.GetFloat(i, "desp", 300f);
+                float friccion = fileData.GetFloat(i, "friccion", 1f);
+                int osc = (int)fileData.GetFloat(i, "oscilacion", 0f);
+                // For static platforms clase is the material; other items use clase for their own kind.
+                cTipoMaterialPlataforma material = tipo.StartsWith("plataformaAdaptada") || tipo.StartsWith("plataformaTotal") ? Clase<cTipoMaterialPlataforma>(i, "normal") : cTipoMaterialPlataforma.normal;
+                switch (tipo)
+                {
+                    case "trigger": break;
+                    case "rey": AddPersonaje(true, pos, sca.X, luz); break;
+                    case "personaje": ultimoPersonaje = AddPersonaje(false, pos, sca.X, luz); break;
+                    case "portal":
+                        AddPortal(pos, fileData.GetFlag(i, "maestro"), luz);
+                        listaSecNamesPortalesParaEnlazar.Add(sec);
+                        listaEnlaces.Add(fileData.GetValor(i, "enlace", ""));
+                        break;
+                    case "muelle": AddMuelle(pos, (int)rot); break;
+                    case "lanzallamas": AddLanzallamas(pos, (int)rot, par, luz); break;
+                    case "bolaSaltarina": AddBolaSaltarina(pos, par, Clase<cBolaSaltarina.cTipo>(i, "fuego"), luz); break;
+                    case "bolaSaltarinaPredefinida": AddBolaSaltarinaPredefinida(pos, fileData.GetFloat(i, "off", 400f), Clase<cBolaSaltarina.cTipo>(i, "fuego"), luz); break;
+                    case "bombaParacaidas": AddBombaParacaidas(pos, (int)rot, tiempo, luz); break;
+                    case "enemigo1": AddEnemigo1(pos, par, fileData.GetValor(i, "clase", "a"), luz); break;
+                    case "plantaCarnivora": AddPlantaCarnivora(pos, sca.X, fileData.GetFlag(i, "espejo"), luz); break;
+                    case "enemigo1Manual": AddEnemigo1Manual(fileData.GetValor(i, "clase", "a"), pos, desp, vel, sca.X, luz); break;
+                    case "enemigoGigante1Manual": AddEnemigoGigante1Manual(fileData.GetValor(i, "clase", "a"), pos, fileData.GetFlag(i, "derecha"), vel, luz, (int)fileData.GetFloat(i, "frames", 20f)); break;
+                    case "iman": AddIman(pos); break;
+                    case "enchufe": AddEnchufe(pos); break;
+                    case "enchufeSobrecargador": AddEnchufeSobrecargador(pos, luz); break;
+                    case "enchufeEsclavizador":
+                        // Enslaves the last plugemon placed before it in the file.
+                        if (ultimoPersonaje == null) cFunctions.LanzarExcepcion("ENCHUFE ESCLAVIZADOR SIN PERSONAJE ANTES EN " + fileData.Path);
+                        AddEnchufeEsclavizador(pos, ultimoPersonaje, luz);
+                        break;
+                    case "burbuja": AddBurbuja(pos, tiempo); break;
+                    case "barreraRayosTemporizada":
+                        AddBarreraRayosTemporizada(pos, horizontal, luz);
+                        listaSecNamesBarrerasRayosParaEnlazar.Add(sec);
+                        break;
+                    case "sierra": AddSierra(pos, par); break;
+                    case "sierraEstatica": AddSierraEstatica(pos); break;
+                    case "sierraMovil": AddSierraMovil(pos, desp, horizontal, vel); break;
+                    case "pincho": AddPincho(pos, horizontal, par, fileData.GetFlag(i, "movible")); break;
+                    case "pinchoPrefija": AddPinchoPrefija(Clase<cPincho.cTipoPrefija>(i, "pNoMovement"), pos, horizontal, fileData.GetFlag(i, "movible")); break;
+                    case "agua": AddAgua(!fileData.GetFlag(i, "lava"), pos, sca, par, tex, fileData.GetFlag(i, "iluminacion"), luz); break;
+                    case "aguaPredefinida": AddAguaPredefinida(!fileData.GetFlag(i, "lava"), fileData.GetFloat(i, "off", 100f), pos, sca, tex, fileData.GetFlag(i, "iluminacion"), luz); break;
+                    case "canon": AddCanon(pos, Clase<cCanon.cTipoBase>(i, "abajo"), luz); break;
+                    case "barreraHorizontalManual": AddBarreraHorizontalManual(pos); listaSecNamesBarrerasHorizontalesParaEnlazar.Add(sec); break;
+                    case "barreraHorizontalTemporizada": AddBarreraHorizontalTemporizada(pos, tiempo); listaSecNamesBarrerasHorizontalesParaEnlazar.Add(sec); break;
+                    case "barreraVerticalManual": AddBarreraVerticalManual(pos); listaSecNamesBarrerasVerticalesParaEnlazar.Add(sec); break;
+                    case "barreraVerticalTemporizada": AddBarreraVerticalTemporizada(pos, tiempo); listaSecNamesBarrerasVerticalesParaEnlazar.Add(sec); break;
+                    case "barreraHorizontalConTrigger":
+                    case "barreraVerticalConTrigger":
+                        {
+                            // The barrier opens with the trigger item of the same secName.
+                            int t = listaSecNamesTriggersParaEnlazar.IndexOf(sec);
+                            if (t < 0) cFunctions.LanzarExcepcion("NO HAY TRIGGER " + sec + " PARA LA BARRERA EN " + fileData.Path);
+                            if (tipo == "barreraHorizontalConTrigger")
+                            {
+                                AddBarreraHorizontalConTrigger(pos, listaPosTriggersParaEnlazar[t], listaRotTriggersParaEnlazar[t], tiempo, listaTiposTriggersParaEnlazar[t]);
+                                listaSecNamesBarrerasHorizontalesParaEnlazar.Add(sec);
+                            }
+                            else
+                            {
+                                AddBarreraVerticalConTrigger(pos, listaPosTriggersParaEnlazar[t], listaRotTriggersParaEnlazar[t], tiempo, listaTiposTriggersParaEnlazar[t]);
+                                listaSecNamesBarrerasVerticalesParaEnlazar.Add(sec);
+                            }
+                            break;
+                        }
+                    case "itemParaRecoger": AddItemParaRecoger(Clase<cItemParaRecoger.cTipo>(i, "simple"), pos, sca, rot, luz); break;
+                    case "cajaAyuda": AddCajaAyuda(pos, sec, fileData.GetFlag(i, "invisible"), luz); break;
+                    case "personajeFant": AddPersonajeFant(pos, sec, luz, fileData.GetFlag(i, "espejo")); break;
+                    case "checkpoint": AddCheckpoint(pos, sca, rot); break;
+                    case "scroll": AddScroll(Clase<cFondoScrollVertical.cTipo>(i, "s1"), pos, sca, fileData.GetFlag(i, "detrasDeSol")); break;
+                    case "scrollPorDelante": AddScrollPorDelante(tex, pos, sca, rot); break;
+                    case "plataformaMovil": AddPlataformaMovil(pos, Clase<cPlataformaMovil.cTipo>(i, "horizontal"), par); break;
+                    case "plataformaMovilPrefija": AddPlataformaMovilPrefija(pos, Clase<cPlataformaMovil.cTipo>(i, "horizontal"), (cPlataformaMovil.cTipoPrefija)Enum.Parse(typeof(cPlataformaMovil.cTipoPrefija), fileData.GetValor(i, "prefija", "p200"))); break;
+                    case "plataformaMovilFlotante": AddPlataformaMovilFlotante(pos, Clase<cPlataformaMovil.cTipo>(i, "horizontal")); break;
+                    case "suelo": AddSuelo(tex, pos, friccion); break;
+                    case "techo": AddTecho(tex, pos); break;
+                    case "pared": AddPared(tex, pos); break;
+                    case "plataformaAdaptada_250_125": AddPlataformaAdaptada_250_125(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_500_125": AddPlataformaAdaptada_500_125(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_500_250": AddPlataformaAdaptada_500_250(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_500_500": AddPlataformaAdaptada_500_500(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_500_1000": AddPlataformaAdaptada_500_1000(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_1000_500": AddPlataformaAdaptada_1000_500(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_1000_1000": AddPlataformaAdaptada_1000_1000(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_1000_2000": AddPlataformaAdaptada_1000_2000(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_2000_500": AddPlataformaAdaptada_2000_500(pos, rot, friccion, material); break;
+                    case "plataformaAdaptada_2000_1000": AddPlataformaAdaptada_2000_1000(pos, rot, friccion, material); break;
+                    case "plataformaTotal_500_500": AddPlataformaTotal_500_500(pos, rot, friccion, material); break;
+                    case "elementoBloqueMovilCuadrado": AddElementoBloqueMovilCuadrado(pos); break;
+                    case "yunque": AddYunque(pos); break;
+                    case "godRay": AddGodRay(tex, pos, sca, rot); break;
+                    case "oscurecedor": AddOscurecedor(tex, pos, sca, rot, osc, sec); break;
+                    case "iluminador": AddIluminador(tex, pos, sca, rot, osc); break;
+                    case "antorcha": AddAntorcha(tex, pos, sca, rot, osc); break;
+                    case "decoEnFuncionDeNivel": AddDecoEnFuncionDeNivel(tex, pos, sca, rot, osc, Clase<cTipoDecoracion>(i, "detras")); break;
+                    case "decoGenerica": AddDecoGenerica(tex, pos, sca, rot, osc, Clase<cTipoDecoracion>(i, "detras")); break;
+                    case "decoGenericaConEscalaManualTotal": AddDecoGenericaConEscalaManualTotal(tex, pos, sca, rot, osc, Clase<cTipoDecoracion>(i, "detras")); break;
+                    case "decoSinTenerEnCuentaTamanioDeTextura": AddDecoSinTenerEnCuentaTamanioDeTextura(tex, pos, sca, rot, Clase<cTipoDecoracion>(i, "detras")); break;
+                    case "decoIluminadaPorDetras":
+                    case "farolasEnFuncionDeNivel":
+                    case "farolasGenericas":
+                        {
+                            // Light: sizes luz1 and luz2, offsetLuz, color, tipoLuz (luz_<tipoLuz>),
+                            // intensidadA/B, variacion and velocidad.
+                            Vector2 l1 = fileData.GetVector2(i, "luz1", 600f * Vector2.One);
+                            Vector2 l2 = fileData.GetVector2(i, "luz2", 900f * Vector2.One);
+                            Vector2 lo = fileData.GetVector2(i, "offsetLuz", Vector2.Zero);
+                            Color col = fileData.GetColor(i, "color", Color.Yellow);
+                            string tl = fileData.GetValor(i, "tipoLuz", "2");
+                            float iA = fileData.GetFloat(i, "intensidadA", 0.7f), iB = fileData.GetFloat(i, "intensidadB", 1f);
+                            float tv = fileData.GetFloat(i, "variacion", 999999f), sp = fileData.GetFloat(i, "velocidad", 11f);
+                            cTipoDecoracion td = Clase<cTipoDecoracion>(i, "detras");
+                            if (tipo == "decoIluminadaPorDetras") AddDecoIluminadaPorDetras(tex, pos, sca, rot, l1, l2, lo, col, tl, iA, iB, tv, sp, td);
+                            else if (tipo == "farolasEnFuncionDeNivel") AddFarolasEnFuncionDeNivel(tex, pos, sca, rot, l1, l2, lo, col, tl, iA, iB, tv, sp, td);
+                            else AddFarolasGenericas(tex, pos, sca, rot, l1, l2, lo, col, tl, iA, iB, tv, sp, td);
+                            break;
+                        }
+                    default:
+                        cFunctions.LanzarExcepcion("TIPO DE ITEM DESCONOCIDO " + tipo + " (item " + i + ") en " + fileData.Path);
+                        break;
+                }
+            }
+
+            // Portal links by secName: the portal in position p takes its "enlace" target.
+            for (int p = 0; p < listaEnlaces.Count; p++)
+            {
+                if (listaEnlaces[p] == "") continue;
+                int destino = listaSecNamesPortalesParaEnlazar.IndexOf(listaEnlaces[p]);
+                if (destino < 0) cFunctions.LanzarExcepcion("NO HAY PORTAL " + listaEnlaces[p] + " PARA ENLAZAR EN " + fileData.Path);
+                LinkPortals(p, destino);
+            }
         }
 
         public void LimpiarMemoria()
@@ -508,9 +706,11 @@ namespace SistemaFenlerexNamespace
                 dBaseExtendida.ListaCheckpointsRegistrados.Clear();
             }
 
-            // The shared character and wall lists in dBaseExtendida are cleared here too, because
-            // the Add methods append to them.
+            // The shared character, enemy, item and wall lists in dBaseExtendida are cleared here
+            // too, because the Add methods append to them.
             dBaseExtendida.ListaPersonajes.Clear();
+            dBaseExtendida.ListaEnemigosActivados.Clear();
+            dBaseExtendida.ListaItemsParaRecogerActivadosExterior.Clear();
 
             this.dinamic_listaPersonajes.Clear();
             this.dinamic_listaPosicionesPersonajes.Clear();
@@ -554,6 +754,8 @@ namespace SistemaFenlerexNamespace
             this.dinamic_listaDecos.Clear();
             this.dinamic_listaAntorchas.Clear();
             this.dinamic_listaOscurecedores.Clear();
+            this.dinamic_listaIluminadores.Clear();
+            this.listaTotalPlataformas.Clear();
             this.dinamic_listaItemsParaRecoger.Clear();
             this.dinamic_listaCajasAyuda.Clear();
             this.dinamic_listaPersonajesFant.Clear();

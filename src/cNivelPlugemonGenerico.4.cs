@@ -2,15 +2,11 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using FarseerPhysics.Factories;
 using SistemaFenlerexNamespace;
 using FarseerPhysics.Dynamics;
-using FarseerPhysics.SamplesFramework;
 using Microsoft.Xna.Framework.Content;
-using LibDeSpriteSheet;
 using Microsoft.Xna.Framework.Input;
 using FarseerPhysics.Dynamics.Contacts;
-using FarseerPhysics.Common;
 
 namespace SistemaFenlerexNamespace
 {

@@ -1,10 +1,7 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using System.Windows.Forms;
-using SpriteSheetProcessing;
 using Microsoft.Xna.Framework.Input;
-using Animacion;
 
 namespace SistemaFenlerexNamespace
 {
@@ -223,7 +220,7 @@ namespace SistemaFenlerexNamespace
             // the player.
             dinamic_listaScrollsEnPrimerPlano[i].OcultarSiPersonajeDetras = true;
 
-            listaObjetosBackLight.Add((cObjeto3D)dinamic_listaScrollsEnPrimerPlano[i]);
+            listaObjetosBackLight.Add(dinamic_listaScrollsEnPrimerPlano[i]);
             dinamic_listaScrollsEnPrimerPlano[i].MetermeEnListaParaUpdatear();
         }
 

@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 using SpriteSheetRuntime;
-using Fensabex;
 using FarseerPhysics.Dynamics;
 
 namespace SistemaFenlerexNamespace
@@ -241,7 +240,7 @@ namespace SistemaFenlerexNamespace
         {
             // Ceilings use a step of 10500, so ceiling 1 is parked at base + (10500, -10500). The
             // box is created with a height of 60 and then scaled to 125.
-            static_listaTechos.Add(new cPlano3DPhy(dBase, "n1_techo", cFondo.POSICIONATOMARPORCULO2D + new Vector2(10500 * (static_listaTechos.Count), -10500 * (static_listaTechos.Count)), new Vector2(1000f, 60f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaTechos.Add(new cPlano3DPhy(dBase, "n1_techo", cFondo.POSICIONATOMARPORCULO2D + new Vector2(10500 * (static_listaTechos.Count), -10500 * (static_listaTechos.Count)), new Vector2(1000f, 60f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaTechos[static_listaTechos.Count - 1].Scale2D = new Vector2(1000f, 125f);
             // A ceiling is marked with EsTecho, not EsPlataforma, so it is not flagged as a
             // platform.
@@ -253,7 +252,7 @@ namespace SistemaFenlerexNamespace
         {
             // Walls are the tall pieces: the box is created at (100, 500) and then scaled to (125,
             // 500). They are marked with EsPared.
-            static_listaParedes.Add(new cPlano3DPhy(dBase, "n1_pared", cFondo.POSICIONATOMARPORCULO2D + new Vector2(15500 * (static_listaParedes.Count), -15500 * (static_listaParedes.Count)), new Vector2(100f, 500f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaParedes.Add(new cPlano3DPhy(dBase, "n1_pared", cFondo.POSICIONATOMARPORCULO2D + new Vector2(15500 * (static_listaParedes.Count), -15500 * (static_listaParedes.Count)), new Vector2(100f, 500f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaParedes[static_listaParedes.Count - 1].Scale2D = new Vector2(125f, 500f);
             static_listaParedes[static_listaParedes.Count - 1].Body.EsPared = true;
             static_listaParedes[static_listaParedes.Count - 1].DisableAndDesactivateFisica2D();
@@ -265,7 +264,7 @@ namespace SistemaFenlerexNamespace
             // 55500 for 2000_1000. The width passed to the constructor matches the name. The
             // height passed is smaller than the name's, for example 62 for 125 and 437 for 500,
             // and Scale2D then restores the full named size.
-            static_listaPlataformas_250_125.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_250_125", cFondo.POSICIONATOMARPORCULO2D + new Vector2(20500 * (static_listaPlataformas_250_125.Count), -20500 * (static_listaPlataformas_250_125.Count)), new Vector2(250f, 62f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_250_125.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_250_125", cFondo.POSICIONATOMARPORCULO2D + new Vector2(20500 * (static_listaPlataformas_250_125.Count), -20500 * (static_listaPlataformas_250_125.Count)), new Vector2(250f, 62f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_250_125[static_listaPlataformas_250_125.Count - 1].Scale2D = new Vector2(250f, 125f);
             static_listaPlataformas_250_125[static_listaPlataformas_250_125.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_250_125[static_listaPlataformas_250_125.Count - 1].DisableAndDesactivateFisica2D();
@@ -275,7 +274,7 @@ namespace SistemaFenlerexNamespace
         {
             // Platform 1 of this size is parked at base + (25500, -25500), and platform 2 at base
             // + (51000, -51000).
-            static_listaPlataformas_500_125.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_125", cFondo.POSICIONATOMARPORCULO2D + new Vector2(25500 * (static_listaPlataformas_500_125.Count), -25500 * (static_listaPlataformas_500_125.Count)), new Vector2(500f, 62f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_500_125.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_125", cFondo.POSICIONATOMARPORCULO2D + new Vector2(25500 * (static_listaPlataformas_500_125.Count), -25500 * (static_listaPlataformas_500_125.Count)), new Vector2(500f, 62f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_500_125[static_listaPlataformas_500_125.Count - 1].Scale2D = new Vector2(500f, 125f);
             static_listaPlataformas_500_125[static_listaPlataformas_500_125.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_500_125[static_listaPlataformas_500_125.Count - 1].DisableAndDesactivateFisica2D();
@@ -285,7 +284,7 @@ namespace SistemaFenlerexNamespace
         {
             // Here the constructor height is 187 against a named height of 250, so the difference
             // is 63 instead of the 63 or 62 seen for the other sizes.
-            static_listaPlataformas_500_250.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_250", cFondo.POSICIONATOMARPORCULO2D + new Vector2(30500 * (static_listaPlataformas_500_250.Count), -30500 * (static_listaPlataformas_500_250.Count)), new Vector2(500f, 187f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_500_250.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_250", cFondo.POSICIONATOMARPORCULO2D + new Vector2(30500 * (static_listaPlataformas_500_250.Count), -30500 * (static_listaPlataformas_500_250.Count)), new Vector2(500f, 187f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_500_250[static_listaPlataformas_500_250.Count - 1].Scale2D = new Vector2(500f, 250f);
             static_listaPlataformas_500_250[static_listaPlataformas_500_250.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_500_250[static_listaPlataformas_500_250.Count - 1].DisableAndDesactivateFisica2D();
@@ -293,7 +292,7 @@ namespace SistemaFenlerexNamespace
 
         private void CrearNuevaPlataformaAdaptada_500_500()
         {
-            static_listaPlataformas_500_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(35500 * (static_listaPlataformas_500_500.Count), -35500 * (static_listaPlataformas_500_500.Count)), new Vector2(500f, 437f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_500_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(35500 * (static_listaPlataformas_500_500.Count), -35500 * (static_listaPlataformas_500_500.Count)), new Vector2(500f, 437f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_500_500[static_listaPlataformas_500_500.Count - 1].Scale2D = new Vector2(500f, 500f);
             static_listaPlataformas_500_500[static_listaPlataformas_500_500.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_500_500[static_listaPlataformas_500_500.Count - 1].DisableAndDesactivateFisica2D();
@@ -301,7 +300,7 @@ namespace SistemaFenlerexNamespace
 
         private void CrearNuevaPlataformaAdaptada_500_1000()
         {
-            static_listaPlataformas_500_1000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_1000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(40500 * (static_listaPlataformas_500_1000.Count), -40500 * (static_listaPlataformas_500_1000.Count)), new Vector2(500f, 937f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_500_1000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_500_1000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(40500 * (static_listaPlataformas_500_1000.Count), -40500 * (static_listaPlataformas_500_1000.Count)), new Vector2(500f, 937f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_500_1000[static_listaPlataformas_500_1000.Count - 1].Scale2D = new Vector2(500f, 1000f);
             static_listaPlataformas_500_1000[static_listaPlataformas_500_1000.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_500_1000[static_listaPlataformas_500_1000.Count - 1].DisableAndDesactivateFisica2D();
@@ -311,7 +310,7 @@ namespace SistemaFenlerexNamespace
         {
             // This is the only adapted platform whose constructor width, 937, is smaller than the
             // width in its name, 1000.
-            static_listaPlataformas_1000_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(45500 * (static_listaPlataformas_1000_500.Count), -45500 * (static_listaPlataformas_1000_500.Count)), new Vector2(937f, 437f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_1000_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(45500 * (static_listaPlataformas_1000_500.Count), -45500 * (static_listaPlataformas_1000_500.Count)), new Vector2(937f, 437f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_1000_500[static_listaPlataformas_1000_500.Count - 1].Scale2D = new Vector2(1000f, 500f);
             static_listaPlataformas_1000_500[static_listaPlataformas_1000_500.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_1000_500[static_listaPlataformas_1000_500.Count - 1].DisableAndDesactivateFisica2D();
@@ -321,7 +320,7 @@ namespace SistemaFenlerexNamespace
         {
             // This size uses a step of 50500, the same step as 1000_2000 and 2000_500 below, so
             // the n-th piece of each of these three lists is parked at the same point.
-            static_listaPlataformas_1000_1000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_1000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(50500 * (static_listaPlataformas_1000_1000.Count), -50500 * (static_listaPlataformas_1000_1000.Count)), new Vector2(1000f, 937f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_1000_1000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_1000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(50500 * (static_listaPlataformas_1000_1000.Count), -50500 * (static_listaPlataformas_1000_1000.Count)), new Vector2(1000f, 937f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_1000_1000[static_listaPlataformas_1000_1000.Count - 1].Scale2D = new Vector2(1000f, 1000f);
             static_listaPlataformas_1000_1000[static_listaPlataformas_1000_1000.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_1000_1000[static_listaPlataformas_1000_1000.Count - 1].DisableAndDesactivateFisica2D();
@@ -329,7 +328,7 @@ namespace SistemaFenlerexNamespace
         private void CrearNuevaPlataformaAdaptada_1000_2000()
         {
             // The constructor box is (1000, 1937) and is then scaled to the full (1000, 2000).
-            static_listaPlataformas_1000_2000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_2000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(50500 * (static_listaPlataformas_1000_2000.Count), -50500 * (static_listaPlataformas_1000_2000.Count)), new Vector2(1000f, 1937f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_1000_2000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_2000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(50500 * (static_listaPlataformas_1000_2000.Count), -50500 * (static_listaPlataformas_1000_2000.Count)), new Vector2(1000f, 1937f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_1000_2000[static_listaPlataformas_1000_2000.Count - 1].Scale2D = new Vector2(1000f, 2000f);
             static_listaPlataformas_1000_2000[static_listaPlataformas_1000_2000.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_1000_2000[static_listaPlataformas_1000_2000.Count - 1].DisableAndDesactivateFisica2D();
@@ -337,7 +336,7 @@ namespace SistemaFenlerexNamespace
 
         private void CrearNuevaPlataformaAdaptada_2000_500()
         {
-            static_listaPlataformas_2000_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_2000_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(50500 * (static_listaPlataformas_2000_500.Count), -50500 * (static_listaPlataformas_2000_500.Count)), new Vector2(2000f, 437f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_2000_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_2000_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(50500 * (static_listaPlataformas_2000_500.Count), -50500 * (static_listaPlataformas_2000_500.Count)), new Vector2(2000f, 437f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_2000_500[static_listaPlataformas_2000_500.Count - 1].Scale2D = new Vector2(2000f, 500f);
             static_listaPlataformas_2000_500[static_listaPlataformas_2000_500.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_2000_500[static_listaPlataformas_2000_500.Count - 1].DisableAndDesactivateFisica2D();
@@ -345,7 +344,7 @@ namespace SistemaFenlerexNamespace
 
         private void CrearNuevaPlataformaAdaptada_2000_1000()
         {
-            static_listaPlataformas_2000_1000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_2000_1000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(55500 * (static_listaPlataformas_2000_1000.Count), -55500 * (static_listaPlataformas_2000_1000.Count)), new Vector2(2000f, 937f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformas_2000_1000.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_2000_1000", cFondo.POSICIONATOMARPORCULO2D + new Vector2(55500 * (static_listaPlataformas_2000_1000.Count), -55500 * (static_listaPlataformas_2000_1000.Count)), new Vector2(2000f, 937f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_2000_1000[static_listaPlataformas_2000_1000.Count - 1].Scale2D = new Vector2(2000f, 1000f);
             static_listaPlataformas_2000_1000[static_listaPlataformas_2000_1000.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_2000_1000[static_listaPlataformas_2000_1000.Count - 1].DisableAndDesactivateFisica2D();
@@ -355,7 +354,7 @@ namespace SistemaFenlerexNamespace
         {
             // Unlike the adapted platforms, the earth platform is built at its full 500 x 500
             // size, so setting Scale2D afterwards does not change its numbers.
-            static_listaPlataformasTotales_500_500.Add(new cPlataformaEstatica(dBaseExtendida, "plataformaTierra_500_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(38000 * (static_listaPlataformasTotales_500_500.Count), -38000 * (static_listaPlataformasTotales_500_500.Count)), new Vector2(500f, 500f), cPhyBodyType.STATIC, cShapeType.BOX));
+            static_listaPlataformasTotales_500_500.Add(new cPlataformaEstatica(dBaseExtendida, "plataformaTierra_500_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(38000 * (static_listaPlataformasTotales_500_500.Count), -38000 * (static_listaPlataformasTotales_500_500.Count)), new Vector2(500f, 500f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformasTotales_500_500[static_listaPlataformasTotales_500_500.Count - 1].Scale2D = new Vector2(500f, 500f);
             static_listaPlataformasTotales_500_500[static_listaPlataformasTotales_500_500.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformasTotales_500_500[static_listaPlataformasTotales_500_500.Count - 1].DisableAndDesactivateFisica2D();

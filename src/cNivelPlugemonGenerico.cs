@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using cAuxiliar;
-using cCamera3D;
 
 namespace SistemaFenlerexNamespace
 {
@@ -209,7 +207,7 @@ namespace SistemaFenlerexNamespace
                 // This full-screen black plane starts each level opaque
                 // (MeterTodosLosSectoresEnListaDeSectores sets its fading to 1) and Update fades
                 // it out, which hides the level while it is being placed.
-                fondoNegroLlegadaANivel = new cFondo(dBase, "texturaNegro", new Vector2(512f, -384f), new Vector2(2000f), cPrefijo.cTipoPrefijo.cFondo);
+                fondoNegroLlegadaANivel = new cFondo(dBase, "texturaNegro", new Vector2(512f, -384f), new Vector2(2000f), cPrefijo.cTipoPrefijo.SinPrefijos);
             }
         }
 

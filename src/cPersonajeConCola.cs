@@ -217,7 +217,7 @@ namespace SistemaFenlerexNamespace
         private bool estaSobreBloqueMovilRedondoOCuadrado;
 
         // Constructor
-        public cPersonajeConCola(cBaseExtendida dBaseExtendida, bool rey, Vector2 pos, float pSca) : base(dBaseExtendida, "p_parado_buclePrincipal_1", pos, pSca * new Vector2(1.25f, 1.25f), cPhyBodyType.yesPhysics, cShapeType.circle)
+        public cPersonajeConCola(cBaseExtendida dBaseExtendida, bool rey, Vector2 pos, float pSca) : base(dBaseExtendida, "p_parado_buclePrincipal_1", pos, pSca * new Vector2(1.25f, 1.25f), cPhyBodyType.Dynamic, cShapeType.CircleCollider)
         {
             this.NombreEspecial = "Personaje";
 
@@ -294,34 +294,34 @@ namespace SistemaFenlerexNamespace
             this.prefijo = "p_";
 
             // Only index 0 passes true as the last argument.
-            this.animacionEsclavizadoP = new cFondoAnimado(dBase, prefijo + "esclavizado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 14, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionAndandoP = new cFondoAnimado(dBase, prefijo + "andando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 10, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoSeleccionadoP = new cFondoAnimado(dBase, prefijo + "parado_seleccionado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoAsustadoP = new cFondoAnimado(dBase, prefijo + "parado_asustado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 23, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoMirandoP = new cFondoAnimado(dBase, prefijo + "parado_Mirada", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoBuclePrincipalP = new cFondoAnimado(dBase, prefijo + "parado_buclePrincipal", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 14, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoParpadeo1P = new cFondoAnimado(dBase, prefijo + "parado_parpadeo1", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 11, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoParpadeo2P = new cFondoAnimado(dBase, prefijo + "parado_parpadeo2", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionSaltandoP = new cFondoAnimado(dBase, prefijo + "saltando_enElAire", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 8, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionArdiendoP = new cFondoAnimado(dBase, prefijo + "muerteFuego", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 24, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionAhogandoP = new cFondoAnimado(dBase, prefijo + "muerteAgua", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionElectrocutandoP = new cFondoAnimado(dBase, prefijo + "muerteElectricidad", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.ninguno, index == 0);
+            this.animacionEsclavizadoP = new cFondoAnimado(dBase, prefijo + "esclavizado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 14, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionAndandoP = new cFondoAnimado(dBase, prefijo + "andando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 10, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoSeleccionadoP = new cFondoAnimado(dBase, prefijo + "parado_seleccionado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoAsustadoP = new cFondoAnimado(dBase, prefijo + "parado_asustado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 23, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoMirandoP = new cFondoAnimado(dBase, prefijo + "parado_Mirada", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoBuclePrincipalP = new cFondoAnimado(dBase, prefijo + "parado_buclePrincipal", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 14, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoParpadeo1P = new cFondoAnimado(dBase, prefijo + "parado_parpadeo1", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 11, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoParpadeo2P = new cFondoAnimado(dBase, prefijo + "parado_parpadeo2", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionSaltandoP = new cFondoAnimado(dBase, prefijo + "saltando_enElAire", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 8, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionArdiendoP = new cFondoAnimado(dBase, prefijo + "muerteFuego", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 24, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionAhogandoP = new cFondoAnimado(dBase, prefijo + "muerteAgua", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionElectrocutandoP = new cFondoAnimado(dBase, prefijo + "muerteElectricidad", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
 
             // Prefijo para rey
             this.prefijo = "r_";
-            this.animacionSobrecargandoR = new cFondoAnimado(dBase, prefijo + "sobrecargando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionSobrecargaTemporalR = new cFondoAnimado(dBase, prefijo + "sobrecargando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionAndandoR = new cFondoAnimado(dBase, prefijo + "andando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 10, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoSeleccionadoR = new cFondoAnimado(dBase, prefijo + "parado_seleccionado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoAsustadoR = new cFondoAnimado(dBase, prefijo + "parado_asustado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 23, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoMirandoR = new cFondoAnimado(dBase, prefijo + "parado_Mirada", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoBuclePrincipalR = new cFondoAnimado(dBase, prefijo + "parado_buclePrincipal", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 14, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoParpadeo1R = new cFondoAnimado(dBase, prefijo + "parado_parpadeo1", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 11, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionParadoParpadeo2R = new cFondoAnimado(dBase, prefijo + "parado_parpadeo2", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionSaltandoR = new cFondoAnimado(dBase, prefijo + "saltando_enElAire", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 8, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionArdiendoR = new cFondoAnimado(dBase, prefijo + "muerteFuego", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 24, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionAhogandoR = new cFondoAnimado(dBase, prefijo + "muerteAgua", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.ninguno, index == 0);
-            this.animacionElectrocutandoR = new cFondoAnimado(dBase, prefijo + "muerteElectricidad", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.ninguno, index == 0);
+            this.animacionSobrecargandoR = new cFondoAnimado(dBase, prefijo + "sobrecargando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionSobrecargaTemporalR = new cFondoAnimado(dBase, prefijo + "sobrecargando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionAndandoR = new cFondoAnimado(dBase, prefijo + "andando", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 10, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoSeleccionadoR = new cFondoAnimado(dBase, prefijo + "parado_seleccionado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 5, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoAsustadoR = new cFondoAnimado(dBase, prefijo + "parado_asustado", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 23, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoMirandoR = new cFondoAnimado(dBase, prefijo + "parado_Mirada", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoBuclePrincipalR = new cFondoAnimado(dBase, prefijo + "parado_buclePrincipal", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 14, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoParpadeo1R = new cFondoAnimado(dBase, prefijo + "parado_parpadeo1", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 11, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionParadoParpadeo2R = new cFondoAnimado(dBase, prefijo + "parado_parpadeo2", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 27, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionSaltandoR = new cFondoAnimado(dBase, prefijo + "saltando_enElAire", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 8, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionArdiendoR = new cFondoAnimado(dBase, prefijo + "muerteFuego", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 24, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionAhogandoR = new cFondoAnimado(dBase, prefijo + "muerteAgua", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
+            this.animacionElectrocutandoR = new cFondoAnimado(dBase, prefijo + "muerteElectricidad", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
 
             // Volver a prefijo plugmon
             this.prefijo = "p_";
@@ -1481,16 +1481,16 @@ namespace SistemaFenlerexNamespace
                             {
                                 velocidadAnimacion = 0;
                                 // While the selected character is airborne, the looking animation
-                                // frame follows the height difference. 400 units maps to frame 27,
-                                // for example d=200 gives frame 13. Negative values are passed
-                                // through unchanged.
+                                // frame follows the height difference. 400 units maps to the last
+                                // frame (index 26 of 27), for example d=200 gives frame 13.
+                                // Negative values give frame 0.
                                 float d = dBaseExtendida.PersonajeSeleccionadoActualmente.Position2D.Y - this.Position2D.Y;
                                 float f = d / 400.0f;
                                 int numFrame = (int)(27 * f);
-                                if (numFrame > 27) numFrame = 27;
+                                if (numFrame > 26) numFrame = 26;
                                 if (numFrame < 0)
                                 {
-                                    f = 0;
+                                    numFrame = 0;
                                 }
                                 contenedorDeAnimaciones.ForceFrameByIndex(numFrame);
                             }
@@ -1726,11 +1726,11 @@ namespace SistemaFenlerexNamespace
             // stays false.
             if (!(dBaseExtendida.inputBloqueadoPorNoJugando || InhabilitarInput || dBaseExtendida.AlgunaHistoriaActivada))
             {
-                seEstaPulsandoEsteFrame = dBase.Input.GetButtonPressedAS(cPad.eBoton.A);
-                seEstabaPulsandoElFrameAnterior = dBase.Input.GetButtonPressedLS(cPad.eBoton.A);
+                seEstaPulsandoEsteFrame = dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK);
+                seEstabaPulsandoElFrameAnterior = dBase.Input.GetButtonPressedLS(cPad.botonEstandarOK);
 
-                moviendoHaciaIzquierda = dBase.Input.GetButtonPressedAS(cPad.eBoton.LEFT) || dBase.Input.GetButtonPressedAS(cPad.eBoton.LB);
-                moviendoHaciaDerecha = dBase.Input.GetButtonPressedAS(cPad.eBoton.RIGHT) || dBase.Input.GetButtonPressedAS(cPad.eBoton.RB);
+                moviendoHaciaIzquierda = dBase.Input.GetButtonPressedAS(cPad.DPadLeft) || dBase.Input.GetButtonPressedAS(cPad.LeftShoulder);
+                moviendoHaciaDerecha = dBase.Input.GetButtonPressedAS(cPad.DPadRight) || dBase.Input.GetButtonPressedAS(cPad.RightShoulder);
 
                 if (moviendoHaciaIzquierda || moviendoHaciaDerecha)
                 {
@@ -1852,7 +1852,7 @@ namespace SistemaFenlerexNamespace
 
         private void SaltarUnaVezEnElAire()
         {
-            if (!InhabilitarInput && saltoIncremental && dBase.Input.GetButtonPressedAS(cPad.eBoton.A) && !temporizadorSaltando.GetZero())
+            if (!InhabilitarInput && saltoIncremental && dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) && !temporizadorSaltando.GetZero())
             {
                 var uX = dBase.Input.GetLeftThumb();
                 if (uX == Vector2.Zero) uX = Vector2.UnitY;
@@ -1871,7 +1871,7 @@ namespace SistemaFenlerexNamespace
             this.Espejo = dBase.Random.Next(0, 100)<50; // Random booleano
         }
 
-        public void Lanzar(Vector2 d, float poderLanzamiento, bool volar, float velocidadHorizontalEnElAire, Vector2 velocidadBase)
+        public void Lanzar(Vector2 d, float poderLanzamiento, bool volar = true, float velocidadHorizontalEnElAire = VALOR_MOVIMIENTO_HORIZONTAL_AEREO_ENCHUFE, Vector2 velocidadBase = default(Vector2))
         {
             var dirLanzamiento = d;
             // Input directions use Y up, while the body velocity uses the opposite sign, so Y is

@@ -119,7 +119,7 @@ namespace SistemaFenlerexNamespace
                     {
                         // Closing needs AS pressed without LS; input is then reset briefly so the
                         // same press does not act again.
-                        if (this.dBase.Input.GetButtonPressedAS(cPad.PLAYER1) && !dBase.Input.GetButtonPressedLS(cPad.PLAYER1))
+                        if (this.dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) && !dBase.Input.GetButtonPressedLS(cPad.botonEstandarOK))
                         {
                             dBase.Input.Reset(0.25f, 0.3f);
                             this.dBaseExtendida.AlgunaHistoriaActivada = false;

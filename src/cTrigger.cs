@@ -32,7 +32,7 @@ namespace SistemaFenlerexNamespace
 
         
         public cTrigger(cBaseExtendida dBaseExtendida, Vector2 pos, float grados, float tiempoActivado)
-            : base(dBaseExtendida, "texturaInvisible", pos, new Vector2(100, 20), cPhyBodyType.Static, cShapeType.BoxCollider)
+            : base(dBaseExtendida, "invisible", pos, new Vector2(100, 20), cPhyBodyType.Static, cShapeType.BoxCollider)
         {
 
             NombreEspecial = "Trigger";
@@ -130,7 +130,7 @@ namespace SistemaFenlerexNamespace
             float K = 1.3f;
             Vector2 dir = Vector2.UnitY;
 
-            float velocidad = K * dBaseExtendida.PersonajeSeleccionadoActualmente.Velocity.Length();
+            float velocidad = K * personaje.Velocity.Length();
 
 
             // These two clamps together always give REBOTE_PERSONAJE (60), whatever the incoming
@@ -138,9 +138,9 @@ namespace SistemaFenlerexNamespace
             if (velocidad > REBOTE_PERSONAJE) velocidad = REBOTE_PERSONAJE;
             if (velocidad < REBOTE_PERSONAJE) velocidad = REBOTE_PERSONAJE;
 
-            dBaseExtendida.PersonajeSeleccionadoActualmente.ResetearContadorSaltos();
+            personaje.ResetearContadorSaltos();
 
-            dBaseExtendida.PersonajeSeleccionadoActualmente.Lanzar(dir, velocidad,true,24);
+            personaje.Lanzar(dir, velocidad,true,24);
         }
 
         private void ActualizarPresionable()
@@ -254,9 +254,7 @@ namespace SistemaFenlerexNamespace
                     animacion.Draw();
                     break;
                 case cTipo.distancia:
-                    // For distancia the state update also runs from Draw, and the plate animation
-                    // is not drawn in that branch.
-                    ActualizarDistancia();
+                    animacion.Draw();
                     break;
             }
 

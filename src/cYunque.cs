@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Dynamics;
-using FarseerPhysics.Factories;
 using FarseerPhysics.Dynamics.Contacts;
 
 namespace SistemaFenlerexNamespace
@@ -28,7 +27,7 @@ namespace SistemaFenlerexNamespace
 
         private float bouncingPercentage = 0.5f;
    
-        public cYunque(cBaseExtendida dBaseExtendida, Vector2 pos) : base(dBaseExtendida, "yunque1", pos, new Vector2(128, 54), cPhyBodyType.roundMovable, cShapeType.round)
+        public cYunque(cBaseExtendida dBaseExtendida, Vector2 pos) : base(dBaseExtendida, "yunque1", pos, new Vector2(128, 54), cPhyBodyType.Dynamic, cShapeType.CircleCollider)
         {
             NombreEspecial = "Yunque";
             index = INDICE_CLASE; INDICE_CLASE++;

@@ -7,12 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using SistemaFenlerexNamespace;
-using Farseer.Xna.Dynamics;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Dynamics.Joints;
-using Farseer.Xna.Common;
-using Farseer.Xna.Dynamics.Contacts;
-using SpriteSheetRuntimeNamespace;
 using SistemaFenlerexNamespace;
 
 namespace MainNamespace
