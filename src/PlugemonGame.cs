@@ -1593,7 +1593,8 @@ namespace SistemaFenlerexNamespace
                                     break;
                             }
 
-                            if (dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) || dBase.Input.GetButtonPressedAS(cPad.Start))
+                            if ((dBase.Input.GetButtonPressedAS(cPad.botonEstandarOK) && !dBase.Input.GetButtonPressedLS(cPad.botonEstandarOK)) ||
+                                (dBase.Input.GetButtonPressedAS(cPad.Start) && !dBase.Input.GetButtonPressedLS(cPad.Start)))
                             {
                                 switch (indiceContinuarPartidaOEmpezarNueva)
                                 {

@@ -49,7 +49,7 @@ namespace SistemaFenlerexNamespace
         public bool AlgunaHistoriaActivada;
         public bool AlgunaAyudaActivada;
         public int UltimoIndiceAyudaActivada;
-        public bool RecorridoCamera;
+        public bool RecorridoCamera = true;
         public bool NivelActualEsUnaCaverna;
         public int IndiceMusicaNivelActual;
         public int PuntosObtenidosEstaFase;

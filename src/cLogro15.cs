@@ -12,8 +12,7 @@ namespace SistemaFenlerexNamespace
             this.dBaseExtendida = dBaseExtendida;
             switch (cPrefijo.GetTipoIdioma())
             {
-                // Catalan receives the English text; other languages outside these three leave the
-                // description unset.
+                // Languages outside these three leave the description unset.
                 case cPrefijo.cTipoIdioma.ingles:
                     this.Descripcion = "Finish world 2 with all medals";
                     break;

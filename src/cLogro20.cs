@@ -11,7 +11,7 @@ using System.Linq;
 namespace SistemaFenlerexNamespace
 {
     /// <summary>
-    /// Achievement text only, for world 3; the French case repeats the Spanish string.
+    /// Achievement text only, for world 3.
     /// </summary>
     public class cLogro20 : cLogroGenerico
     {

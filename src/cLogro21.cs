@@ -15,7 +15,7 @@ namespace SistemaFenlerexNamespace
     public class cLogro21 : cLogroGenerico
     {
         /// <summary>
-        /// Achievement text only; the French case repeats the Spanish string.
+        /// Achievement text only.
         /// </summary>
         cBaseExtendida dBaseExtendida;
 

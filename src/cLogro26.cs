@@ -11,8 +11,7 @@ namespace SistemaFenlerexNamespace
         {
             this.dBaseExtendida = dBaseExtendida;
             this.oculto = true;
-            // Catalan and Castilian share the same text; any other language leaves the description
-            // unset.
+            // Any other language leaves the description unset.
             switch (cPrefijo.GetTipoIdioma())
             {
                 case cPrefijo.cTipoIdioma.espanol:

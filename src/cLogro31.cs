@@ -9,7 +9,7 @@ using Microsoft.Xna.Framework.Media;
 namespace SistemaFenlerexNamespace
 {
     /// <summary>
-    /// Achievement worth 100000 points; all three languages share the Spanish text.
+    /// Achievement worth 100000 points; only the Spanish text is given.
     /// </summary>
     public class cLogro31 : cLogroGenerico
     {

@@ -433,6 +433,7 @@ namespace SistemaFenlerexNamespace
             // The sun shows only when the level places it.
             fondoSolBasePosition = new Vector2(horizontalLimit.X + fileData.GetAjuste("solX", 0f), fileData.GetAjuste("solY", 0f));
             FondoSol.Fading = fileData.TieneAjuste("solX") ? 1f : 0f;
+            FondoSol.Scale2D = 600f * Vector2.One;
             dBaseExtendida.PosicionPortalSalidaParaRey = fileData.TieneAjuste("salidaReyX")
                 ? new Vector2(horizontalLimit.X + fileData.GetAjuste("salidaReyX", 0f), fileData.GetAjuste("salidaReyY", 0f))
                 : dBaseExtendida.POSICION_POR_DEFECTO_PARA_SALIDA_DE_REY;

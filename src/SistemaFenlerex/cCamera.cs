@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 
 namespace SistemaFenlerexNamespace
 {
@@ -33,7 +34,8 @@ namespace SistemaFenlerexNamespace
         {
             get
             {
-                float aspecto = this.FixedResolution ? this.dBase.Game.GraphicsDevice.Viewport.AspectRatio : 1024f / 768f;
+                PresentationParameters pp = this.dBase.Game.GraphicsDevice.PresentationParameters;
+                float aspecto = this.FixedResolution ? (float)pp.BackBufferWidth / pp.BackBufferHeight : 1024f / 768f;
                 return Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, aspecto, this.NearPlaneDistance, this.FarPlaneDistance);
             }
         }

@@ -128,7 +128,7 @@ namespace SistemaFenlerexNamespace
                     this.BuscarTextura(textureName, true);
                     if (texture == null) texture = dBase.GetTexture(textureName);
                 }
-                return Fading > 0;
+                return fading > 0;
             }
         }
 
@@ -151,7 +151,7 @@ namespace SistemaFenlerexNamespace
         /// <summary>DiffuseColor with Fading as premultiplied alpha.</summary>
         protected Color color
         {
-            get { return new Color(DiffuseColor) * Fading; }
+            get { return new Color(DiffuseColor) * fading; }
         }
 
         /// <summary>Centre of the texture, the pivot of the rotation.</summary>

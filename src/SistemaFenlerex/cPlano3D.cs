@@ -162,10 +162,10 @@ namespace SistemaFenlerexNamespace
             set { espejo = value; this.CalculateLocalWorldExtendedBefore(); }
         }
 
-        /// <summary>Centre of the drawn plane: position plus the turned offset.</summary>
+        /// <summary>Centre of the drawn plane: the translation of its world matrix.</summary>
         public Vector3 WorldPosition
         {
-            get { return position + new Vector3(Vector2.Transform(offset2D, Matrix.CreateRotationZ(planeRotation)), 0); }
+            get { return localWorld.Translation; }
         }
 
         /// <summary>XY of WorldPosition.</summary>

@@ -48,7 +48,10 @@ namespace SistemaFenlerexNamespace
             set { this.fix.Body.LinearVelocity = value; }
         }
 
-        /// <summary>Moves the plane and its body.</summary>
+        /// <summary>
+        /// Moves the plane and its body, and stops the body, so a plane held in place each frame
+        /// (hooked, frozen, carried) does not gather speed.
+        /// </summary>
         public override Vector2 Position2D
         {
             get { return base.Position2D; }
@@ -58,6 +61,7 @@ namespace SistemaFenlerexNamespace
                 if (this.fix != null)
                 {
                     this.fix.Body.Position = value;
+                    this.fix.Body.LinearVelocity = Vector2.Zero;
                 }
             }
         }

@@ -4,7 +4,9 @@ using Microsoft.Xna.Framework.Audio;
 namespace SistemaFenlerexNamespace
 {
     /// <summary>
-    /// A sound loaded by name from GamePrefix + "Sonidos/", played through one instance.
+    /// A sound loaded by name from GamePrefix + "Sonidos/", played once per Play through one
+    /// instance. Nothing loops here: the game restarts its music (after a pause) and its ambient
+    /// sounds itself, and plays one-shot effects with either value of the constructor's bool.
     /// </summary>
     public class cSound
     {
@@ -15,11 +17,10 @@ namespace SistemaFenlerexNamespace
 
         public cTipoSonido TipoSonido { get; set; }
 
-        public cSound(cBase dBase, string nombre, bool loop)
+        public cSound(cBase dBase, string nombre, bool b)
         {
             SoundEffect sonido = dBase.Game.Content.Load<SoundEffect>(dBase.GamePrefix + "Sonidos/" + nombre);
             this.instancia = sonido.CreateInstance();
-            this.instancia.IsLooped = loop;
         }
 
         public bool IsPlaying

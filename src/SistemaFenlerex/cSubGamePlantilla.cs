@@ -91,7 +91,12 @@ namespace SistemaFenlerexNamespace
                 case cFase.juego:
                     dBase.Common.Update();
                     UpdateGame();
-                    LogroManager.Update();
+                    // Achievements belong to the player who pressed Start: none is checked, nor
+                    // shown, while the press-start screen covers the game.
+                    if (dBase.Common.fondoPressStart.Fading <= 0)
+                    {
+                        LogroManager.Update();
+                    }
                     profileManager.Update();
                     twitterManager.Update();
                     break;

@@ -52,13 +52,17 @@ namespace MainGame.Tests
 
         public void En(Action a) { En<bool>(() => { a(); return true; }); }
 
-        /// <summary>Runs n frames of the game (update and draw), noting every game state it passes.</summary>
-        public void Frames(int n)
+        /// <summary>Runs n frames of the game (update, and draw unless told not to), noting every game state it passes.</summary>
+        public void Frames(int n, bool dibujar = true)
         {
             En(() =>
             {
                 for (int i = 0; i < n; i++)
                 {
+                    // exactly one update of TargetElapsedTime a frame, however long the test took since the last one
+                    PonerCampo(Game, "_accumulatedElapsedTime", Game.TargetElapsedTime);
+                    PonerCampo(Game, "_previousTicks", ((System.Diagnostics.Stopwatch)Campo(Game, "_gameTimer")).Elapsed.Ticks);
+                    if (!dibujar) Game.SuppressDraw();
                     Game.RunOneFrame();
                     if (Campo(Game, "PlugemonGame") != null)
                     {
@@ -83,12 +87,21 @@ namespace MainGame.Tests
         /// <summary>Holds the keys down for the given frames, then lets them go for one frame.</summary>
         public void Pulsar(int frames, params Keys[] teclas)
         {
-            var lista = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            En(() => lista.AddRange(teclas));
+            Teclas(true, teclas);
             Frames(frames);
-            En(() => { foreach (var t in teclas) lista.Remove(t); });
+            Teclas(false, teclas);
             Frames(1);
         }
+
+        /// <summary>Puts the keys down (or lets them go) in the keyboard that MonoGame reads.</summary>
+        public void Teclas(bool abajo, params Keys[] teclas)
+        {
+            var lista = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            En(() => { foreach (var t in teclas) { lista.Remove(t); if (abajo) lista.Add(t); } });
+        }
+
+        /// <summary>Waits for the loading to end, so the game's lists, levels and managers exist.</summary>
+        public void Cargado() { Assert.True(Hasta(() => Estado != "loading", 400)); }
 
         public static object Campo(object o, string nombre)
         {

@@ -71,10 +71,14 @@ def parse_loads(file):
 
 
 def color(name):
-    """A flat colour from the name; invisible names are transparent, negro black, blanco white."""
+    """A flat colour from the name; invisible names are transparent, negro black, blanco white,
+    the menu clouds and the managers' upper frames (drawn over whole screens) a faint white veil
+    (premultiplied)."""
     base = name.split('/')[-1]
     if 'nvisible' in base:
         return bytes(4)
+    if 'MenuNubes' in base or 'Superior_' in base:
+        return bytes([48] * 4)
     if 'egro' in base:
         return bytes([0, 0, 0, 255])
     if 'blanco' in base:
