@@ -577,8 +577,9 @@ namespace SistemaFenlerexNamespace
                 estadoPartidaActual = cEstadoPartida.neutro;
             }            
            
-            // Activate gets true on a fresh start and false on a restart.
-            GetNivelActual().Activate(!reiniciando);            
+            // Activate gets false only on a death or pause restart, which keeps the checkpoints;
+            // a level entered from the summary starts without the last level's checkpoints.
+            GetNivelActual().Activate(!reiniciando || !ponerFondoIniciando);            
 
             ForzarRestauracionDeZoom();
             numIntentosActual = (reiniciando && ponerFondoIniciando) ? numIntentosActual + 1 : 0; // a death or pause restart is one more attempt
@@ -2031,6 +2032,7 @@ namespace SistemaFenlerexNamespace
             // Time record stored in hundredths of a second as an int; 12.34 s becomes 1234.
             GetNivelActual().TimeRecord = (int)(100 * tiempoActual);
             GetNivelActual().PlugemonsRecord = dBaseExtendida.NumPlugemonsLiberadosEsteNivel;
+            dBaseExtendida.NumPlugemonCapturadosDesdeElPrincipio += dBaseExtendida.NumPlugemonsLiberadosEsteNivel;
             GetNivelActual().ScoreRecord = GetHighscoreActual();            
             DesbloquearMundosDesbloqueables("GuardarRecordsActualesYDesbloquearMundos");
         }
@@ -2050,7 +2052,7 @@ namespace SistemaFenlerexNamespace
                 {
                     dBaseExtendida.indiceNivelActual = 0;
                     dBaseExtendida.indiceMundoActual++;
-                    if (dBaseExtendida.indiceMundoActual >= 6 || GetMundoActual().ListaNiveles.Count == 0)
+                    if (dBaseExtendida.indiceMundoActual >= cBaseExtendida.NUM_MUNDOS_REALES || GetMundoActual().ListaNiveles.Count == 0)
                     {
                         dBaseExtendida.indiceMundoActual--;
                     }

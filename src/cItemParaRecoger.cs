@@ -127,12 +127,9 @@ namespace SistemaFenlerexNamespace
                 switch (this.tipo)
                 {
                     case cTipo.recarga:
-                        // The recharge bonus is only given when a character was found in this
-                        // frame; a direct call with no character still awards points.
-                        if (this.personaje != null)
-                        {
-                            this.personaje.IncrementarPoderSobrecargadorPorCapturaDeItem();
-                        }
+                        // A direct call with no character (a checkpoint restoring the item)
+                        // gives the recharge back to the king.
+                        (this.personaje ?? this.dBaseExtendida.NivelActual.PersonajeRey).IncrementarPoderSobrecargadorPorCapturaDeItem();
 
                         this.puntoGanado.Activar(this.Position2D, 2.0f, cPuntoGanado.cTipo.valor25);
 

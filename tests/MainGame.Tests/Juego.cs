@@ -23,6 +23,8 @@ namespace MainGame.Tests
         public readonly string CarpetaPartidas = Path.Combine(Path.GetTempPath(), "plugemon-tests-" + Guid.NewGuid().ToString("N"));
         public MainNamespace.MainGame Game;
         public readonly List<string> EstadosVistos = new List<string>();
+        /// <summary>What the start showed, a line each time it changed until the game began: phase|caption|bar X|press start's fading.</summary>
+        public readonly List<string> ArranqueVisto = new List<string>();
 
         public Juego()
         {
@@ -68,27 +70,30 @@ namespace MainGame.Tests
                     {
                         string e = Estado;
                         if (EstadosVistos.Count == 0 || EstadosVistos[EstadosVistos.Count - 1] != e) EstadosVistos.Add(e);
+                        var c = Base.Common;
+                        string a = Campo(Plugemon, "faseActual") + "|" + c.TextoLoadingEnJuegoEnCargaPrincipal.Texto + "|" + c.FondoCargandoBarra.Position2D.X + "|" + c.fondoPressStart.Fading;
+                        if (ArranqueVisto.Count == 0 || !ArranqueVisto[ArranqueVisto.Count - 1].StartsWith("juego") && ArranqueVisto[ArranqueVisto.Count - 1] != a) ArranqueVisto.Add(a);
                     }
                 }
             });
         }
 
-        /// <summary>Runs frames until the condition holds, at most max frames; says whether it came to hold.</summary>
-        public bool Hasta(Func<bool> condicion, int max)
+        /// <summary>Runs frames (drawn unless told not to) until the condition holds, at most max frames; says whether it came to hold.</summary>
+        public bool Hasta(Func<bool> condicion, int max, bool dibujar = true)
         {
             for (int i = 0; i < max; i++)
             {
                 if (En(condicion)) return true;
-                Frames(1);
+                Frames(1, dibujar);
             }
             return En(condicion);
         }
 
-        /// <summary>Holds the keys down for the given frames, then lets them go for one frame.</summary>
+        /// <summary>Holds the keys down for the given frames (not drawn), then lets them go for one drawn frame.</summary>
         public void Pulsar(int frames, params Keys[] teclas)
         {
             Teclas(true, teclas);
-            Frames(frames);
+            Frames(frames, false);
             Teclas(false, teclas);
             Frames(1);
         }
