@@ -114,7 +114,8 @@ namespace SistemaFenlerexNamespace
 
         /// <summary>
         /// Steps dBase.World by the last update's time (at most MAX_PASO_FISICA), then moves each
-        /// enabled body's plane to it and calls its UpdatePositionExtended.
+        /// enabled body's plane to it and calls its UpdatePositionExtended, and its
+        /// ComprobarFlotacion with the area (minX, maxX, minY, maxY) of each plane named "Agua".
         /// </summary>
         public static void ActualizarFisica2D(cBase dBase)
         {
@@ -134,6 +135,16 @@ namespace SistemaFenlerexNamespace
                 if (body.Enabled && body.data != null)
                 {
                     body.data.SeguirAlBody();
+                }
+            }
+            foreach (cPlano3D agua in dBase.ListaObjetos3D)
+            {
+                if (agua.NombreEspecial != "Agua") continue;
+                Vector2 p = agua.Position2D, h = 0.5f * agua.Scale2D;
+                Vector4 area = new Vector4(p.X - h.X, p.X + h.X, p.Y - h.Y, p.Y + h.Y);
+                foreach (Body body in dBase.World.BodyList)
+                {
+                    if (body.Enabled && body.data != null) body.data.ComprobarFlotacion(area);
                 }
             }
         }
