@@ -8,18 +8,14 @@ namespace SistemaFenlerexNamespace
     /// </summary>
     public class cFondoAnimado : cFondo
     {
-        private string baseTextureName;
-        private int numFrames;
-        private float frameActual;
-        private bool endState;
+        private cContadorFrames frames;
 
         /// <summary>Creates the sprite on frame name_1; loadAllFramesNow checks every frame at once.</summary>
         public cFondoAnimado(cBase dBase, string baseTextureName, Vector2 pos, Vector2 sca, int numFrames,
                              cPrefijo.cTipoPrefijo tipoPrefijo = cPrefijo.cTipoPrefijo.SinPrefijos, bool loadAllFramesNow = false)
             : base(dBase, baseTextureName + "_1", pos, sca, tipoPrefijo)
         {
-            this.baseTextureName = baseTextureName;
-            this.numFrames = numFrames;
+            this.frames = new cContadorFrames(dBase, baseTextureName, numFrames);
             if (loadAllFramesNow)
             {
                 this.LoadAllFrames();
@@ -29,9 +25,9 @@ namespace SistemaFenlerexNamespace
         /// <summary>Checks that every frame can be found (throws on the first missing one).</summary>
         public void LoadAllFrames()
         {
-            for (int i = 1; i <= numFrames; i++)
+            for (int i = 1; i <= frames.NumFrames; i++)
             {
-                this.TextureName = baseTextureName + "_" + i.ToString();
+                this.TextureName = frames.BaseTextureName + "_" + i.ToString();
                 dBase.GetTexture(this.TextureName);
             }
             this.AplicarFrame();
@@ -40,62 +36,54 @@ namespace SistemaFenlerexNamespace
         /// <summary>Switches to another frame set, keeping the current frame (no count keeps the count).</summary>
         public void SetBaseTextureName(string baseTextureName, int numFrames = 0)
         {
-            this.baseTextureName = baseTextureName;
-            if (numFrames > 0) this.numFrames = numFrames;
-            if (frameActual >= this.numFrames) frameActual = frameActual % this.numFrames;
+            frames.SetBaseTextureName(baseTextureName, numFrames);
             this.AplicarFrame();
         }
 
         /// <summary>Advances fps frames per second and loops.</summary>
         public virtual void Update(float fps)
         {
-            frameActual = (frameActual + fps * dBase.LastMilliseconds / 1000f) % numFrames;
+            frames.Update(fps);
             this.AplicarFrame();
         }
 
         /// <summary>Advances fps frames per second and stops on the last frame, setting EndState.</summary>
         public void UpdateUntilEnd(float fps)
         {
-            frameActual += fps * dBase.LastMilliseconds / 1000f;
-            if (frameActual >= numFrames - 1)
-            {
-                frameActual = numFrames - 1;
-                endState = true;
-            }
+            frames.UpdateUntilEnd(fps);
             this.AplicarFrame();
         }
 
         /// <summary>True once UpdateUntilEnd reached the last frame.</summary>
         public bool EndState
         {
-            get { return endState; }
+            get { return frames.EndState; }
         }
 
         /// <summary>Shows frame index (0-based, clamped).</summary>
         public void ForceFrameByIndex(int index)
         {
-            frameActual = MathHelper.Clamp(index, 0, numFrames - 1);
+            frames.ForceFrameByIndex(index);
             this.AplicarFrame();
         }
 
         /// <summary>Shows a random frame, so copies of one animation do not move in step.</summary>
         public void SetAleatFrame()
         {
-            frameActual = dBase.Random.Next(0, numFrames);
+            frames.SetAleatFrame();
             this.AplicarFrame();
         }
 
         /// <summary>Back to the first frame, EndState cleared.</summary>
         public void Reset()
         {
-            frameActual = 0;
-            endState = false;
+            frames.Reset();
             this.AplicarFrame();
         }
 
         private void AplicarFrame()
         {
-            this.TextureName = baseTextureName + "_" + ((int)frameActual + 1).ToString();
+            this.TextureName = frames.NombreFrame;
         }
     }
 }
