@@ -114,9 +114,9 @@ namespace SistemaFenlerexNamespace
         public void TieneTriggerAsociado(Vector2 pos, float grados, float tiempoTrigger, cTrigger.cTipo tipoTrigger)
         {
             this.TriggerAsociado.Position2D = pos;
-            // Unlike cBarreraHorizontal, the angle is assigned as given without converting degrees
-            // to radians.
-            this.TriggerAsociado.PlaneRotation = grados;
+            // The trigger angle is given in degrees, as for cBarreraHorizontal, and converted to
+            // radians.
+            this.TriggerAsociado.PlaneRotation = MathHelper.ToRadians(grados);
 
             this.TriggerAsociado.tiempoActivado = tiempoTrigger;
             this.TriggerAsociado.Tipo = tipoTrigger;

@@ -106,7 +106,7 @@ namespace SistemaFenlerexNamespace
         public void TieneTriggerAsociado(Vector2 pos, float grados, float tiempoTrigger, cTrigger.cTipo tipoTrigger)
         {
             this.TriggerAsociado.Position2D = pos;
-            this.TriggerAsociado.PlaneRotation = grados;
+            this.TriggerAsociado.PlaneRotation = MathHelper.ToRadians(grados);
             this.TriggerAsociado.tiempoActivado = tiempoTrigger;
             this.TriggerAsociado.Tipo = tipoTrigger;
             this.tipo = cTipo.trigger;

@@ -50,7 +50,7 @@ namespace SistemaFenlerexNamespace
         public void ManejadorDeEventosDeDeteccionDeSeparaciones(Fixture fixA, Fixture fixB)
         {
             // A small downward push when contact ends and the block counts as airborne.
-            this.Velocity += 4*Vector2.UnitY;
+            this.Velocity -= 4*Vector2.UnitY;
 
             this.enSuelo = false;
 
@@ -108,9 +108,9 @@ namespace SistemaFenlerexNamespace
                 // On the ground wind acts ten times stronger than in the air (0.0252 against
                 // 0.00252), scaled by both floor frictions and frame time.
                 this.Velocity += 0.0252f * this.dBaseExtendida.FuerzaViento * (this.dBaseExtendida.FriccionActualEnSuelo + friccionUltimaPlataforma) * this.dBase.LastMilliseconds * Vector2.UnitX;
-                // A platform friction of zero adds nothing here; otherwise it pushes in the
-                // positive X direction each frame.
-                this.Velocity += 0.04f * friccionUltimaPlataforma * this.dBase.LastMilliseconds * Vector2.UnitX;
+                // A platform friction of zero takes nothing here; otherwise it acts against the
+                // block's horizontal motion each frame.
+                this.Velocity -= 0.04f * friccionUltimaPlataforma * this.dBase.LastMilliseconds * System.Math.Sign(this.Velocity.X) * Vector2.UnitX;
             }
             else
             {

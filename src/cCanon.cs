@@ -88,8 +88,8 @@ namespace SistemaFenlerexNamespace
         }
 
         /// <summary>
-        /// The state is cleared before the planes are disabled; the held character is dropped
-        /// without being unhooked.
+        /// The state is cleared before the planes are disabled; as in ResetElemento, any held
+        /// character is unhooked before the reference is cleared.
         /// </summary>
         public override void Disable()
         {
@@ -97,6 +97,10 @@ namespace SistemaFenlerexNamespace
             base.Disable();
             fondoBase.Disable();
             fondoAbsorvedorCanon.Disable();
+            if (personaje != null)
+            {
+                personaje.Desenganchar();
+            }
             personaje = null;
         }
 

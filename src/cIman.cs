@@ -112,9 +112,9 @@ namespace SistemaFenlerexNamespace
 
                         this.splineParaLlevarPersonajeACentro.Clear();
                         this.splineParaLlevarPersonajeACentro.Restart();
-                        this.splineParaLlevarPersonajeACentro.AddPoint2D(this.WorldPosition2D, false);
-                        // The spline is rebuilt from the current position, so the character glides
-                        // 40 units along Y.
+                        this.splineParaLlevarPersonajeACentro.AddPoint2D(this.personaje.Position2D, false);
+                        // The spline is rebuilt from the character's position, so the character
+                        // glides to 40 units below the magnet.
                         this.splineParaLlevarPersonajeACentro.AddPoint2D(this.WorldPosition2D - 40 * Vector2.UnitY, true);
 
                         // Input is reset so the button that led to the catch does not launch the

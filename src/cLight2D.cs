@@ -30,15 +30,15 @@ namespace SistemaFenlerexNamespace
         {
             this.dBaseExtendida = dBaseExtendida;
             this.fixedResolution = false;
-            // The shared static blend state is set to premultiplied-alpha blending again by every
-            // instance; the values are the same each time.
-            blendState.AlphaSourceBlend = Blend.One;
-            blendState.ColorSourceBlend = blendState.AlphaSourceBlend;
-            blendState.AlphaDestinationBlend = Blend.InverseSourceAlpha;
-            blendState.ColorDestinationBlend = blendState.AlphaDestinationBlend;
-            // One BasicEffect is shared by all lights and made only for the first one.
+            // One BasicEffect is shared by all lights and made only for the first one, which also
+            // sets the shared static blend state to premultiplied-alpha blending before any light
+            // has drawn with it.
             if (basicEffect == null)
             {
+                blendState.AlphaSourceBlend = Blend.One;
+                blendState.ColorSourceBlend = blendState.AlphaSourceBlend;
+                blendState.AlphaDestinationBlend = Blend.InverseSourceAlpha;
+                blendState.ColorDestinationBlend = blendState.AlphaDestinationBlend;
                 BasicEffect effect1 = new BasicEffect(base.dBase.Game.GraphicsDevice);
                 effect1.TextureEnabled = true;
                 effect1.VertexColorEnabled = false;

@@ -23,14 +23,13 @@ namespace SistemaFenlerexNamespace
             // black instead.
             if (dBaseExtendida.NivelActualEsUnaCaverna == false)
             {
-                // The order of these loops sets the depth: the S1 scrolls are drawn behind the sun
-                // and the generic front scrolls after it. Reordering them changes which planes
-                // cover the sun.
+                // The order of these loops sets the depth: the S1, S2, S3 and generic behind-sun
+                // scrolls are drawn behind the sun and the generic front scrolls after it.
+                // Reordering them changes which planes cover the sun.
                 for (int i = 0; i < this.listaScrollsS1DetrasDeSol.Count; i++)
                 {
                     this.listaScrollsS1DetrasDeSol[i].Draw();
                 }
-                FondoSol.Draw();
 
                 for (int i = 0; i < this.listaScrollsS2DetrasDeSol.Count; i++)
                 {
@@ -46,6 +45,7 @@ namespace SistemaFenlerexNamespace
                 {
                     this.listaScrollsGenericosDetrasDeSol[i].Draw();
                 }
+                FondoSol.Draw();
 
                 for (int i = 0; i < this.listaScrollsGenericosDelanteDeSol.Count; i++)
                 {

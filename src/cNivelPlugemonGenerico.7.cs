@@ -29,9 +29,9 @@ namespace SistemaFenlerexNamespace
                                                              cFondo.POSICIONATOMARPORCULO2D + new Vector2(100 * (static_listaPersonajes.Count), -100 * (static_listaPersonajes.Count)), //spawnPosition2D
                                                              90f)); //spawnOrientacion
             // This list of positions grows in step with static_listaPersonajes, so index i here
-            // belongs to character i. The expression is evaluated after the Add above, so Count is
-            // already one higher than it was when the character was built.
-            static_listaPosicionesPersonajes.Add(cFondo.POSICIONATOMARPORCULO2D + new Vector2(100 * (static_listaPersonajes.Count), -100 * (static_listaPersonajes.Count)));
+            // belongs to character i. The expression is evaluated after the Add above, so Count - 1
+            // is the Count that the character was built with.
+            static_listaPosicionesPersonajes.Add(cFondo.POSICIONATOMARPORCULO2D + new Vector2(100 * (static_listaPersonajes.Count - 1), -100 * (static_listaPersonajes.Count - 1)));
         }
 
         /// <summary>
@@ -308,9 +308,7 @@ namespace SistemaFenlerexNamespace
 
         private void CrearNuevaPlataformaAdaptada_1000_500()
         {
-            // This is the only adapted platform whose constructor width, 937, is smaller than the
-            // width in its name, 1000.
-            static_listaPlataformas_1000_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(45500 * (static_listaPlataformas_1000_500.Count), -45500 * (static_listaPlataformas_1000_500.Count)), new Vector2(937f, 437f), cPhyBodyType.Static, cShapeType.BoxCollider));
+            static_listaPlataformas_1000_500.Add(new cPlataformaEstatica(dBaseExtendida, "n1_plataforma_1000_500", cFondo.POSICIONATOMARPORCULO2D + new Vector2(45500 * (static_listaPlataformas_1000_500.Count), -45500 * (static_listaPlataformas_1000_500.Count)), new Vector2(1000f, 437f), cPhyBodyType.Static, cShapeType.BoxCollider));
             static_listaPlataformas_1000_500[static_listaPlataformas_1000_500.Count - 1].Scale2D = new Vector2(1000f, 500f);
             static_listaPlataformas_1000_500[static_listaPlataformas_1000_500.Count - 1].Body.EsPlataforma = true;
             static_listaPlataformas_1000_500[static_listaPlataformas_1000_500.Count - 1].DisableAndDesactivateFisica2D();

@@ -323,8 +323,8 @@ namespace SistemaFenlerexNamespace
             this.animacionAhogandoR = new cFondoAnimado(dBase, prefijo + "muerteAgua", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
             this.animacionElectrocutandoR = new cFondoAnimado(dBase, prefijo + "muerteElectricidad", cFondo.POSICIONATOMARPORCULO2D, Vector2.One, 9, cPrefijo.cTipoPrefijo.SinPrefijos, index == 0);
 
-            // Volver a prefijo plugmon
-            this.prefijo = "p_";
+            // Volver al prefijo del personaje
+            this.prefijo = rey ? "r_" : "p_";
 
             // ASIGNAR ANIMACIONES REQUERIDAS
             this.contenedorDeAnimaciones = this.animacionParadoBuclePrincipalP;
@@ -736,7 +736,9 @@ namespace SistemaFenlerexNamespace
         #region gestiones estados muertes
         private void GestionarAhogamiento()
         {
-            Lanzar(Vector2.UnitY, -20, false, 9f, Vector2.Zero);
+            // Lanzar refuses dying characters, so the sinking push is set here: the velocity that
+            // Lanzar(Vector2.UnitY, -20) would give.
+            Velocity = -20 * FUERZA_LANZAMIENTO * Vector2.UnitY;
 
             if (AnimacionActualTerminada)
             {
@@ -1342,6 +1344,8 @@ namespace SistemaFenlerexNamespace
                     // still walks.
                     if (vx < 0 && vx > -MOVIMIENTO_HORIZONTAL_EN_SUELO_MINIMO) vx = -MOVIMIENTO_HORIZONTAL_EN_SUELO_MINIMO;
                     if (vx > 0 && vx < MOVIMIENTO_HORIZONTAL_EN_SUELO_MINIMO) vx = MOVIMIENTO_HORIZONTAL_EN_SUELO_MINIMO;
+                    // With the stick centred, the d-pad or a shoulder walks at full stick.
+                    if (vx == 0) vx = moviendoHaciaIzquierda ? -1 : 1;
 
                     // Ground acceleration scales with stick X, floored at ±0.22, and grows with
                     // the run-up counter. For example, full stick, no run-up and 16 ms give 0.63 ×

@@ -166,7 +166,7 @@ namespace SistemaFenlerexNamespace
                         limiteA.X = pos.X;
                         limiteA.Y = pos.Y;
 
-                        limiteB.X = pos.X + float.Parse(parameters.Substring(0, 4));
+                        limiteB.X = pos.X;
                         limiteB.Y = pos.Y + float.Parse(parameters.Substring(0, 4));
                         rectaMovimiento.setAB2D(limiteA, limiteB);
                         rectaMovimiento.Restart();
@@ -180,7 +180,7 @@ namespace SistemaFenlerexNamespace
                         limiteA.Y = pos.Y;
 
                         limiteB.X = pos.X + float.Parse(parameters.Substring(0, 4));
-                        limiteB.Y = pos.Y + float.Parse(parameters.Substring(0, 4));
+                        limiteB.Y = pos.Y;
                         rectaMovimiento.setAB2D(limiteA, limiteB);
                         rectaMovimiento.Restart();
                     }

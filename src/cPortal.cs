@@ -166,6 +166,8 @@ namespace SistemaFenlerexNamespace
         //------------------------------------------
         public void Activar(string zona)
         {
+            // A portal deactivated earlier grows again from the start of its activation spline.
+            if (estado == cEstado.desactivado) splineActivacion.Restart();
             activarSonido = true;
             estado = cEstado.activado;
         }

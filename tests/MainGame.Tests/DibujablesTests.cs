@@ -68,6 +68,45 @@ namespace MainGame.Tests
             });
         }
 
+        class ScrollContado : cFondoScrollVertical
+        {
+            readonly List<string> orden;
+            public ScrollContado(cBaseExtendida b, List<string> orden) : base(b, "blanco", Vector2.Zero, Vector2.One) { this.orden = orden; }
+            public override void Draw() { orden.Add("scroll"); }
+        }
+
+        class SolContado : cPlano3DAnimado
+        {
+            readonly List<string> orden;
+            public SolContado(cBase b, List<string> orden) : base(b, "sol", Vector2.Zero, Vector2.One, 9, false) { this.orden = orden; }
+            public override void Draw() { orden.Add("sol"); }
+        }
+
+        [Fact]
+        public void ElNivelDibujaLosScrollsDeDetrasAntesQueElSolYUnaLuzSeCreaDespuesDeDibujarLuces()
+        {
+            juego.Progreso(2);
+            juego.Jugar(2); // outdoors, with a sun, and dim enough that its lights are drawn
+            var orden = new List<string>();
+            object sol = null;
+            System.Collections.IList lista = null;
+            juego.En(() =>
+            {
+                var nivel = juego.Base.NivelActual;
+                sol = Juego.Campo(nivel, "FondoSol");
+                lista = (System.Collections.IList)Juego.Campo(nivel, "listaScrollsS2DetrasDeSol");
+                lista.Add(new ScrollContado(juego.Base, orden));
+                Juego.PonerCampo(nivel, "FondoSol", new SolContado(juego.Base, orden));
+            });
+            try { juego.Frames(1); }
+            finally { juego.En(() => { Juego.PonerCampo(juego.Base.NivelActual, "FondoSol", sol); lista.RemoveAt(lista.Count - 1); }); }
+            Assert.Equal(new[] { "scroll", "sol" }, orden);
+
+            juego.Frames(5);
+            Assert.Null(Record.Exception(() => juego.En(() =>
+                new cLight2D(juego.Base, "luz_1", Vector2.Zero, 330f * Vector2.One, cPrefijo.cTipoPrefijo.SinPrefijos))));
+        }
+
         [Fact]
         public void UnPlanoEntraUnaVezEnLaCapaDelSectorQueCubreSuPosicion()
         {

@@ -58,6 +58,8 @@ namespace MainGame.Tests
                     Action<bool, string> esperar = (ok, que) => { if (!ok) fallos.Add("level" + (n + 1) + ": " + que); };
                     int personajes = items.Count(e => Tipo(e) == "personaje");
                     esperar(nivel.NumPlugemonsTotal == personajes, "NumPlugemonsTotal " + nivel.NumPlugemonsTotal + ", personaje items " + personajes);
+                    int enemigos = items.Count(e => Tipo(e).StartsWith("enemigo") || Tipo(e) == "plantaCarnivora");
+                    esperar(b.ListaEnemigosActivados.Count == enemigos, "active enemies " + b.ListaEnemigosActivados.Count + " for " + enemigos + " enemy items");
                     esperar(b.ListaPersonajes.Count == personajes + 1, "characters " + b.ListaPersonajes.Count + " for " + personajes + " plugemons and the king");
                     esperar(nivel.PersonajeRey.Position2D == Pos(items.First(e => Tipo(e) == "rey")), "king at " + nivel.PersonajeRey.Position2D);
                     var muros = items.Where(e => Tipo(e) == "suelo" || Tipo(e).StartsWith("plataforma")).ToList();

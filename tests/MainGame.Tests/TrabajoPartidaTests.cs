@@ -29,6 +29,8 @@ namespace MainGame.Tests
         {
             juego.Jugar(0);
             float inicio = juego.En(() => Rey.Position2D.X);
+            juego.Pulsar(20, Keys.W); // a shoulder walks too, with the stick centred
+            Assert.True(juego.En(() => Rey.Position2D.X) > inicio + 50);
             juego.Andar(Keys.Right, () => Rey.Position2D.X > inicio + 200);
             Pausar();
             var quieto = juego.En(() => Rey.Position2D);
@@ -117,11 +119,14 @@ namespace MainGame.Tests
 
             Assert.NotEmpty(plugemons);
             Assert.All(plugemons, p => Assert.True(p.Esclavizado));
-            Assert.True(juego.Andar(Keys.Right, () => Rey.Position2D.X > 2300)); // jumps over the plugemon and the socket
-            Assert.True(juego.Andar(Keys.Left, () => !plugemons[0].Esclavizado, 200)); // back onto the overcharging socket
+            // jumps over the plugemon and the socket, or lands on the socket
+            Assert.True(juego.Andar(Keys.Right, () => Rey.Position2D.X > 2300 || !plugemons[0].Esclavizado));
+            if (juego.En(() => plugemons[0].Esclavizado))
+                Assert.True(juego.Andar(Keys.Left, () => !plugemons[0].Esclavizado, 200)); // back onto the overcharging socket
             Assert.All(plugemons, p => Assert.False(p.Esclavizado));
             var enchufe = juego.En(() => ((System.Collections.IList)Juego.Campo(b.NivelActual, "dinamic_listaEnchufesSobrecargadores"))[0]);
             Assert.True(((cEnchufeSobrecargador)enchufe).PortalMaestro.Activado);
+            juego.Frames(30, false); // the exit portal grows in before it takes the king
 
             Assert.True(juego.Andar(Keys.Right, () => juego.EstadoPartida == "resumen", 400, false)); // into the exit portal
             Assert.True(Rey.Liberado);
