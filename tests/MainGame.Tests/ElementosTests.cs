@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FarseerPhysics.Dynamics;
 using Microsoft.Xna.Framework;
 using SistemaFenlerexNamespace;
 using Xunit;
@@ -9,8 +8,8 @@ namespace MainGame.Tests
 {
     /// <summary>
     /// The rules of the level elements, built and updated as the level builds and updates them, while a
-    /// level of the running game is played. Their bodies go to a world of the test's own, swapped in while
-    /// it runs, and they stand far from the king.
+    /// level of the running game is played. Their bodies go to a world of the test's own (Juego.EnMundoPropio),
+    /// and they stand far from the king.
     /// </summary>
     [Collection("Juego")]
     public class ElementosTests
@@ -23,12 +22,7 @@ namespace MainGame.Tests
         void EnNivel(Action<cBaseExtendida> prueba)
         {
             juego.Jugar(0);
-            juego.En(() =>
-            {
-                var b = juego.Base; var mundo = b.World;
-                b.World = new World(mundo.Gravity);
-                try { prueba(b); } finally { b.World = mundo; }
-            });
+            juego.EnMundoPropio(prueba);
         }
 
         static string Textura(cPlano3D p) { return (string)Juego.Campo(p, "textureName"); }

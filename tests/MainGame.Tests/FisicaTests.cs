@@ -9,24 +9,13 @@ namespace MainGame.Tests
 {
     /// <summary>
     /// Contacts between cPlano3DPhy bodies built as the game builds them and stepped as cBase steps them.
-    /// Each test works in a world of its own with the game's gravity, swapped in for the game's world
-    /// while it runs, so the level's bodies neither move nor meet the test's.
+    /// Each test works in a world of its own (Juego.EnMundoPropio).
     /// </summary>
     [Collection("Juego")]
     public class FisicaTests
     {
         readonly Juego juego;
         public FisicaTests(Juego juego) { this.juego = juego; juego.Cargado(); }
-
-        void EnMundoPropio(Action<cBaseExtendida> prueba)
-        {
-            juego.En(() =>
-            {
-                var b = juego.Base; var mundo = b.World;
-                b.World = new World(mundo.Gravity);
-                try { prueba(b); } finally { b.World = mundo; }
-            });
-        }
 
         static void Pasos(cBase b, int n) { for (int i = 0; i < n; i++) cPlano3DPhy.ActualizarFisica2D(b); }
 
@@ -38,7 +27,7 @@ namespace MainGame.Tests
         [Fact]
         public void UnCuerpoCaeSobreElSueloSeQuedaLaParedLoParaYAlSepararseSeAvisa()
         {
-            EnMundoPropio(b =>
+            juego.EnMundoPropio(b =>
             {
                 var suelo = Plano(b, 0, 0, 1000, 100, cPhyBodyType.Static);
                 var pared = Plano(b, 450, 300, 100, 600, cPhyBodyType.Static);
@@ -70,7 +59,7 @@ namespace MainGame.Tests
         [Fact]
         public void SiOnCollisionDevuelveFalseElCuerpoAtraviesa()
         {
-            EnMundoPropio(b =>
+            juego.EnMundoPropio(b =>
             {
                 var suelo = Plano(b, 0, 0, 1000, 100, cPhyBodyType.Static);
                 var caja = Plano(b, 0, 400, 100, 100, cPhyBodyType.Dynamic);

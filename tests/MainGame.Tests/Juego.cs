@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using FarseerPhysics.Dynamics;
 using MainNamespace;
 using Microsoft.Xna.Framework.Input;
 using SistemaFenlerexNamespace;
@@ -53,6 +54,20 @@ namespace MainGame.Tests
         }
 
         public void En(Action a) { En<bool>(() => { a(); return true; }); }
+
+        /// <summary>
+        /// Runs prueba on the game's thread in a world of its own with the game's gravity, swapped in for the
+        /// game's world while it runs, so the level's bodies neither move nor meet the test's.
+        /// </summary>
+        public void EnMundoPropio(Action<cBaseExtendida> prueba)
+        {
+            En(() =>
+            {
+                var b = Base; var mundo = b.World;
+                b.World = new World(mundo.Gravity);
+                try { prueba(b); } finally { b.World = mundo; }
+            });
+        }
 
         /// <summary>Runs n frames of the game (update, and draw unless told not to), noting every game state it passes.</summary>
         public void Frames(int n, bool dibujar = true)
