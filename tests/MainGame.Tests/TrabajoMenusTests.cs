@@ -119,8 +119,7 @@ namespace MainGame.Tests
             try
             {
                 juego.En(() => Microsoft.Xna.Framework.GamerServices.Guide.SimulateTrialMode = false);
-                juego.Frames(45, false);
-                Assert.Equal(0f, b.Common.botonPurchase.Fading);
+                Assert.True(juego.Hasta(() => b.Common.botonPurchase.Fading == 0, 90, false)); // the guide is asked within a second, then the button fades out
                 derecha();
                 Assert.Equal(8, b.indiceNivelActual);
             }
