@@ -123,7 +123,7 @@ namespace MainGame.Tests
                 derecha();
                 Assert.Equal(8, b.indiceNivelActual);
             }
-            finally { juego.En(() => Microsoft.Xna.Framework.GamerServices.Guide.SimulateTrialMode = true); }
+            finally { juego.En(() => Microsoft.Xna.Framework.GamerServices.Guide.SimulateTrialMode = true); juego.Hasta(() => b.GuideIsTrialModeWithTimer, 90, false); }
         }
     }
 }
