@@ -13,7 +13,7 @@ namespace SistemaFenlerexNamespace
             : base(dBaseExtendida)
         {
             this.dBaseExtendida = dBaseExtendida;
-            // A language outside these three cases keeps the base description.
+            // A language outside these two cases keeps the base description.
             switch (cPrefijo.GetTipoIdioma())
             {
                 case cPrefijo.cTipoIdioma.ingles: this.Descripcion = " Challenges Locked until Version 1.3"; break;

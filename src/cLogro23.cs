@@ -17,7 +17,7 @@ namespace SistemaFenlerexNamespace
 
             this.oculto = true;
 
-            // Only three languages set a description; any other language keeps the base default.
+            // Only two languages set a description; any other language keeps the base default.
             switch (cPrefijo.GetTipoIdioma())
             {
                 case cPrefijo.cTipoIdioma.espanol:

@@ -13,7 +13,7 @@ namespace SistemaFenlerexNamespace
             this.dBaseExtendida = dBaseExtendida;
             // This achievement is hidden.
             this.oculto = true;
-            // The description is only set for the three listed languages; for any other language
+            // The description is only set for the two listed languages; for any other language
             // it stays as the base class leaves it.
             switch (cPrefijo.GetTipoIdioma())
             {
