@@ -3,8 +3,8 @@ using Microsoft.Xna.Framework.Input;
 namespace SistemaFenlerexNamespace
 {
     /// <summary>
-    /// A button of the pad of player one, and the keys that stand in for it (keys.md in the
-    /// README lists them).
+    /// A button of the pad of player one, and the keys that stand in for it (the Keys table of
+    /// the README lists them).
     /// </summary>
     public class cPad
     {
