@@ -8,7 +8,7 @@ namespace SistemaFenlerexNamespace
     /// </summary>
     public class cScoreManager
     {
-        private const int NUM_MUNDOS_CON_PUNTUACION = 6;
+        private const int NUM_MUNDOS_CON_PUNTUACION = cBaseExtendida.NUM_MUNDOS_REALES;
 
         private cBase dBase;
         public cBoton BotonBackScore;
