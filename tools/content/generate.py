@@ -86,7 +86,7 @@ def color(name):
     return hashlib.md5(base.encode()).digest()[:3] + b'\xff'
 
 
-def s7(n):
+def int_7bit(n):
     out = b''
     while n >= 0x80:
         out += bytes([n & 0x7f | 0x80])
@@ -94,13 +94,13 @@ def s7(n):
     return out + bytes([n])
 
 
-def cs(t):
+def string_7bit(t):
     b = t.encode()
-    return s7(len(b)) + b
+    return int_7bit(len(b)) + b
 
 
 def xnb(readers, body):
-    h = s7(len(readers)) + b''.join(cs(r) + struct.pack('<i', 0) for r in readers) + s7(0) + s7(1) + body
+    h = int_7bit(len(readers)) + b''.join(string_7bit(r) + struct.pack('<i', 0) for r in readers) + int_7bit(0) + int_7bit(1) + body
     return b'XNBd\x05\x00' + struct.pack('<I', len(h) + 10) + h
 
 
@@ -126,8 +126,8 @@ def sheet(frames):
         for r in range(SIZE):
             o = ((y + r) * w + x) * 4
             px[o:o + SIZE * 4] = color(f) * SIZE
-        body += cs(f) + struct.pack('<4i', x, y, SIZE, SIZE)
-    return s7(2) + texture(w, h, bytes(px)) + struct.pack('<i', len(frames)) + body
+        body += string_7bit(f) + struct.pack('<4i', x, y, SIZE, SIZE)
+    return int_7bit(2) + texture(w, h, bytes(px)) + struct.pack('<i', len(frames)) + body
 
 
 def png(path, rgba, size=SIZE):
