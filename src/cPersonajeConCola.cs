@@ -1622,7 +1622,7 @@ namespace SistemaFenlerexNamespace
                             // When already anchored to this platform, re-anchoring is skipped and
                             // the landing effects below are suppressed, so the stored offset is
                             // not recomputed every contact.
-                            if (plataformaMovilDeAnclaje == (cPlano3DPhy)fixtureB.Body.data)
+                            if (plataformaMovilDeAnclaje == fixtureB.Body.data)
                             {
                                 //Si ya estamos en ella, no es necesario modificar su velocidad para movernos sobre ella y que
                                 //desaparezcan los 'jittering' que se producen con fuerzas demasiado elevadas.
@@ -1630,7 +1630,7 @@ namespace SistemaFenlerexNamespace
                             }
                             else
                             {
-                                plataformaMovilDeAnclaje = (cPlano3DPhy)fixtureB.Body.data;
+                                plataformaMovilDeAnclaje = fixtureB.Body.data;
                                 // The offset is stored as platform X minus character X, so that
                                 // ProteccionesYGestionesParte2 keeps the relative position.
                                 offsetRespectoAPlataforma = plataformaMovilDeAnclaje.Position2D.X - this.Position2D.X;
