@@ -1336,8 +1336,7 @@ namespace SistemaFenlerexNamespace
             {
                 if (moviendoHaciaIzquierda || moviendoHaciaDerecha)
                 {
-                    float time = tiempoAntesDePoderVolverASaltar;
-                    temporizadorAntesDePoderVolverAnimacionSalto.ActualTimeSinProteccion = time;
+                    temporizadorAntesDePoderVolverAnimacionSalto.ActualTimeSinProteccion = tiempoAntesDePoderVolverASaltar;
 
                     float vx = dBase.Input.GetLeftThumb().X;
                     // Small non-zero stick values are raised to the minimum so that a slight tilt
