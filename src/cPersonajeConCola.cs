@@ -1863,7 +1863,7 @@ namespace SistemaFenlerexNamespace
                 d = Vector2.Normalize(Velocity);
                 d.X = -d.X;
 
-                Lanzar(d, valorMaximoSaltoIncremental, true, 9f, Vector2.Zero);
+                Lanzar(d, valorMaximoSaltoIncremental, true, VALOR_MOVIMIENTO_HORIZONTAL_AEREO_DEFAULT, Vector2.Zero);
             }
             temporizadorSaltando.Update();
         }
