@@ -657,7 +657,7 @@ namespace SistemaFenlerexNamespace
                 posicionCuandoElectrocutado = Position2D;
                 this.LuzMaxima = 1;
                 sonidoElectrocutarse.Play();
-                dBaseExtendida.Input.NuevaVibracion(tiempoAntesDePoderVolverASaltar, tiempoAntesDePoderVolverASaltar, 0.2f);
+                dBaseExtendida.Input.NuevaVibracion(0.25f, 0.25f, 0.2f);
                 CambiarEstado(cEstado.electrocutado);
             }
         }
@@ -699,7 +699,7 @@ namespace SistemaFenlerexNamespace
                 posicionCuandoQuemado = Position2D;
                 this.LuzMaxima = 1;
                 sonidoQuemarse.Play();
-                dBaseExtendida.Input.NuevaVibracion(tiempoAntesDePoderVolverASaltar, tiempoAntesDePoderVolverASaltar, 0.2f);
+                dBaseExtendida.Input.NuevaVibracion(0.25f, 0.25f, 0.2f);
                 CambiarEstado(cEstado.quemado);
             }
         }
@@ -753,7 +753,7 @@ namespace SistemaFenlerexNamespace
         private void GestionarElectrocucion()
         {
             Position2D = posicionCuandoElectrocutado;
-            DecrementarLuzMaxima(tiempoAntesDePoderVolverASaltar);
+            DecrementarLuzMaxima(0.25f);
             if (AnimacionActualTerminada)
             {
                 DecrementarFading(2);
@@ -779,7 +779,7 @@ namespace SistemaFenlerexNamespace
 
         private void GestionarCremacion()
         {
-            DecrementarLuzMaxima(tiempoAntesDePoderVolverASaltar);
+            DecrementarLuzMaxima(0.25f);
             if (AnimacionActualTerminada)
             {
                 DecrementarFading(2);
@@ -1307,9 +1307,9 @@ namespace SistemaFenlerexNamespace
 
             alfa.X = -alfa.X;
 
-            // Stick Y is floored at tiempoAntesDePoderVolverASaltar, which is 0.25, before Saltar
+            // Stick Y is floored at 0.25 before Saltar
             // raises it further.
-            if (alfa.Y < tiempoAntesDePoderVolverASaltar) alfa.Y = tiempoAntesDePoderVolverASaltar;
+            if (alfa.Y < 0.25f) alfa.Y = 0.25f;
 
             if (!EsteEsElPersonajeSeleccionadoActualmente)
             {
@@ -1350,7 +1350,7 @@ namespace SistemaFenlerexNamespace
                     // the run-up counter. For example, full stick, no run-up and 16 ms give 0.63 ×
                     // 16 × 540 ≈ 5443, which GestionarFricciones then clamps to 540.
                     Velocity += (0.63f + 0.03f * contadorCarrerilla) * dBase.LastMilliseconds * (VELOCIDAD_MAXIMA_PERSONAJE_EN_SUELO * vx) * Vector2.UnitX;
-                    ultimaVelocidadXParaFriccionPlataformas += DIFERENCIAL_VELOCIDAD_IDENTICA_MAXIMO * (VELOCIDAD_MAXIMA_PERSONAJE_EN_SUELO * vx);
+                    ultimaVelocidadXParaFriccionPlataformas += 0.1f * (VELOCIDAD_MAXIMA_PERSONAJE_EN_SUELO * vx);
                     velocidadAnimacion = 27f * Math.Abs(dBase.Input.GetLeftThumb().X);
                     // Walk animation speed is 27 times the stick magnitude, but never below 18.
                     if (velocidadAnimacion < 18f) velocidadAnimacion = 18f;
@@ -1675,7 +1675,7 @@ namespace SistemaFenlerexNamespace
             EnSubmarino = false;
             UltimaPosicionCuandoParadoNoSeleccionado = Position2D;
             // Starts the post-spawn kill cooldown.
-            temporizadorAntesDePoderMatar.ActualTime = tiempoAntesDePoderVolverASaltar;
+            temporizadorAntesDePoderMatar.ActualTime = 0.25f;
             LuzMaxima = 0;
             Fading = 1; // Visible
             temporizadorForzandoNoVolar.ActualTime = 0;
@@ -2112,9 +2112,9 @@ namespace SistemaFenlerexNamespace
 
         private void ActivarAnimacionNormalAleatoria()
         {
-            // The roll is in [0, 90), because MIN_PODER_TIRO is 90. That gives three equal thirds:
+            // The roll is in [0, 90). That gives three equal thirds:
             // main loop, blink 1 and blink 2.
-            int rand = dBase.Random.Next(0, MIN_PODER_TIRO);
+            int rand = dBase.Random.Next(0, 90);
             if (rand < 30)
             {
                 ActivarAnimacion(cTipoAnimacion.paradoBuclePrincipal, true, false);
