@@ -13,7 +13,7 @@ namespace SistemaFenlerexNamespace
 
             this.FriccionSuelo =0.5f;
             this.FriccionAire = 1f ;
-            ((cFondo)fondoEscenario).TextureNameWithManualSufix = "fondoLocked";
+            fondoEscenario.TextureNameWithManualSufix = "fondoLocked";
             PosicionBoton = new Vector2(955 - 410, -950 + 320);
             escalaNormal = 240 * Vector2.One;
         }

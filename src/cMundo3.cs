@@ -14,7 +14,7 @@ namespace SistemaFenlerexNamespace
 
             this.FriccionSuelo = 0.75f;
             this.FriccionAire = 1f;
-            ((cFondo)fondoEscenario).TextureNameWithManualSufix = "fondoLocked";
+            fondoEscenario.TextureNameWithManualSufix = "fondoLocked";
             // 1295 - 410 and -319 - 221 give a button at (885, -540).
             PosicionBoton = new Vector2(1295 - 410, -319 - 221);
             escalaNormal = 240 * Vector2.One;

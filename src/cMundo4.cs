@@ -14,7 +14,7 @@ namespace SistemaFenlerexNamespace
             
             this.FriccionSuelo = 0.5f;
             this.FriccionAire = 1f;
-            ((cFondo)fondoEscenario).TextureNameWithManualSufix = "fondoLocked";
+            fondoEscenario.TextureNameWithManualSufix = "fondoLocked";
             // The button position is written as an offset, so 1150 - 410 and -69 - 221 give (740,
             // -290).
             PosicionBoton = new Vector2(1150 - 410, -69 - 221);

@@ -29,7 +29,7 @@ namespace SistemaFenlerexNamespace
         /// count are set, and Update runs last so the background already has a position and scale.
         /// </summary>
         public cMundoPlugemonGenerico(cBaseExtendida dBaseExtendida, int indexMundo, int indexPosicion, int numFrames, bool fondoEscenarioConPrefijo = false)
-            : base((cBase)dBaseExtendida)
+            : base(dBaseExtendida)
         {
             this.dBaseExtendida = dBaseExtendida;
             this.indexMundo = indexMundo;
