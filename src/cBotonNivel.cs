@@ -82,9 +82,7 @@ namespace SistemaFenlerexNamespace
         /// </summary>
         public void Update(int numPlugemonsPorLiberarEnNivel, int numPlugemonsTotalNivel, cNivelPlugemonGenerico.cTipoEstado estadoNivel)
         {
-            cNivelPlugemonGenerico.cTipoEstado e = estadoNivel;
-
-            switch (e)
+            switch (estadoNivel)
             {
                 case cNivelPlugemonGenerico.cTipoEstado.bloqueado:
                     animacion.SetBaseTextureName("fasePorTerminar");
