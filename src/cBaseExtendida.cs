@@ -802,7 +802,7 @@ namespace SistemaFenlerexNamespace
         /// Bar advance per loading step, 204.8 / 4 = 51.2 pixels. Twenty steps fill the 1024-wide
         /// bar (20 * 51.2 = 1024); later steps are clamped to it.
         /// </summary>
-        float numPasosDeCarga = 204.8f/4;
+        float avanceBarraPorPasoDeCarga = 204.8f/4;
         
         /// <summary>
         /// Moves the loading bar and updates its caption. It uses the value of indexCarga before
@@ -811,7 +811,7 @@ namespace SistemaFenlerexNamespace
         /// </summary>
         private void LoadingText(string t)
         {
-            float valorDeImagenLoading = indexCarga * numPasosDeCarga;
+            float valorDeImagenLoading = indexCarga * avanceBarraPorPasoDeCarga;
             if (valorDeImagenLoading >= 1024)
             {
                 valorDeImagenLoading = 1024;
