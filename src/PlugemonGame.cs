@@ -570,7 +570,7 @@ namespace SistemaFenlerexNamespace
         private void ResetMapa(bool reiniciando, string zona)
         {
             // Background index wraps every 12 worlds.
-            indiceFondoPrincipalActivado = dBaseExtendida.indiceMundoActual % 12;
+            indiceFondoPrincipalActivado = dBaseExtendida.indiceMundoActual % cBaseExtendida.NUM_MUNDOS;
 
             if (!reiniciando)
             {
@@ -2249,7 +2249,7 @@ namespace SistemaFenlerexNamespace
             bool haceFalta = false;
             // Only real worlds (index below 6) move the island selector; a jump spline is built
             // through a midpoint raised 200 units.
-            if (dBaseExtendida.indiceMundoActual < 6)
+            if (dBaseExtendida.indiceMundoActual < cBaseExtendida.NUM_MUNDOS_REALES)
             {
                 if (posicionObjetivoFondoSeleccionIsla != GetMundoActual().PosicionBoton)
                 {
@@ -2294,7 +2294,7 @@ namespace SistemaFenlerexNamespace
             // uLimite is the last unlocked world among the first six; the loop stops at the first
             // locked one, so worlds past a gap never count.
             int uLimite = 0;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < cBaseExtendida.NUM_MUNDOS_REALES; i++)
             {
                 if (!listaMundos[i].GetBloqueado())
                 {
@@ -2581,7 +2581,7 @@ namespace SistemaFenlerexNamespace
                     }
                     else
                     {
-                        if (dBase.indiceMundoActual >= 6)
+                        if (dBase.indiceMundoActual >= cBaseExtendida.NUM_MUNDOS_REALES)
                         {
                             dBase.indiceMundoActual = 0;
                         }
@@ -2672,7 +2672,7 @@ namespace SistemaFenlerexNamespace
                 fondoMenuIslas.Draw();
                 fondoMenuAgua.Draw();
                 fondoMenuNave.Draw();
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < cBaseExtendida.NUM_MUNDOS_REALES; i++)
                 {
                     listaMundos[i].DrawFondoEscenario();
                 }

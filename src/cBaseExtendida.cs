@@ -969,7 +969,7 @@ namespace SistemaFenlerexNamespace
                 LoadTextureInDictionaryDirectConRutaConcreta(rutaBase + "GodRays/", "goodRay_" + i.ToString());
             }
 
-            for (int i = 1; i <= 6; i++)
+            for (int i = 1; i <= NUM_MUNDOS_REALES; i++)
             {
                 LoadTextureInDictionaryDirectConRutaConcreta(rutaBase + "MenuIslas/", "fondoNivelAmpliado_" + i.ToString());
             }
@@ -981,7 +981,7 @@ namespace SistemaFenlerexNamespace
                 LoadTextureInDictionaryDirectConRutaConcreta(rutaBase + "MenuIslas/", "fondoMenuCielo_" + i.ToString());
             }
 
-            for (int i = 1; i <= 6; i++)
+            for (int i = 1; i <= NUM_MUNDOS_REALES; i++)
             {
                 LoadTextureInDictionaryDirectConRutaConcreta(rutaBase + "MenuIslas/", "fondoMenuNave_" + i.ToString());
             }
