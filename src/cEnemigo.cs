@@ -340,8 +340,8 @@ namespace SistemaFenlerexNamespace
                     // is harmless.
                     if (GetActualFrame() >= 32 && GetActualFrame() <= 35)
                     {
-                        bool lago = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.cortar);
-                        if (lago)
+                        bool personajeMatado = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.cortar);
+                        if (personajeMatado)
                             temporizadorAntesDeProximoAtaque.ActualTime = 0;
                     }
                     UpdateUntilEnd(60);
@@ -363,12 +363,12 @@ namespace SistemaFenlerexNamespace
             // The player counts as being above the enemy when their lower edge, 35% of their
             // height below the centre, is still higher than the enemy's centre; only from there
             // can a stomp kill it.
-            bool sumergido = dBaseExtendida.PersonajeSeleccionadoActualmente.WorldPosition.Y - 0.35f * dBaseExtendida.PersonajeSeleccionadoActualmente.Scale2D.Y > this.Position2D.Y;
-            bool lago = false;
+            bool personajeEncima = dBaseExtendida.PersonajeSeleccionadoActualmente.WorldPosition.Y - 0.35f * dBaseExtendida.PersonajeSeleccionadoActualmente.Scale2D.Y > this.Position2D.Y;
+            bool personajeMatado = false;
             switch (tipo)
             {
                 case cTipo.rayos:
-                    if (sumergido)
+                    if (personajeEncima)
                     {
                         if (Vector2.Distance(this.Position2D, dBaseExtendida.PersonajeSeleccionadoActualmente.Position2D) < rangoDeteccionparaMorir)
                         {
@@ -377,11 +377,11 @@ namespace SistemaFenlerexNamespace
                     }
                     else
                     {
-                        lago = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.electrocutar);
+                        personajeMatado = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.electrocutar);
                     }
                     break;
                 case cTipo.lanzallamas:
-                    if (sumergido)
+                    if (personajeEncima)
                     {
                         if (Vector2.Distance(this.Position2D, dBaseExtendida.PersonajeSeleccionadoActualmente.Position2D) < rangoDeteccionparaMorir)
                         {
@@ -390,23 +390,23 @@ namespace SistemaFenlerexNamespace
                     }
                     else
                     {
-                        lago = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.quemar);
+                        personajeMatado = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.quemar);
                     }
                     break;
                 // Saws and spikes cannot be stomped; from above they neither die nor kill.
                 case cTipo.sierras:
-                    if (!sumergido)
+                    if (!personajeEncima)
                     {
-                        lago = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.cortar);
+                        personajeMatado = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.cortar);
                     }
                     break;
                 case cTipo.pinchos:
-                    if (!sumergido)
-                        lago = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.cortar);
+                    if (!personajeEncima)
+                        personajeMatado = dBaseExtendida.ComprobarSiHayQueMatarPersonajeEnPosicionYRadio(this.Position2D, rangoDeteccionparaMatar, cPersonajeConCola.cTipoMuerte.cortar);
                     break;
             }
 
-            if (lago)
+            if (personajeMatado)
                 temporizadorAntesDeProximoAtaque.ActualTime = 0;
 
             switch (estado)
