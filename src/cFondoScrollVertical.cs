@@ -76,23 +76,23 @@ namespace SistemaFenlerexNamespace
             // Layer spacing shrinks as the camera moves back; with the camera Z at 500 the factor
             // is 1 and the vertical offset is 140.
             float separacionCapas = (500.0f / dBase.ActualDrawingCamera.Position.Z);
-            float offsetPosThisX = (140 * separacionCapas);
+            float offsetPosThisY = (140 * separacionCapas);
 
             switch (tipo)
             {
                 case cTipo.s1:
                     // Layer 1 sits 512 below the base, while layers 2 to 4 sit 1224 above it, each
                     // minus its own shared scroll offset.
-                    this.Position2D = posBase - dBaseExtendida.offsetScroll1 + (offsetPosThisX+512) * Vector2.UnitY;
+                    this.Position2D = posBase - dBaseExtendida.offsetScroll1 + (offsetPosThisY+512) * Vector2.UnitY;
                     break;
                 case cTipo.s2:
-                    this.Position2D = posBase - dBaseExtendida.offsetScroll2 + (offsetPosThisX - 1024 - 200) * Vector2.UnitY;
+                    this.Position2D = posBase - dBaseExtendida.offsetScroll2 + (offsetPosThisY - 1024 - 200) * Vector2.UnitY;
                     break;
                 case cTipo.s3:
-                    this.Position2D = posBase - dBaseExtendida.offsetScroll3 + (offsetPosThisX - 1024 - 200) * Vector2.UnitY;
+                    this.Position2D = posBase - dBaseExtendida.offsetScroll3 + (offsetPosThisY - 1024 - 200) * Vector2.UnitY;
                     break;
                 case cTipo.s4:
-                    this.Position2D = posBase - dBaseExtendida.offsetScroll4 + (offsetPosThisX - 1024 - 200) * Vector2.UnitY;
+                    this.Position2D = posBase - dBaseExtendida.offsetScroll4 + (offsetPosThisY - 1024 - 200) * Vector2.UnitY;
                     break;
                 case cTipo.porDelante:
                     this.Position2DX = posBase.X;
