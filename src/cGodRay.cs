@@ -118,9 +118,8 @@ namespace SistemaFenlerexNamespace
 
             if (OcultarSiPersonajeDetras)
             {
-                // Despite the name this is the full 2D distance, not only the vertical one.
-                var distanciaVertical = Vector2.Distance(Position2D, dBaseExtendida.PersonajeSeleccionadoActualmente.WorldPosition2D);
-                if (distanciaVertical < 0.5f * Scale2D.X)
+                var distancia = Vector2.Distance(Position2D, dBaseExtendida.PersonajeSeleccionadoActualmente.WorldPosition2D);
+                if (distancia < 0.5f * Scale2D.X)
                 {
                     DecrementarFading(4);
                     // Fades toward a floor of 0.25 so the ray never fully disappears over the
