@@ -261,10 +261,10 @@ namespace SistemaFenlerexNamespace
 
                 Enchufe.Position2D = WorldPosition2D;
 
-                float keyDist = (float)Math.Sqrt(Math.Pow(personaje.Position2D.X - Enchufe.WorldPosition2D.X, 2) + Math.Pow(personaje.Position2D.Y - Enchufe.WorldPosition2D.Y, 2));
+                float distancia = (float)Math.Sqrt(Math.Pow(personaje.Position2D.X - Enchufe.WorldPosition2D.X, 2) + Math.Pow(personaje.Position2D.Y - Enchufe.WorldPosition2D.Y, 2));
                 float spanScale = 0.5f;
-                Vector2 unionOffset = spanScale * keyDist * Vector2.UnitX;
-                Vector2 unionScale = 2 * spanScale * keyDist * Vector2.One;
+                Vector2 unionOffset = spanScale * distancia * Vector2.UnitX;
+                Vector2 unionScale = 2 * spanScale * distancia * Vector2.One;
 
                 union.Position2D = Enchufe.WorldPosition2D;
                 union.Offset2D = unionOffset;
