@@ -83,8 +83,7 @@ namespace SistemaFenlerexNamespace
                     float angulo = PlaneRotation + MathHelper.PiOver2;
 
 
-                    float angle = angulo;
-                    Vector2 dir = cFunctions.AngleToV2(angle);
+                    Vector2 dir = cFunctions.AngleToV2(angulo);
                     dir.X = -dir.X;
 
                     // The speed is clamped to 400-900 but never used, because Lanzar always
