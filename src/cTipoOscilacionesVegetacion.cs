@@ -36,8 +36,7 @@ namespace SistemaFenlerexNamespace
                 this.listaPosicionesOriginales[i].pos1 = this.listaPosicionesOriginales[i].vert[1].Position;
                 this.listaPosicionesOriginales[i].pos2 = this.listaPosicionesOriginales[i].vert[2].Position;
                 this.listaPosicionesOriginales[i].pos3 = this.listaPosicionesOriginales[i].vert[3].Position;
-                int num2 = tipo;
-                switch (num2)
+                switch (tipo)
                 {
                     case 0:
                     {
