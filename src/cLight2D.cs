@@ -39,10 +39,9 @@ namespace SistemaFenlerexNamespace
                 blendState.ColorSourceBlend = blendState.AlphaSourceBlend;
                 blendState.AlphaDestinationBlend = Blend.InverseSourceAlpha;
                 blendState.ColorDestinationBlend = blendState.AlphaDestinationBlend;
-                BasicEffect effect1 = new BasicEffect(base.dBase.Game.GraphicsDevice);
-                effect1.TextureEnabled = true;
-                effect1.VertexColorEnabled = false;
-                basicEffect = effect1;
+                basicEffect = new BasicEffect(base.dBase.Game.GraphicsDevice);
+                basicEffect.TextureEnabled = true;
+                basicEffect.VertexColorEnabled = false;
             }
             this.fondoColor = new cFondoConCustomDraw2DParaLucesDeColores(dBaseExtendida, "luzColorManual_1", Vector2.Zero, base.Scale2D, cPrefijo.cTipoPrefijo.SinPrefijos);
             this.fondoColor.fixedResolution = false;
@@ -120,7 +119,7 @@ namespace SistemaFenlerexNamespace
             if (base.dibujarEsteFrame)
             {
                 // Y is flipped because sprite coordinates point down while world Y points up.
-                basicEffect.World = Matrix.CreateScale((float) 1f, (float) -1f, (float) 1f) * Matrix.CreateTranslation(this.mainPosition);
+                basicEffect.World = Matrix.CreateScale(1f, -1f, 1f) * Matrix.CreateTranslation(this.mainPosition);
                 basicEffect.View = base.dBase.ActualDrawingCamera.ViewMatrix;
                 basicEffect.Projection = base.dBase.ActualDrawingCamera.ProjectionMatrix;
                 basicEffect.DiffuseColor = Vector3.One;
