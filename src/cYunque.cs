@@ -67,7 +67,6 @@ namespace SistemaFenlerexNamespace
         public bool ManejadorDeEventosDeDeteccionDeColisiones(Fixture fixA, Fixture fixB, Contact manifold)
         {
             Velocity = -bouncingPercentage * Velocity;
-            Vector2 pos1 = fixA.Body.Position;
             Vector2 pos2 = fixB.Body.Position;
             float dist1 = this.Position2D.Y - 0.45f * fixA.Body.scale.Y;
             float dist2 = pos2.Y + 0.5f * fixB.Body.scale.Y;
