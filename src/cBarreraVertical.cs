@@ -201,7 +201,7 @@ namespace SistemaFenlerexNamespace
                     this.limiteCentralAbajo = base.Position2D - new Vector2(0f, 0.5f * this.escalaBloques.Y);
                     this.limiteCentralArriba = base.Position2D + new Vector2(0f, 0.5f * this.escalaBloques.Y);
                     // At 0.013 frames per ms the animation goes from frame 1 to 5 in about 308 ms.
-                    this.actualFrame -= this.velocidad * ((float) base.dBase.GameTime.ElapsedGameTime.Milliseconds);
+                    this.actualFrame -= this.velocidad * base.dBase.GameTime.ElapsedGameTime.Milliseconds;
                     if (this.actualFrame < 1f)
                     {
                         this.actualFrame = 1f;
@@ -212,7 +212,7 @@ namespace SistemaFenlerexNamespace
                 }
                 case cEstado.abierta:
                 {
-                    this.actualFrame += this.velocidad * ((float) base.dBase.GameTime.ElapsedGameTime.Milliseconds);
+                    this.actualFrame += this.velocidad * base.dBase.GameTime.ElapsedGameTime.Milliseconds;
                     if (this.actualFrame > 5f)
                     {
                         this.actualFrame = 5f;
