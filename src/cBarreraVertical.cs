@@ -37,7 +37,7 @@ namespace SistemaFenlerexNamespace
                 base.LoadAllFrames();
             }
             this.dBaseExtendida = dBaseExtendida;
-            base.PlaneRotation = 1.5707964f;
+            base.PlaneRotation = MathHelper.PiOver2;
             this.escalaBloques = new Vector2(5f, 200f);
             // The blocks are 200 tall and offset by half that, so each one's inner edge sits on
             // the gate's centre.
