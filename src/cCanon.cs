@@ -310,7 +310,7 @@ namespace SistemaFenlerexNamespace
                         }
                         // After the launch the input is reset and the state goes back to empty,
                         // while the timer stops a new capture from happening at once.
-                        personaje.Lanzar(tDir, 900f, true, 24f, Vector2.Zero);
+                        personaje.Lanzar(tDir, 900f, true, cPersonajeConCola.VALOR_MOVIMIENTO_HORIZONTAL_AEREO_CANON, Vector2.Zero);
                         personaje = null;
                         dBaseExtendida.Input.NuevaVibracion(0.5f, 0.5f, 0.4f);
                         sonidoCanon.Play();

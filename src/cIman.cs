@@ -137,7 +137,7 @@ namespace SistemaFenlerexNamespace
                         )
                     {
                         // Launched along +Y with force 20.
-                        this.personaje.Lanzar(Vector2.UnitY, 20, true, 24, Vector2.Zero);
+                        this.personaje.Lanzar(Vector2.UnitY, 20, true, cPersonajeConCola.VALOR_MOVIMIENTO_HORIZONTAL_AEREO_IMAN, Vector2.Zero);
 
                         this.enchufeCola.personajeInmune = null;
                         this.personaje = null;

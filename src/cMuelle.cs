@@ -94,7 +94,7 @@ namespace SistemaFenlerexNamespace
 
                     personaje.ResetearCarrerilla();
                     personaje.ResetearContadorSaltos();
-                    personaje.Lanzar(dir, SALTO_MINIMO,true,24);
+                    personaje.Lanzar(dir, SALTO_MINIMO,true,cPersonajeConCola.VALOR_MOVIMIENTO_HORIZONTAL_AEREO_MUELLE);
                     dBaseExtendida.Input.NuevaVibracion(0.3f, 0.3f, 0.3f);
                     sonidoMuelle.Play();
                 }
