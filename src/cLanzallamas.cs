@@ -64,7 +64,7 @@ namespace SistemaFenlerexNamespace
         /// </summary>
         public void SetParameters(string parameters)
         {
-            if(parameters != "NO_PARAMETRO")
+            if(parameters != cNivelPlugemonGenerico.NO_PARAMETRO)
             {
                 try
                 {

@@ -154,7 +154,7 @@ namespace SistemaFenlerexNamespace
 
             // With "NO_PARAMETRO" the limits and speed are left as they are; after ResetElemento
             // that means the spike stays still.
-            if (parameters != "NO_PARAMETRO") // con parámetros
+            if (parameters != cNivelPlugemonGenerico.NO_PARAMETRO) // con parámetros
             {
                 try
                 {
