@@ -622,7 +622,7 @@ namespace SistemaFenlerexNamespace
 
                     if (dentro)
                     {
-                        ListaPersonajesActivados[i].Lanzar(Vector2.UnitY, poderLanzamiento, true, 9, Vector2.Zero);
+                        ListaPersonajesActivados[i].Lanzar(Vector2.UnitY, poderLanzamiento, true, cPersonajeConCola.VALOR_MOVIMIENTO_HORIZONTAL_AEREO_DEFAULT, Vector2.Zero);
                     }
                 }
             }
