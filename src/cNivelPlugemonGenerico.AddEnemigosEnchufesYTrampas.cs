@@ -23,12 +23,12 @@ namespace SistemaFenlerexNamespace
             // lists stay aligned by index.
             int indice = dinamic_listaEnemigos1.Count;
 
-            // The check uses indice + 1 >= 40, so the error is raised when the 40th item is
+            // The check uses indice + 1 >= MAX_ENEMIGOS_1 (40), so the error is raised when the 40th item is
             // requested, and at most 39 items of a kind can be placed per level. For example, with
             // 39 already active, indice is 39 and 40 >= 40 stops the level.
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_ENEMIGOS_1)
             {
-                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + MAX_ENEMIGOS_1 + " > " + indice + " en nivel global " + index);
             }
 
             // The pool only grows on demand. When every pooled object is already active, one more
@@ -72,9 +72,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaEnemigos1.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_ENEMIGOS_1)
             {
-                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + MAX_ENEMIGOS_1 + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaEnemigos1.Count)
@@ -107,9 +107,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaEnemigos1.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_ENEMIGOS_1)
             {
-                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + MAX_ENEMIGOS_1 + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaEnemigos1.Count)
@@ -130,16 +130,16 @@ namespace SistemaFenlerexNamespace
         }
 
         /// <summary>
-        /// Magnets get neither a light nor a separate limit constant. The same 39-item limit
+        /// Magnets get no light. The same 39-item limit
         /// applies.
         /// </summary>
         protected void AddIman(Vector2 pos)
         {
             int indice = dinamic_listaImanes.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_IMANES)
             {
-                cFunctions.LanzarExcepcion("MAX_IMANES es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_IMANES es " + MAX_IMANES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaImanes.Count)
@@ -160,9 +160,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaEnchufes.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_ENCHUFES)
             {
-                cFunctions.LanzarExcepcion("MAX_ENCHUFES es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_ENCHUFES es " + MAX_ENCHUFES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaEnchufes.Count)
@@ -187,9 +187,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaEnchufesSobrecargadores.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_ENCHUFES_SOBRECARGADORES)
             {
-                cFunctions.LanzarExcepcion("MAX_ENCHUFES_SOBRECARGADORES es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_ENCHUFES_SOBRECARGADORES es " + MAX_ENCHUFES_SOBRECARGADORES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaEnchufesSobrecargadores.Count)
@@ -221,9 +221,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaEnchufesEsclavizadores.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_ENCHUFES_ESCLAVIZADORES)
             {
-                cFunctions.LanzarExcepcion("MAX_ENCHUFES_ESCLAVIZADORES es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_ENCHUFES_ESCLAVIZADORES es " + MAX_ENCHUFES_ESCLAVIZADORES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaEnchufesEsclavizadores.Count)
@@ -256,9 +256,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaBurbujas.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_BURBUJAS)
             {
-                cFunctions.LanzarExcepcion("MAX_BURBUJAS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_BURBUJAS es " + MAX_BURBUJAS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaBurbujas.Count)
@@ -281,9 +281,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaBarrerasRayos.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_BARRERAS_RAYOS)
             {
-                cFunctions.LanzarExcepcion("MAX_BARRERAS_RAYOS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_BARRERAS_RAYOS es " + MAX_BARRERAS_RAYOS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaBarrerasRayos.Count)
@@ -314,9 +314,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaSierras.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_SIERRAS)
             {
-                cFunctions.LanzarExcepcion("MAX_SIERRAS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_SIERRAS es " + MAX_SIERRAS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaSierras.Count)
@@ -342,9 +342,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaSierras.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_SIERRAS)
             {
-                cFunctions.LanzarExcepcion("MAX_SIERRAS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_SIERRAS es " + MAX_SIERRAS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaSierras.Count)
@@ -365,9 +365,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaSierras.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_SIERRAS)
             {
-                cFunctions.LanzarExcepcion("MAX_SIERRAS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_SIERRAS es " + MAX_SIERRAS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaSierras.Count)
@@ -391,9 +391,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaPinchos.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_PINCHOS)
             {
-                cFunctions.LanzarExcepcion("MAX_PINCHOS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_PINCHOS es " + MAX_PINCHOS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaPinchos.Count)
@@ -416,9 +416,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaPinchos.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_PINCHOS)
             {
-                cFunctions.LanzarExcepcion("MAX_PINCHOS es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_PINCHOS es " + MAX_PINCHOS + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaPinchos.Count)
@@ -546,9 +546,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaCanones.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_CANONES)
             {
-                cFunctions.LanzarExcepcion("MAX_CANONES es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_CANONES es " + MAX_CANONES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaCanones.Count)
@@ -576,9 +576,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaBarrerasHorizontales.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_BARRERAS_HORIZONTALES)
             {
-                cFunctions.LanzarExcepcion("MAX_BARRERAS_HORIZONTALES es " + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_BARRERAS_HORIZONTALES es " + MAX_BARRERAS_HORIZONTALES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaBarrerasHorizontales.Count)
@@ -601,9 +601,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaBarrerasHorizontales.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_BARRERAS_HORIZONTALES)
             {
-                cFunctions.LanzarExcepcion("MAX_BARRERAS_HORIZONTALES es" + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_BARRERAS_HORIZONTALES es" + MAX_BARRERAS_HORIZONTALES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaBarrerasHorizontales.Count)
@@ -626,9 +626,9 @@ namespace SistemaFenlerexNamespace
         {
             int indice = dinamic_listaBarrerasHorizontales.Count;
 
-            if (indice + 1 >= 40)
+            if (indice + 1 >= MAX_BARRERAS_HORIZONTALES)
             {
-                cFunctions.LanzarExcepcion("MAX_BARRERAS_HORIZONTALES es" + 40 + " > " + indice + " en nivel global " + index);
+                cFunctions.LanzarExcepcion("MAX_BARRERAS_HORIZONTALES es" + MAX_BARRERAS_HORIZONTALES + " > " + indice + " en nivel global " + index);
             }
 
             if (indice + 1 > static_listaBarrerasHorizontales.Count)

@@ -80,9 +80,9 @@ namespace SistemaFenlerexNamespace
         protected void AddCajaAyuda(Vector2 pos, string secName, bool invisible, bool itemWithIlumination)
         {
             int i = dinamic_listaCajasAyuda.Count;
-            // The limit is hard-coded to 130 here, so at most 129 help boxes can exist per level.
-            if (i + 1 >= 130)
-                cFunctions.LanzarExcepcion("MAX_CAJAS_AYUDA es " + 130 + " > " + i + " en nivel global " + index);
+            // The limit is MAX_CAJAS_AYUDA, 130, so at most 129 help boxes can exist per level.
+            if (i + 1 >= MAX_CAJAS_AYUDA)
+                cFunctions.LanzarExcepcion("MAX_CAJAS_AYUDA es " + MAX_CAJAS_AYUDA + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaCajasAyuda.Count)
                 CrearNuevaCajaAyuda();
@@ -127,8 +127,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPersonajeFant(Vector2 pos, string secName, bool itemWithIlumination, bool espejo)
         {
             int i = dinamic_listaPersonajesFant.Count;
-            if (i + 1 >= 130)
-                cFunctions.LanzarExcepcion("MAX_PERSONAJES_FANT es " + 130 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PERSONAJES_FANT)
+                cFunctions.LanzarExcepcion("MAX_PERSONAJES_FANT es " + MAX_PERSONAJES_FANT + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPersonajesFant.Count)
                 CrearNuevoPersonajeFant();
@@ -178,8 +178,8 @@ namespace SistemaFenlerexNamespace
         protected void AddCheckpoint(Vector2 pos, Vector2 sca, float rot)
         {
             int i = dinamic_listaCheckpoints.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_CHECKPOINTS es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_CHECKPOINTS)
+                cFunctions.LanzarExcepcion("MAX_CHECKPOINTS es " + MAX_CHECKPOINTS + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaCheckpoints.Count)
                 CrearNuevoCheckpoint();
@@ -194,8 +194,8 @@ namespace SistemaFenlerexNamespace
         protected void AddScrollPorDelante(string textureName, Vector2 pos, Vector2 sca, float rot)
         {
             int i = dinamic_listaScrollsEnPrimerPlano.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_SCROLLS_PRIMER_PLANO es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_SCROLLS_PRIMER_PLANO)
+                cFunctions.LanzarExcepcion("MAX_SCROLLS_PRIMER_PLANO es " + MAX_SCROLLS_PRIMER_PLANO + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaScrollsEnPrimerPlano.Count)
                 CrearNuevoScrollPorDelante();
@@ -236,8 +236,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaMovil(Vector2 pos, cPlataformaMovil.cTipo tipo, string parameters)
         {
             int i = dinamic_listaPlataformasMoviles.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_MOVILES es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_MOVILES)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_MOVILES es " + MAX_PLATAFORMAS_ADAPTADAS_MOVILES + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformasMoviles.Count)
                 CrearNuevaPlataformaMovil();
@@ -271,8 +271,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaMovilPrefija(Vector2 pos, cPlataformaMovil.cTipo tipo, cPlataformaMovil.cTipoPrefija tipoPrefija)
         {
             int i = dinamic_listaPlataformasMoviles.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_MOVILES es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_MOVILES)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_MOVILES es " + MAX_PLATAFORMAS_ADAPTADAS_MOVILES + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformasMoviles.Count)
                 CrearNuevaPlataformaMovil();
@@ -300,8 +300,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaMovilFlotante(Vector2 pos, cPlataformaMovil.cTipo tipo)
         {
             int i = dinamic_listaPlataformasMoviles.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_MOVILES es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_MOVILES)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_MOVILES es " + MAX_PLATAFORMAS_ADAPTADAS_MOVILES + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformasMoviles.Count)
                 CrearNuevaPlataformaMovil();
@@ -324,8 +324,8 @@ namespace SistemaFenlerexNamespace
         protected void AddSuelo(string textureName, Vector2 pos, float friccion)
         {
             int i = dinamic_listaSuelos.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_SUELOS es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_SUELOS)
+                cFunctions.LanzarExcepcion("MAX_SUELOS es " + MAX_SUELOS + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaSuelos.Count)
                 CrearNuevoSueloEstatico();
@@ -350,8 +350,8 @@ namespace SistemaFenlerexNamespace
         protected void AddTecho(string textureName, Vector2 pos)
         {
             int i = dinamic_listaTechos.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_TECHOS es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_TECHOS)
+                cFunctions.LanzarExcepcion("MAX_TECHOS es " + MAX_TECHOS + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaTechos.Count)
                 CrearNuevoTechoEstatico();
@@ -371,8 +371,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPared(string textureName, Vector2 pos)
         {
             int i = dinamic_listaParedes.Count;
-            if (i + 1 >= 40)
-                cFunctions.LanzarExcepcion("MAX_PAREDES es " + 40 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PAREDES)
+                cFunctions.LanzarExcepcion("MAX_PAREDES es " + MAX_PAREDES + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaParedes.Count)
                 CrearNuevaParedEstatica();
@@ -396,8 +396,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaAdaptada_250_125(Vector2 pos, float itemRotationInDegrees, float friccion, cTipoMaterialPlataforma tipoMaterialPlataforma)
         {
             int i = dinamic_listaPlataformasAdaptadas_250_125.Count;
-            if (i + 1 >= 130)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_250_125 es " + 130 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_250_125)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_250_125 es " + MAX_PLATAFORMAS_ADAPTADAS_250_125 + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformas_250_125.Count)
                 CrearNuevaPlataformaAdaptada_250_125();
@@ -441,8 +441,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaAdaptada_500_125(Vector2 pos, float itemRotationInDegrees, float friccion, cTipoMaterialPlataforma tipoMaterialPlataforma)
         {
             int i = dinamic_listaPlataformasAdaptadas_500_125.Count;
-            if (i + 1 >= 130)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_500_125 es " + 130 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_500_125)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_500_125 es " + MAX_PLATAFORMAS_ADAPTADAS_500_125 + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformas_500_125.Count)
                 CrearNuevaPlataformaAdaptada_500_125();
@@ -478,8 +478,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaAdaptada_500_250(Vector2 pos, float itemRotationInDegrees, float friccion, cTipoMaterialPlataforma tipoMaterialPlataforma)
         {
             int i = dinamic_listaPlataformasAdaptadas_500_250.Count;
-            if (i + 1 >= 130)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_500_250 es " + 130 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_500_250)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_500_250 es " + MAX_PLATAFORMAS_ADAPTADAS_500_250 + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformas_500_250.Count)
                 CrearNuevaPlataformaAdaptada_500_250();
@@ -516,8 +516,8 @@ namespace SistemaFenlerexNamespace
         protected void AddPlataformaAdaptada_500_500(Vector2 pos, float itemRotationInDegrees, float friccion, cTipoMaterialPlataforma tipoMaterialPlataforma)
         {
             int i = dinamic_listaPlataformasAdaptadas_500_500.Count;
-            if (i + 1 >= 130)
-                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_500_500 es " + 130 + " > " + i + " en nivel global " + index);
+            if (i + 1 >= MAX_PLATAFORMAS_ADAPTADAS_500_500)
+                cFunctions.LanzarExcepcion("MAX_PLATAFORMAS_ADAPTADAS_500_500 es " + MAX_PLATAFORMAS_ADAPTADAS_500_500 + " > " + i + " en nivel global " + index);
 
             if (i + 1 > static_listaPlataformas_500_500.Count)
                 CrearNuevaPlataformaAdaptada_500_500();

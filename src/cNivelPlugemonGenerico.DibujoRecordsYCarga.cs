@@ -771,12 +771,12 @@ namespace SistemaFenlerexNamespace
         {
             int numPersonajesValidos = this.dinamic_listaPersonajes.Count;
 
-            // The limit check uses "+ 1 >= 40", so only 38 characters fit before the exception:
-            // with 38 already added, 39 >= 40 throws. The same off-by-one limit applies to every
-            // Add method that checks against 40.
-            if (numPersonajesValidos + 1 >= 40)
+            // The limit check uses "+ 1 >= MAX_PERSONAJES", so only 39 characters fit before the exception:
+            // with 39 already added, 40 >= 40 throws. The same off-by-one limit applies to every
+            // Add method that checks against its MAX_ constant.
+            if (numPersonajesValidos + 1 >= MAX_PERSONAJES)
             {
-                cFunctions.LanzarExcepcion("MAX_PERSONAJES es " + 40.ToString() + " > " + numPersonajesValidos + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_PERSONAJES es " + MAX_PERSONAJES.ToString() + " > " + numPersonajesValidos + " en nivel global " + this.index);
             }
 
 
@@ -850,9 +850,9 @@ namespace SistemaFenlerexNamespace
         {
             int numPortalesValidos = this.dinamic_listaPortales.Count;
 
-            if (numPortalesValidos + 1 >= 40)
+            if (numPortalesValidos + 1 >= MAX_PORTALES)
             {
-                cFunctions.LanzarExcepcion("MAX_PORTALES es " + 40.ToString() + " > " + numPortalesValidos + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_PORTALES es " + MAX_PORTALES.ToString() + " > " + numPortalesValidos + " en nivel global " + this.index);
             }
 
 
@@ -888,8 +888,8 @@ namespace SistemaFenlerexNamespace
         {
             int numMuellesValidos = this.dinamic_listaMuelles.Count;
 
-            // Muelles use MAX_MUELLES instead of the literal 40, but with the same "+ 1 >=" rule,
-            // so the usable count is MAX_MUELLES - 2.
+            // Muelles use MAX_MUELLES, 60, with the same "+ 1 >=" rule,
+            // so the usable count is MAX_MUELLES - 1.
             if (numMuellesValidos + 1 >= cNivelPlugemonGenerico.MAX_MUELLES)
             {
                 cFunctions.LanzarExcepcion("MAX_MUELLES es " + cNivelPlugemonGenerico.MAX_MUELLES.ToString() + " > " + numMuellesValidos + " en nivel global " + this.index);
@@ -923,9 +923,9 @@ namespace SistemaFenlerexNamespace
         {
             int numLanzallamasValidos = this.dinamic_listaLanzallamas.Count;
 
-            if (numLanzallamasValidos + 1 >= 40)
+            if (numLanzallamasValidos + 1 >= MAX_LANZALLAMAS)
             {
-                cFunctions.LanzarExcepcion("MAX_LANZALLAMAS es " + 40.ToString() + " > " + numLanzallamasValidos + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_LANZALLAMAS es " + MAX_LANZALLAMAS.ToString() + " > " + numLanzallamasValidos + " en nivel global " + this.index);
             }
 
 
@@ -969,9 +969,9 @@ namespace SistemaFenlerexNamespace
         {
             int numBolasSaltarinasValidas = this.dinamic_listaBolasSaltarinas.Count;
 
-            if (numBolasSaltarinasValidas + 1 >= 40)
+            if (numBolasSaltarinasValidas + 1 >= MAX_BOLAS_SALTARINAS)
             {
-                cFunctions.LanzarExcepcion("MAX_BOLAS_SALTARINAS es " + 40.ToString() + " > " + numBolasSaltarinasValidas + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_BOLAS_SALTARINAS es " + MAX_BOLAS_SALTARINAS.ToString() + " > " + numBolasSaltarinasValidas + " en nivel global " + this.index);
             }
 
 
@@ -1020,9 +1020,9 @@ namespace SistemaFenlerexNamespace
         {
             int numBolasSaltarinasValidas = this.dinamic_listaBolasSaltarinas.Count;
 
-            if (numBolasSaltarinasValidas + 1 >= 40)
+            if (numBolasSaltarinasValidas + 1 >= MAX_BOLAS_SALTARINAS)
             {
-                cFunctions.LanzarExcepcion("MAX_BOLAS_SALTARINAS es " + 40.ToString() + " > " + numBolasSaltarinasValidas + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_BOLAS_SALTARINAS es " + MAX_BOLAS_SALTARINAS.ToString() + " > " + numBolasSaltarinasValidas + " en nivel global " + this.index);
             }
 
 
@@ -1070,9 +1070,9 @@ namespace SistemaFenlerexNamespace
         {
             int numBombasParacaidasValidas = this.dinamic_listaBombasParacaidas.Count;
 
-            if (numBombasParacaidasValidas + 1 >= 40)
+            if (numBombasParacaidasValidas + 1 >= MAX_BOMBAS_PARACAIDAS)
             {
-                cFunctions.LanzarExcepcion("MAX_BOMBAS_PARACAIDAS es " + 40.ToString() + " > " + numBombasParacaidasValidas + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_BOMBAS_PARACAIDAS es " + MAX_BOMBAS_PARACAIDAS.ToString() + " > " + numBombasParacaidasValidas + " en nivel global " + this.index);
             }
 
 
@@ -1115,9 +1115,9 @@ namespace SistemaFenlerexNamespace
         {
             int numEnemigos1Validos = this.dinamic_listaEnemigos1.Count;
 
-            if (numEnemigos1Validos + 1 >= 40)
+            if (numEnemigos1Validos + 1 >= MAX_ENEMIGOS_1)
             {
-                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + 40.ToString() + " > " + numEnemigos1Validos + " en nivel global " + this.index);
+                cFunctions.LanzarExcepcion("MAX_ENEMIGOS_1 es " + MAX_ENEMIGOS_1.ToString() + " > " + numEnemigos1Validos + " en nivel global " + this.index);
             }
 
 
