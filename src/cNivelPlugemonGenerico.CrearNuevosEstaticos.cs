@@ -35,12 +35,11 @@ namespace SistemaFenlerexNamespace
         }
 
         /// <summary>
-        /// The horizontal step comes from MAX_PLATAFORMAS_TOTALES_500_500 instead of a literal
-        /// number, while the vertical step is a fixed -200 per portal.
+        /// Portals are parked with a step of 200 on each axis.
         /// </summary>
         private void CrearNuevoPortalEstatico()
         {
-            static_listaPortales.Add(new cPortal(dBaseExtendida, cFondo.POSICIONATOMARPORCULO2D + new Vector2(MAX_PLATAFORMAS_TOTALES_500_500 * (static_listaPortales.Count), -200 * (static_listaPortales.Count)),
+            static_listaPortales.Add(new cPortal(dBaseExtendida, cFondo.POSICIONATOMARPORCULO2D + new Vector2(200 * (static_listaPortales.Count), -200 * (static_listaPortales.Count)),
                                                                                     false /*EsPlanoLejano*/));
         }
 
