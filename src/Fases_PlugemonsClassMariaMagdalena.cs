@@ -614,7 +614,7 @@ namespace SistemaFenlerexNamespace
                     {
                         // Growth depends on frame time: 0.18 per millisecond, so from scale 1 the
                         // bubble reaches the 150 cap in about 830 ms.
-                        actualScale.X += 0.18f * (float)dBase.GameTime.ElapsedGameTime.Milliseconds;
+                        actualScale.X += 0.18f * dBase.GameTime.ElapsedGameTime.Milliseconds;
                     }
                     if (actualScale.X >= 150f)
                     {
@@ -626,7 +626,7 @@ namespace SistemaFenlerexNamespace
                     // timer at zero, a character that can be hooked, and that character's centre
                     // inside half the bubble width. For example, at scale 150 the character must
                     // be closer than 75 units.
-                    if (actualScale.X >= 150f && temporizadorAntesDeVolverACapturar.GetZero() && dBaseExtendida.PersonajeSeleccionadoActualmente.Enganchable && Vector2.Distance(Position2D, ((cPlano3D)dBaseExtendida.PersonajeSeleccionadoActualmente).Position2D) < 0.5f * Scale2D.X)
+                    if (actualScale.X >= 150f && temporizadorAntesDeVolverACapturar.GetZero() && dBaseExtendida.PersonajeSeleccionadoActualmente.Enganchable && Vector2.Distance(Position2D, dBaseExtendida.PersonajeSeleccionadoActualmente.Position2D) < 0.5f * Scale2D.X)
                     {
                         // Sets a one-unit wait before this bubble can capture again, which stops
                         // it from grabbing the character it has just released.
@@ -680,12 +680,12 @@ namespace SistemaFenlerexNamespace
                 // Wind drift builds up every frame while a character is held, so a held bubble
                 // slides further the longer it keeps the character; the value is cleared on
                 // capture and on reset.
-                offsetPorViento += 0.004f * dBaseExtendida.FuerzaViento * (float)dBase.LastMilliseconds;
+                offsetPorViento += 0.004f * dBaseExtendida.FuerzaViento * dBase.LastMilliseconds;
                 // Moves the bubble down at 100 units per second of elapsed game time, then snaps
                 // the captured character onto it so the character never drifts from the bubble
                 // while held.
                 Position2DY = Position2D.Y + 100 * dBase.GameTime.ElapsedGameTime.Milliseconds / 1000f;
-                ((cPlano3D)personaje).Position2D = Position2D;
+                personaje.Position2D = Position2D;
             }
         }
     }
@@ -900,7 +900,7 @@ namespace SistemaFenlerexNamespace
             }
             if (flag)
             {
-                ((cPlano3D)this).Position2D = new Vector2(limiteHorizontalFlotacion, areaAccion.W);
+                Position2D = new Vector2(limiteHorizontalFlotacion, areaAccion.W);
             }
         }
 
@@ -911,10 +911,10 @@ namespace SistemaFenlerexNamespace
                 // Spline progress per frame is velocidad times 0.01. For example, the p100 preset
                 // speed of 40 advances the spline by 0.4 each update.
                 spline.Update(0.01f * velocidad);
-                ((cPlano3D)this).Position2D = spline.GetActualPoint2D();
+                Position2D = spline.GetActualPoint2D();
                 return;
             }
-            ((cPlano3D)this).Position2D = new Vector2(limiteHorizontalFlotacion, ((cPlano3D)this).Position2D.Y);
+            Position2D = new Vector2(limiteHorizontalFlotacion, Position2D.Y);
         }
 
         /// <summary>
@@ -951,7 +951,7 @@ namespace SistemaFenlerexNamespace
             spline.AddPoint2D(basePosition, false);
             spline.AddPoint2D(basePosition, true);
             spline.Restart();
-            ((cPlano3D)this).Position2D = basePosition;
+            Position2D = basePosition;
             limiteHorizontalFlotacion = cFondo.POSICIONATOMARPORCULO2D.X;
             DisableAndDesactivateFisica2D();
         }

@@ -177,7 +177,7 @@ namespace SistemaFenlerexNamespace
             INDICE_CLASE++;
 
             this.dBaseExtendida = dBaseExtendida;
-            this.dBase = (cBase)dBaseExtendida;
+            this.dBase = dBaseExtendida;
             dBaseExtendida.ListaNivelesTotal.Add(this);
             lp = "n" + dBaseExtendida.ListaMundosTotal.Count.ToString() + "_";
 
