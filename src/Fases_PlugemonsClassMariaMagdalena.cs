@@ -881,24 +881,24 @@ namespace SistemaFenlerexNamespace
         /// </summary>
         public override void ComprobarFlotacion(Vector4 areaAccion)
         {
-            bool flag = true;
+            bool dentroDelArea = true;
             if (base.WorldPosition2D.X < areaAccion.X)
             {
-                flag = false;
+                dentroDelArea = false;
             }
             if (base.WorldPosition2D.X > areaAccion.Y)
             {
-                flag = false;
+                dentroDelArea = false;
             }
             if (base.WorldPosition2D.Y < areaAccion.Z)
             {
-                flag = false;
+                dentroDelArea = false;
             }
             if (base.WorldPosition2D.Y > areaAccion.W)
             {
-                flag = false;
+                dentroDelArea = false;
             }
-            if (flag)
+            if (dentroDelArea)
             {
                 Position2D = new Vector2(limiteHorizontalFlotacion, areaAccion.W);
             }

@@ -650,18 +650,18 @@ namespace SistemaFenlerexNamespace
             float limiteExtendido = Math.Abs(horizontalLimit.X - horizontalLimit.Y);
 
 
-            const int ANCHO_SUCURSAL = 2000;
+            const int ANCHO_SCROLL = 2000;
 
             // The method always adds at least 5 columns, plus one for each full 2000 units of
             // width. For example, a width of 9000 gives 5 + 4 = 9 columns.
-            int numScrolls = 5 + (int)(limiteExtendido / ANCHO_SUCURSAL);
+            int numScrolls = 5 + (int)(limiteExtendido / ANCHO_SCROLL);
             for (int i = 0; i < numScrolls; i++)
             {
                 Vector2 posInicialScroll = Vector2.Zero;
                 // The first column starts 2000 units to the left of the limit's offset position,
                 // so the scrolls also cover the area before the left edge: i = 0 gives X =
                 // horizontalLimit.X - 1000.
-                posInicialScroll.X = 1000 + horizontalLimit.X + ANCHO_SUCURSAL * (i - 1);
+                posInicialScroll.X = 1000 + horizontalLimit.X + ANCHO_SCROLL * (i - 1);
                 posInicialScroll.Y = -1250 + 2500;     //no es lo correcto pero como es el nivel 1 pues no importa tanto como sea mas alla, atend: diferente a nivel3D
                 this.AddScroll(cFondoScrollVertical.cTipo.s1, posInicialScroll, new Vector2(2000, 4000), true);
                 this.AddScroll(cFondoScrollVertical.cTipo.s2, posInicialScroll, new Vector2(2000, 500), true);
