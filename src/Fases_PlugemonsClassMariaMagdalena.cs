@@ -328,11 +328,8 @@ namespace SistemaFenlerexNamespace
         protected override void InitializeParticle(Particle p, Vector2 where, Vector2 v)
         {
             base.InitializeParticle(p, where, v);
-            // Particle acceleration is copied out, changed and written back. Each particle gets an
-            // extra push of 10 to 50 on X on top of the base value.
-            Vector2 acceleration = p.Acceleration;
-            acceleration.X += cFunctions.RandomBetween(base.dBase, 10f, 50f);
-            p.Acceleration = acceleration;
+            // Each particle gets an extra push of 10 to 50 on X on top of the base value.
+            p.Acceleration.X += cFunctions.RandomBetween(base.dBase, 10f, 50f);
         }
     }
 

@@ -231,9 +231,6 @@ namespace SistemaFenlerexNamespace
 
         public cNivelPlugemonGenerico.cTipoEstado GetEstado()
         {
-            // This ratio is never used. With numPlugemonsTotal at 0 the float division gives NaN
-            // or infinity rather than throwing.
-            float porcentajePlugemonsObtenido = (float)this.plugemonsRecord / (float)this.numPlugemonsTotal;
             // Lock state is checked before completion, so a locked level reports bloqueado even
             // when its records would make it terminado.
             if (this.bloqueado == 1) return cTipoEstado.bloqueado;
