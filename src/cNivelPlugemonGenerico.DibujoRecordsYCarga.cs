@@ -257,8 +257,8 @@ namespace SistemaFenlerexNamespace
             this.Bloqueado = 1;
             this.seHaAcabadoAlgunaVez = false;
             this.timeRecord = cNivelPlugemonGenerico.DEFAULT_TIME_RECORD;
-            this.plugemonsRecord = 0;
-            this.scoreRecord = 0;
+            this.plugemonsRecord = cNivelPlugemonGenerico.DEFAULT_PLUGEMON_RECORD;
+            this.scoreRecord = cNivelPlugemonGenerico.DEFAULT_SCORE_RECORD;
         }
 
         public int Bloqueado
