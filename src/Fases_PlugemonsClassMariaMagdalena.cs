@@ -586,7 +586,7 @@ namespace SistemaFenlerexNamespace
             {
                 // The launch uses the direction stored from the stick in the hooked state; when
                 // lanzar is false the character is released without any push.
-                personaje.Lanzar(tDir, 400f, true, 24f, Vector2.Zero);
+                personaje.Lanzar(tDir, 400f, true, cPersonajeConCola.VALOR_MOVIMIENTO_HORIZONTAL_AEREO_BURBUJA, Vector2.Zero);
             }
             personaje.BurbujaAsociada = null;
             personaje = null;
