@@ -2020,7 +2020,7 @@ namespace SistemaFenlerexNamespace
             {
                 if(!listaMundos[i].GetBloqueado())
                 {
-                    num +=listaMundos[i].GetNumStarsFormUnlockedLevels();
+                    num +=listaMundos[i].GetNumStarsFromUnlockedLevels();
                 }
             }
             return num;

@@ -174,21 +174,6 @@ namespace SistemaFenlerexNamespace
                 ListaNiveles[0].Bloqueado = 0;
         }
 
-        /// <summary>
-        /// Stars are the rescue records of unlocked levels only, added up; this gives the same
-        /// result as GetNumStarsFromUnlockedLevels.
-        /// </summary>
-        public int GetNumStarsFormUnlockedLevels()
-        {
-            int numStars = 0;
-            for (int i = 0; i < ListaNiveles.Count; i++)
-            {
-                if (!ListaNiveles[i].GetBloqueado()) numStars += ListaNiveles[i].PlugemonsRecord;
-            } // for
-
-            return numStars;
-        } // GetNumStarsFormUnlockedLevels
-
         public void DeleteAllRecords()
         {
             for (int i = 0; i < ListaNiveles.Count; i++)
@@ -231,6 +216,9 @@ namespace SistemaFenlerexNamespace
             set { fondoEscenario.MaxFading = value; }
         }
 
+        /// <summary>
+        /// Stars are the rescue records of unlocked levels only, added up.
+        /// </summary>
         public int GetNumStarsFromUnlockedLevels()
         {
             int numStars = 0;
