@@ -2069,12 +2069,11 @@ namespace SistemaFenlerexNamespace
 
         public bool EnganchadoBloqueanteOSaltando => estado == cEstado.enganchado || estado == cEstado.saltando;
         public bool EnganchadoOSaltandoOSobreCargandoOEsclavizado => estado == cEstado.enganchado || estado == cEstado.enganchadoNoBloqueante || estado == cEstado.saltando || estado == cEstado.sobrecargando || estado == cEstado.sobrecargaTemporal || estado == cEstado.esclavizado;
-        public bool EnganchadoOSobreCargandoOEsclavizado => estado == cEstado.enganchado || estado == cEstado.enganchadoNoBloqueante || estado == cEstado.sobrecargando || estado == cEstado.sobrecargaTemporal || estado == cEstado.esclavizado;
         public bool AplicarMotionBlur => EnganchadoOSaltandoOSobreCargandoOEsclavizado && dBaseExtendida.IndicePersonajeSeleccionado == index;
 
         public void SobrecargarTemporalmente()
         {
-            if (!MuriendoOMuertoOLiberado && Rey && PuedeSobrecargar && !EnganchadoOSobreCargandoOEsclavizado)
+            if (!MuriendoOMuertoOLiberado && Rey && PuedeSobrecargar && !EnganchadoOSobrecargandoOEsclavizado)
             {
                 // The temporary overcharge lasts one timer unit. The state ends only when the
                 // timer reaches zero and the current animation has finished.
